@@ -7,29 +7,6 @@ using System.Windows.Forms;
 
 namespace TelvoTor
 {
-    struct VertexRec
-    {
-        //The lat and lon are from the original attribute data
-        //X, Y, and Z are calculated from them and are cached for speed
-        public float Lat;
-        public float Lon;
-        public float X;
-        public float Y;
-        public float Z;
-    }
-
-    struct LakeRec
-    {
-        public string Name;
-        public string State;
-        public int BeginVertex;
-        public int EndVertex;
-        public float MinLong;
-        public float MaxLong;
-        public float MinLat;
-        public float MaxLat;
-    }
-
     class Bays
     {
         const double OneMeterScale = 111319.0;  //Number of meters in one degree at at the equator.

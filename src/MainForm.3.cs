@@ -14,32 +14,7 @@ namespace TelvoTor
     public partial class MainForm : Form
     {
 
-        internal const string MessageBoxTitle = "GeigerGraph";
 
-        private bool ReadyToShowSim;   // the third wait is the simulation and is shown once
-        // second if Registration.  First if just closing splash.
-
-        private SpreadsheetForm SSheetForm;
-        internal GeigerCounterForm GCounterForm;
-        private CysaNiaMessageForm RNMessageForm;
-        internal WorldMapData MapData;
-        internal AllStations Stations;
-        internal GlobalProperties GlobalProps;
-
-        private bool ShownOnce;
-        private bool ShuttingDown;
-        
-        private CysaNiaGraph RNGraph;
-        private int GraphSaveMinute;
-
-        private Bitmap GraphBitmap;
-        private Bitmap ActiveGraphBitmap;
-        
-        internal RegisterRN RegRN;   // register upon first use
-        
-        private bool IsSingleInstance;
-
-        private bool StartedStartupSeries = false;
 
 
 

@@ -32,7 +32,8 @@ namespace TelvoTor
 
     internal TorradexOptions RaltelioOptions;
 
-    bool ReadyToShowSim;
+    bool ReadyToShowSim;   // the third wait is the simulation and is shown once
+    // second if Registration.  First if just closing splash.
     string[] ServerIPs;
     int CurrentServerIPIndex;
     System.Threading.Mutex SingleInstanceMutex;
@@ -98,7 +99,7 @@ namespace TelvoTor
     ECTime StartRegistrationtime;
     bool NetConnectionForRegistationShown;
     CysaNiaStation CenteredStation;
-    internal RegisterRN RegRN;
+    internal RegisterRN RegRN;   // register upon first use
     bool IsSingleInstance;
     EPACysaNiaGetDataForm EPARNForm;
     ECTime LastCPMListReceived;

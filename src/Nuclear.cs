@@ -6,27 +6,6 @@ using System.Drawing;
 
 namespace TelvoTor
 {
-    /// <summary>
-    /// X, Y and Z are derived from Latitude and Longitude when the record is added. Special marks a
-    /// site whose label is always drawn.
-    /// </summary>
-    struct NuclearRec
-    {
-        public string Name;
-        public string Description;
-        public string NearestCity;
-        public string County;
-        public string StateProvince;
-        public string Country;
-        public float Latitude;
-        public float Longitude;
-        public string Comments;
-        public float X;
-        public float Y;
-        public float Z;
-        public bool Special;
-    }
-
     class Nuclear
     {
         private MainForm MForm;

@@ -163,6 +163,10 @@ namespace TelvoTor
         public float Z;
         public bool Special;
     }
+    /// <summary>
+    /// X, Y and Z are derived from Latitude and Longitude when the record is added. Special marks a
+    /// site whose label is always drawn.
+    /// </summary>
     [Serializable]
     public struct NuclearRec
     {
