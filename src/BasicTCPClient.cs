@@ -221,6 +221,32 @@ namespace TelvoTor
 		} //end of SendString()
 
 
+		internal bool SendBuffer(byte[] Buffer)
+		{
+			if (IsShutDown() == true) 
+				return false;
+				
+			if (NetStream == null)
+			{
+				ErrorString += "NetStream is null in SendBuffer().";
+				return false;
+			} //end if NetStream is null
+			
+			try
+			{
+				NetStream.Write(Buffer, 0, Buffer.Length);
+			}
+			catch
+			{
+				ErrorString += "Could not send buffer.";
+				return false;
+			}
+
+			LastReadWriteTime.SetToNow();
+			return true;
+		} //end of SendBuffer()
+
+
 
 
 		internal void ReadToInBuffer()

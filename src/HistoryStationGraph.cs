@@ -559,7 +559,7 @@ namespace TelvoTor
         internal long GetMinTimeMillisec()
         {
             long LowestTime = 0;
-            LowestTime = MinSeries.GetMinTimeMillisec();
+            LowestTime = (long)MinSeries.GetMinTimeMillisec();
             // A huge value from the series here stands for "no data". It is mapped to 0 so the
             // time range stays usable.
             if (LowestTime >= 1152921504606846975)
@@ -573,7 +573,7 @@ namespace TelvoTor
         {
             // No fallback is applied here, unlike GetMinTimeMillisec, so an empty MinSeries passes
             // its value straight through.
-            return MinSeries.GetMaxTimeMillisec();
+            return (long)MinSeries.GetMaxTimeMillisec();
         }
 
         /// <summary>

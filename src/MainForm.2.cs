@@ -1090,9 +1090,9 @@ namespace TelvoTor
             string msg = "";
             var geigerName = GlobalProps.GetGeigerModel();
            
-            // The port dialog appears only when the saved model name maps to GG_UNKNOWN.
-            // Recognized models and remote or demo stations return without asking.
-            if (GCounterForm.GModels.GetGeigerHardwareByName(geigerName) != common.GeigerHardware.GG_UNKNOWN)
+            // The port dialog appears only when the saved model name maps to a serial counter.
+            // Other models and remote or demo stations return without asking.
+            if (GCounterForm.GModels.GetGeigerHardwareByName(geigerName) != GeigerHardware.SerialPulse)
             {
                 return;
             }

@@ -916,8 +916,8 @@ namespace TelvoTor
 			if (LatestTime.SetFromDateTimeString(OldLatestDateStr) == false)
 				return;
 
-			UInt32 LatestIndex = LatestTime.GetIndex();
-			UInt32 ProgIndex = NewTime.GetIndex();
+			UInt64 LatestIndex = LatestTime.GetIndex();
+			UInt64 ProgIndex = NewTime.GetIndex();
 
 			// A notice is shown only when the published date is strictly later than this build's
 			// date.

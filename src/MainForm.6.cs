@@ -794,7 +794,7 @@ namespace TelvoTor
                 return;
             }
             if (GCounterForm.GModels.GetGeigerHardwareByName(ModStr)
-                != GModelDB.GeigerHardwareType.SERIAL_PORT)
+                != GeigerHardware.SerialPulse)
             {
                 OkMsg = "Your Geiger Model: " + ModStr +
                     "\r\n does not have a serial port type connection " +

@@ -197,6 +197,33 @@ namespace TelvoTor
         RNMessageForm.StartSendingForDailyFile(FileToGet) ;
     }
 
+    internal void StartGetTextValidCode()
+    {
+        if (RNMessageForm == null)
+            return ;
+        if (ShuttingDown)
+            return ;
+        RNMessageForm.StartGetTextValidCode(GlobalProps.GetTextPhonePr()) ;
+    }
+
+    internal void StartSendTextValidCode(string Code)
+    {
+        if (RNMessageForm == null)
+            return ;
+        if (ShuttingDown)
+            return ;
+        RNMessageForm.StartSendTextValidCode(Code) ;
+    }
+
+    internal void SendFileToServer(string Key, string FullPath)
+    {
+        if (RNMessageForm == null)
+            return ;
+        if (ShuttingDown)
+            return ;
+        RNMessageForm.StartSendingWebFile(Key, FullPath) ;
+    }
+
     internal void ShowDailyFileWaitForm(string ShowText)
     {
         if (DailyFileWaitForm == null)

@@ -227,11 +227,11 @@ namespace TelvoTor
                                 {
 
                                     // Here GeigerCounts is larger than LastGeigerCounts, so Temp
-                                    // is positive and the uint cast keeps its value. For example,
+                                    // is positive. For example,
                                     // 100 then 107 sends 7 pulses.
                                     int Temp = GeigerCounts - LastGeigerCounts;
                                     LastGeigerCounts = GeigerCounts;
-                                    GCounterForm.UpdateFromPulse((uint)Temp);
+                                    GCounterForm.UpdateFromPulse(Temp);
                                 }
                             }
                             // Only the first "count" field in a message is used.
@@ -282,7 +282,7 @@ namespace TelvoTor
         #region "Onyx port methods"
         private void saveToFileToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            string FileName = MForm.GetMainDataDirectoryUser() + "OnyxStatus.txt";
+            string FileName = MForm.GetMainDataDirectoryFixed() + "OnyxStatus.txt";
 
             SaveToFile(FileName);
             // The file is opened even if saving failed.

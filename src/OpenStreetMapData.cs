@@ -1246,7 +1246,7 @@ namespace TelvoTor
                 return;
             try
             {
-                HuffmanCode.Clear();
+                HuffmanCode.ClearAll();
                 var TotalOutput = new StringBuilder();
                 var RoadOutput = new StringBuilder();
                 for (int LineCounter = 0; LineCounter < RoadArrayLast; ++LineCounter)

@@ -122,7 +122,7 @@ namespace TelvoTor
             {
                 FreeEverything();
                 string S = "The map data for Rivers is not valid. You can download new map data on the map screen by going to the menu: File -> Download Map Data.";
-                MessageBox.Show(S, Globals.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(S, MainForm.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
 
@@ -148,7 +148,7 @@ namespace TelvoTor
                 catch (Exception Ex)
                 {
                     FreeEverything();
-                    MessageBox.Show("Not enough memory for the River arrays.\r\n" + Ex.Message, Globals.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show("Not enough memory for the River arrays.\r\n" + Ex.Message, MainForm.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
             }
@@ -167,7 +167,7 @@ namespace TelvoTor
                 catch (Exception Ex)
                 {
                     FreeEverything();
-                    MessageBox.Show("Not enough memory to resize the River arrays.\r\n" + Ex.Message, Globals.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show("Not enough memory to resize the River arrays.\r\n" + Ex.Message, MainForm.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
             }
@@ -190,7 +190,7 @@ namespace TelvoTor
                 catch (Exception Ex)
                 {
                     FreeEverything();
-                    MessageBox.Show("Not enough memory for the River arrays.\r\n" + Ex.Message, Globals.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show("Not enough memory for the River arrays.\r\n" + Ex.Message, MainForm.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
             }
@@ -205,7 +205,7 @@ namespace TelvoTor
                 catch (Exception Ex)
                 {
                     FreeEverything();
-                    MessageBox.Show("Not enough memory to resize the River arrays.\r\n" + Ex.Message, Globals.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show("Not enough memory to resize the River arrays.\r\n" + Ex.Message, MainForm.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
             }
@@ -229,7 +229,7 @@ namespace TelvoTor
                 catch (Exception Ex)
                 {
                     FreeEverything();
-                    MessageBox.Show("Not enough memory for the River arrays.\r\n" + Ex.Message, Globals.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show("Not enough memory for the River arrays.\r\n" + Ex.Message, MainForm.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
             }
@@ -250,7 +250,7 @@ namespace TelvoTor
                 catch (Exception Ex)
                 {
                     FreeEverything();
-                    MessageBox.Show("Not enough memory to resize the River arrays.\r\n" + Ex.Message, Globals.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show("Not enough memory to resize the River arrays.\r\n" + Ex.Message, MainForm.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
             }
@@ -267,7 +267,7 @@ namespace TelvoTor
         {
             if (File.Exists(InFile) == false)
             {
-                MessageBox.Show("The file was not found:\r\n" + InFile, Globals.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("The file was not found:\r\n" + InFile, MainForm.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
 
@@ -411,8 +411,8 @@ namespace TelvoTor
                             VRec.Lat = (float)Lat;
                             VRec.Lon = (float)Long;
 
-                            Long *= VMath.DEGTORAD;
-                            Lat *= VMath.DEGTORAD;
+                            Long *= Utility.DegreesToRadians;
+                            Lat *= Utility.DegreesToRadians;
 
                             // These are unit-sphere coordinates with Y toward the north pole.
                             // Longitude 0 at latitude 0 maps to (0, 0, 1).
@@ -473,7 +473,7 @@ namespace TelvoTor
             }
             catch (Exception Ex)
             {
-                MessageBox.Show("Could not read the file: \r\n" + InFile + "\r\n" + Ex.Message, Globals.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("Could not read the file: \r\n" + InFile + "\r\n" + Ex.Message, MainForm.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
 
@@ -525,7 +525,7 @@ namespace TelvoTor
             SForm.ShowStatus("TotalCoordinatesAdded: " + TotalCoordinatesAdded.ToString("N0"));
 
             MessageBox.Show("TotalCoordinates: " + TotalCoordinates.ToString("N0")
-                + "\r\nTotalCoordinatesAdded: " + TotalCoordinatesAdded.ToString("N0"), Globals.ProgramName, MessageBoxButtons.OK);
+                + "\r\nTotalCoordinatesAdded: " + TotalCoordinatesAdded.ToString("N0"), MainForm.MessageBoxTitle, MessageBoxButtons.OK);
             return true;
         }
 
@@ -759,7 +759,7 @@ namespace TelvoTor
         {
             if (File.Exists(InFile) == false)
             {
-                MessageBox.Show("The file was not found:\r\n" + InFile, Globals.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("The file was not found:\r\n" + InFile, MainForm.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
 
@@ -969,7 +969,7 @@ namespace TelvoTor
             }
             catch (Exception Ex)
             {
-                MessageBox.Show("Could not read the file: \r\n" + InFile + "\r\n" + Ex.Message, Globals.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("Could not read the file: \r\n" + InFile + "\r\n" + Ex.Message, MainForm.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
             SForm.ShowStatus("VertexIndexArrayLast: " + VertexIndexArrayLast.ToString("N0"));
@@ -998,7 +998,7 @@ namespace TelvoTor
             }
             catch (Exception Ex)
             {
-                MessageBox.Show("Error: Could not write the River data to the file.\r\n" + Ex.Message, Globals.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("Error: Could not write the River data to the file.\r\n" + Ex.Message, MainForm.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
 
@@ -1015,7 +1015,7 @@ namespace TelvoTor
             }
             catch (Exception Ex)
             {
-                MessageBox.Show("Error: Could not write the River vertex data to the file.\r\n" + Ex.Message, Globals.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("Error: Could not write the River vertex data to the file.\r\n" + Ex.Message, MainForm.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
 
@@ -1032,7 +1032,7 @@ namespace TelvoTor
             }
             catch (Exception Ex)
             {
-                MessageBox.Show("Error: Could not write the River vertex Index data to the file.\r\n" + Ex.Message, Globals.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("Error: Could not write the River vertex Index data to the file.\r\n" + Ex.Message, MainForm.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
 
@@ -1052,7 +1052,7 @@ namespace TelvoTor
             }
             catch (Exception Ex)
             {
-                MessageBox.Show("Could not open the RiversVertex.rnd file to write.\r\n" + Ex.Message, Globals.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("Could not open the RiversVertex.rnd file to write.\r\n" + Ex.Message, MainForm.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
             UTF8Encoding utf8 = new UTF8Encoding();
@@ -1085,7 +1085,7 @@ namespace TelvoTor
             }
             catch (Exception Ex)
             {
-                MessageBox.Show("Could not open the RiversVertexIndex.rnd file to write.\r\n" + Ex.Message, Globals.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("Could not open the RiversVertexIndex.rnd file to write.\r\n" + Ex.Message, MainForm.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
             UTF8Encoding utf8 = new UTF8Encoding();
@@ -1114,7 +1114,7 @@ namespace TelvoTor
             }
             catch (Exception Ex)
             {
-                MessageBox.Show("Could not open the RiverRecs.rnd file to write.\r\n" + Ex.Message, Globals.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("Could not open the RiverRecs.rnd file to write.\r\n" + Ex.Message, MainForm.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
             UTF8Encoding utf8 = new UTF8Encoding();
@@ -1149,7 +1149,7 @@ namespace TelvoTor
             }
             catch (Exception Ex)
             {
-                MessageBox.Show("Could not open the RiverRecs.rnd file to read.\r\n" + Ex.Message, Globals.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("Could not open the RiverRecs.rnd file to read.\r\n" + Ex.Message, MainForm.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
             UTF8Encoding utf8 = new UTF8Encoding();
@@ -1183,7 +1183,7 @@ namespace TelvoTor
             }
             catch (Exception Ex)
             {
-                MessageBox.Show("There was an error reading the RiverRecs.rnd file.\r\n" + Ex.Message, Globals.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("There was an error reading the RiverRecs.rnd file.\r\n" + Ex.Message, MainForm.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
             return true;
@@ -1202,7 +1202,7 @@ namespace TelvoTor
             }
             catch (Exception Ex)
             {
-                MessageBox.Show("Could not open the RiversVertex.rnd file to read.\r\n" + Ex.Message, Globals.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("Could not open the RiversVertex.rnd file to read.\r\n" + Ex.Message, MainForm.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
             UTF8Encoding utf8 = new UTF8Encoding();
@@ -1230,8 +1230,8 @@ namespace TelvoTor
 
                         // X, Y and Z are not stored on disk. They are rebuilt from lat and lon
                         // using the same formula as the import.
-                        RLon = Rec.Lon * VMath.DEGTORAD;
-                        RLat = Rec.Lat * VMath.DEGTORAD;
+                        RLon = Rec.Lon * Utility.DegreesToRadians;
+                        RLat = Rec.Lat * Utility.DegreesToRadians;
 
                         Rec.X = (float)(Math.Sin(RLon) * Math.Cos(RLat));
                         Rec.Y = (float)(Math.Sin(RLat));
@@ -1245,7 +1245,7 @@ namespace TelvoTor
             }
             catch (Exception Ex)
             {
-                MessageBox.Show("There was an error reading the RiversVertex.rnd file.\r\n" + Ex.Message, Globals.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("There was an error reading the RiversVertex.rnd file.\r\n" + Ex.Message, MainForm.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
             return true;
@@ -1264,7 +1264,7 @@ namespace TelvoTor
             }
             catch (Exception Ex)
             {
-                MessageBox.Show("Could not open the RiversVertexIndex.rnd file to read.\r\n" + Ex.Message, Globals.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("Could not open the RiversVertexIndex.rnd file to read.\r\n" + Ex.Message, MainForm.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
             UTF8Encoding utf8 = new UTF8Encoding();
@@ -1286,7 +1286,7 @@ namespace TelvoTor
             }
             catch (Exception Ex)
             {
-                MessageBox.Show("There was an error reading the RiversVertexIndex.rnd file.\r\n" + Ex.Message, Globals.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("There was an error reading the RiversVertexIndex.rnd file.\r\n" + Ex.Message, MainForm.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
             return true;

@@ -341,8 +341,8 @@ namespace TelvoTor
 										Rec.Lon = (float)( Lon );
 
 										// Must convert Lat and Lon to Radians.
-										Lon *= Utility.DegRad;
-										Lat *= Utility.DegRad;
+										Lon *= Utility.DegreesToRadians;
+										Lat *= Utility.DegreesToRadians;
 										// Same unit-sphere mapping as ReadVertexesBinary. The
 										// projection in Draw depends on both producing identical
 										// X, Y, Z.
@@ -768,8 +768,8 @@ namespace TelvoTor
 						double Lat = (double)( Rec.Lat );
 
 						// Must convert Lat and Lon to Radians.
-						Lon *= Utility.DegRad;
-						Lat *= Utility.DegRad;
+						Lon *= Utility.DegreesToRadians;
+						Lat *= Utility.DegreesToRadians;
 						// Unit-sphere position with Y toward the north pole. For example, lat 0
 						// and lon 90 give X=1, Y=0, Z=0, and lat 90 gives Y=1.
 						Rec.X = (float)( Math.Sin( Lon ) * Math.Cos( Lat ) );

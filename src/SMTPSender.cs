@@ -7,7 +7,7 @@ using System.Threading;
 namespace TelvoTor {
     class SMTPSender {
         BackgroundWorker Worker = null;
-        EMailWorkerInfo WInfo = null;
+        EMailWorkerInfo WInfo;
         TcpClient SMTPClient = null;
         NetworkStream SMTPNetStream = null;
         UTF8Encoding Encoder = null;

@@ -76,7 +76,7 @@ namespace TelvoTor
 
             // On failure the client is freed and false is returned after a one-second pause. The
             // field still refers to the freed client.
-            if (MsgClient.Connect(WInfo.ServerIP) == false)
+            if (MsgClient.Connect(WInfo.ServerIP, WInfo.ServerPort) == false)
             {
                 string TempS = @"<Can't connect to the server.>" + "\r\nServer IP is: " + WInfo.ServerIP + "\r\n\r\n" + MsgClient.GetErrorString() + "\r\n" + MsgClient.GetAllInputS() + "\r\n\r\n";
                 Worker.ReportProgress(0, TempS);

@@ -41,7 +41,7 @@ namespace TelvoTor
         internal bool Connect()
         {
             Worker.ReportProgress(0, "Text Valid: About to connect to: " + WInfo.ServerIP);
-            if (!MsgClient.Connect(WInfo.ServerIP))
+            if (!MsgClient.Connect(WInfo.ServerIP, WInfo.ServerPort))
             {
                 string Temp = "<Can't connect to the server.>\r\n"
                             + "Server IP is: " + WInfo.ServerIP + "\r\n"

@@ -1,5 +1,5 @@
 using System;
-
+using System.IO;
 using System.Windows.Forms;
 
 namespace TelvoTor
@@ -8,14 +8,42 @@ namespace TelvoTor
     {
         StreetIndexRec [] StreetsArray;
         int    StreetsArrayLast;
+        MainForm MForm;
 
-        internal StreetsIndex()
+        internal StreetsIndex(MainForm UseForm)
         {
+            MForm = UseForm;
             StreetsArrayLast = 0;
 
             StreetsArray    = new StreetIndexRec[3233];
 
             AddFixedStreetRecs();
+        }
+
+        /// <summary>
+        /// Fills the index from ProgramDataOnly\Streets\StreetsIndex.txt, one county a line in the
+        /// form State,County,0,FileName (e.g. AZ,Maricopa,0,AArea). A missing file leaves the index
+        /// empty, so no street file can be named.
+        /// </summary>
+        private void AddFixedStreetRecs()
+        {
+            string FileName = MForm.GetMainDataDirectoryFixed() + "ProgramDataOnly\\Streets\\StreetsIndex.txt";
+            if (!File.Exists(FileName))
+                return;
+
+            foreach (string Line in File.ReadAllLines(FileName))
+            {
+                string[] Parts = Line.Split(',');
+                if (Parts.Length < 4)
+                    continue;
+
+                StreetIndexRec Rec = new StreetIndexRec();
+                Rec.State = Parts[0].Trim();
+                Rec.County = Parts[1].Trim();
+                Rec.FileName = Parts[3].Trim();
+                if (!AddStreetIndexRec(Rec))
+                    return;
+            }
         }
 
         internal bool AddStreetIndexRec(StreetIndexRec Rec)

@@ -83,6 +83,7 @@ namespace TelvoTor
     public struct RoadRec
     {
         public string Name;
+        public string Feature;
         public int BeginVertex;
         public int EndVertex;
         public float MinLong;
@@ -391,6 +392,8 @@ namespace TelvoTor
         public int VersionNumber;
         public Int64 Sequence;
         public string CysaNia1;
+        public string CysaNia2;
+        public string RegistrationForEncryption;
         public string MachineName;
         public Int64 ProxyServerSequence;
         public bool UseHTTPPost;

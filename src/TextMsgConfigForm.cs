@@ -239,7 +239,7 @@ namespace TelvoTor
 		{
 			// Both validation steps require a registration string of at least two characters, and
 			// the form stays open when this check fails.
-			if(MForm.RegRN.GetRegistration().Length<2)
+			if(MForm.GlobalProps.GetRegistration().Length<2)
 			{
 				MessageBox.Show(
 					"GeigerGraph has to be registered first before validating your text message phone number.", 
@@ -293,7 +293,7 @@ namespace TelvoTor
 			//=====================================================================
 		internal void SendValidateButton_Click(Object sender, EventArgs e)
 		{
-			if(MForm.RegRN.GetRegistration().Length<2)
+			if(MForm.GlobalProps.GetRegistration().Length<2)
 			{
 				MessageBox.Show("GeigerGraph has to be registered first before validating your text message phone number.", 
 				"GeigerGraph", MessageBoxButtons.OK);

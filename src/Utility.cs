@@ -11,6 +11,11 @@ namespace TelvoTor
     static class Utility
         {
         /// <summary>
+        /// Multiply degrees by this to get radians.
+        /// </summary>
+        internal const double DegreesToRadians = Math.PI / 180.0;
+
+        /// <summary>
         /// Splits one line on commas that are outside double quotes. Quote characters are never
         /// copied into a field, so `a,"b,c",d` gives "a", "b,c" and "d". Fields is cleared first,
         /// and two commas in a row give an empty field.
@@ -70,6 +75,18 @@ namespace TelvoTor
                 }
 
             return Sb.ToString();
+            }
+        /// <summary>
+        /// The same as above, then cut to at most MaxLength characters.
+        /// </summary>
+        internal static string CleanAsciiTextField(string InString, bool KeepTab, int MaxLength)
+            {
+            string Out = CleanAsciiTextField(InString, KeepTab);
+
+            if (Out.Length > MaxLength)
+                Out = Out.Remove(MaxLength);
+
+            return Out;
             }
         /// <summary>
         /// Copies a line-based file byte by byte into a text file. Returns true only after the end
@@ -759,6 +776,22 @@ namespace TelvoTor
             return Out;
             }
         /// <summary>
+        /// Null gives an empty string. The input is trimmed, only printable ASCII (32 through 126)
+        /// is kept, and the result is cut to HowLong characters.
+        /// </summary>
+        internal static string GetCleanAsciiString(string InString, int HowLong)
+            {
+            if (InString == null)
+                return "";
+
+            string Out = CleanAsciiTextField(InString.Trim(), false).Replace("\x7f", "");
+
+            if (Out.Length > HowLong)
+                Out = Out.Remove(HowLong);
+
+            return Out;
+            }
+        /// <summary>
         /// Keeps only spaces, digits and ASCII letters, skips leading digits and spaces, and caps
         /// the result at 50 characters. Example: "  42 Main St #3" becomes "Main St 3". Trailing
         /// spaces can remain.
@@ -793,6 +826,24 @@ namespace TelvoTor
                 Out = Out.Remove(50);
 
             return Out;
+            }
+        /// <summary>
+        /// Keeps only ASCII letters, digits, '.', '-' and '_', so the name is safe in a web path.
+        /// </summary>
+        internal static string CleanWebFileName(string InString)
+            {
+            if (InString == null)
+                return "";
+
+            StringBuilder S = new StringBuilder();
+            foreach (char C in InString)
+                {
+                if ((C >= 'a' && C <= 'z') || (C >= 'A' && C <= 'Z') || (C >= '0' && C <= '9') ||
+                    C == '.' || C == '-' || C == '_')
+                    S.Append(C);
+                }
+
+            return S.ToString();
             }
         /// <summary>
         /// Requires at least 7 characters and no tab. The substring tests ignore case, so

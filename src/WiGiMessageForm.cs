@@ -625,7 +625,7 @@ public class WiGiMessageForm : System.Windows.Forms.Form
       TimeRecorded.SetFromLocalValues(year, day, hour, min, sec, 0);
       WiGiDataRec NewLogData;
       NewLogData = new WiGiDataRec();
-      NewLogData.DateTimeIndex = (Int64)(TimeRecorded.GetIndex());
+      NewLogData.DateTimeIndex = (UInt64)(TimeRecorded.GetIndex());
       NewLogData.CPM = StoLatToUse;
       MForm.AddWiGiDataRec(NewLogData);
       ClearMessageBuffer();

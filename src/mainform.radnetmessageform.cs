@@ -196,6 +196,14 @@ namespace TelvoTor
                 {
                     this.RegisterBackgroundWorker.CancelAsync();
                 }
+                foreach (BackgroundWorker Worker in new BackgroundWorker[] { this.TextValidCodeBackgroundWorker,
+                    this.SendTextValidCodeBackgroundWorker, this.WebFileBackgroundWorker })
+                {
+                    if (Worker != null && Worker.IsBusy && !Worker.CancellationPending)
+                    {
+                        Worker.CancelAsync();
+                    }
+                }
 
                 // The notice form is disposed and the reference cleared, so a later duplicate
                 // report creates a fresh one.
@@ -2028,6 +2036,222 @@ namespace TelvoTor
         }
 
         #endregion DailyFileBackgroundWorker
+
+        #region TextValidCode, SendTextValidCode and WebFile BackgroundWorkers
+
+        private BackgroundWorker TextValidCodeBackgroundWorker;
+        private BackgroundWorker SendTextValidCodeBackgroundWorker;
+        private BackgroundWorker WebFileBackgroundWorker;
+
+        /// <summary>
+        /// Asks the server to text a validation code to the phone number.
+        /// </summary>
+        internal void StartGetTextValidCode(string PhoneNumber)
+        {
+            this.StartMessageWorker(ref this.TextValidCodeBackgroundWorker, this.TextValidCodeBackgroundWorker_DoWork,
+                "Text Valid Code", PhoneNumber, "");
+        }
+
+        /// <summary>
+        /// Sends the code the user received back to the server.
+        /// </summary>
+        internal void StartSendTextValidCode(string Code)
+        {
+            this.StartMessageWorker(ref this.SendTextValidCodeBackgroundWorker, this.SendTextValidCodeBackgroundWorker_DoWork,
+                "Send Text Valid Code", Code, "");
+        }
+
+        /// <summary>
+        /// Sends the file at FullPath to the server under the name Key.
+        /// </summary>
+        internal void StartSendingWebFile(string Key, string FullPath)
+        {
+            this.StartMessageWorker(ref this.WebFileBackgroundWorker, this.WebFileBackgroundWorker_DoWork,
+                "Web File", Key, FullPath);
+        }
+
+        /// <summary>
+        /// Fills the worker info the way StartSendingForDailyFile does, with the registration as the
+        /// encryption key, and starts the worker, which is made on first use.
+        /// </summary>
+        private void StartMessageWorker(ref BackgroundWorker Worker, DoWorkEventHandler DoWork, string Name,
+            string CysaNia1, string CysaNia2)
+        {
+            if (this.IsDisposed)
+            {
+                return;
+            }
+            if (this.MForm.GetIsInDemoModeNoMessage())
+            {
+                return;
+            }
+
+            this.ShowStatus("Starting " + Name + ".");
+
+            RNWorkerInfo WorkerInfo = new RNWorkerInfo();
+            WorkerInfo.ServerIP = this.MForm.GetCurrentServerIP();
+
+            if (this.MForm.GlobalProps.GetUsePort80())
+            {
+                WorkerInfo.ServerPort = 80;
+            }
+            else
+            {
+                WorkerInfo.ServerPort = 2014;
+            }
+
+            WorkerInfo.StationName = this.MForm.GlobalProps.GetStationName();
+            if (WorkerInfo.StationName.Length < 2)
+            {
+                this.ShowStatus("The station name has not been set yet.");
+                return;
+            }
+
+            this.ProxySequence++;
+            WorkerInfo.ProxyServerSequence = this.ProxySequence;
+            WorkerInfo.MachineName = this.MForm.GlobalProps.GetUniqueMachineName();
+
+            WorkerInfo.Password = this.MForm.GlobalProps.GetRegistration();
+            if (WorkerInfo.Password.Length < 2)
+            {
+                this.ShowStatus("The registration key has not been set yet.");
+                return;
+            }
+            WorkerInfo.RegistrationForEncryption = WorkerInfo.Password;
+
+            WorkerInfo.VersionNumber = 520;
+            WorkerInfo.UseHTTPPost = this.MForm.GlobalProps.GetUseHTTPPost();
+            WorkerInfo.CysaNia1 = CysaNia1;
+            WorkerInfo.CysaNia2 = CysaNia2;
+
+            try
+            {
+                if (Worker == null)
+                {
+                    Worker = new BackgroundWorker();
+                    Worker.WorkerReportsProgress = true;
+                    Worker.WorkerSupportsCancellation = true;
+                    Worker.DoWork += DoWork;
+                    Worker.ProgressChanged += this.MessageWorker_ProgressChanged;
+                    Worker.RunWorkerCompleted += this.MessageWorker_RunWorkerCompleted;
+                }
+
+                if (!Worker.IsBusy)
+                {
+                    Worker.RunWorkerAsync(WorkerInfo);
+                }
+                else
+                {
+                    this.ShowStatus(Name + " background process is busy.");
+                    this.Show();
+                    this.BringToFront();
+                }
+            }
+            catch (Exception ex)
+            {
+                this.ShowStatus("Error starting " + Name + " background process.");
+                this.ShowStatus(ex.Message);
+                this.Show();
+                this.BringToFront();
+            }
+        }
+
+        private void TextValidCodeBackgroundWorker_DoWork(object sender, DoWorkEventArgs e)
+        {
+            SendGetTextValidCode Message = new SendGetTextValidCode((BackgroundWorker)sender, (RNWorkerInfo)e.Argument);
+            this.ExchangeInWorker((BackgroundWorker)sender, e, Message.Connect, Message.ExchangeMessages, Message.FreeEverything);
+        }
+
+        private void SendTextValidCodeBackgroundWorker_DoWork(object sender, DoWorkEventArgs e)
+        {
+            SendSendTextValidCode Message = new SendSendTextValidCode((BackgroundWorker)sender, (RNWorkerInfo)e.Argument);
+            this.ExchangeInWorker((BackgroundWorker)sender, e, Message.Connect, Message.ExchangeMessages, Message.FreeEverything);
+        }
+
+        private void WebFileBackgroundWorker_DoWork(object sender, DoWorkEventArgs e)
+        {
+            SendWebFile Message = new SendWebFile((BackgroundWorker)sender, (RNWorkerInfo)e.Argument);
+            this.ExchangeInWorker((BackgroundWorker)sender, e, Message.Connect, Message.ExchangeMessages, Message.FreeEverything);
+        }
+
+        /// <summary>
+        /// Connects, exchanges the messages and frees the connection, as the daily file worker
+        /// does. The result is true only when the server answered.
+        /// </summary>
+        private void ExchangeInWorker(BackgroundWorker theWorker, DoWorkEventArgs e, Func<bool> Connect,
+            Func<bool> Exchange, Action Free)
+        {
+            e.Result = false;
+            try
+            {
+                if (theWorker.CancellationPending)
+                {
+                    e.Cancel = true;
+                    return;
+                }
+                if (!Connect())
+                {
+                    return;
+                }
+                if (theWorker.CancellationPending)
+                {
+                    e.Cancel = true;
+                    return;
+                }
+                e.Result = Exchange();
+            }
+            catch (Exception ex)
+            {
+                theWorker.ReportProgress(0, "Error in DoWork process:");
+                theWorker.ReportProgress(0, ex.Message);
+                e.Cancel = true;
+            }
+            finally
+            {
+                Free();
+            }
+        }
+
+        private void MessageWorker_ProgressChanged(object sender, ProgressChangedEventArgs e)
+        {
+            if (this.IsDisposed || ShuttingDown)
+            {
+                return;
+            }
+
+            string theInfo = e.UserState as string;
+            if (theInfo != null && theInfo.Length > 0)
+            {
+                this.ShowStatus(theInfo);
+            }
+        }
+
+        private void MessageWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            if (this.IsDisposed || ShuttingDown)
+            {
+                return;
+            }
+
+            if (e.Cancelled)
+            {
+                this.ShowStatus("The background worker was cancelled.");
+            }
+            else if (e.Error != null)
+            {
+                this.ShowStatus("Error in the background worker: " + e.Error.Message);
+            }
+            else if ((bool)e.Result)
+            {
+                this.ShowStatus("The server answered OK.");
+            }
+            else
+            {
+                this.ShowStatus("The exchange with the server did not succeed.");
+            }
+        }
+
+        #endregion TextValidCode, SendTextValidCode and WebFile BackgroundWorkers
 
         #region CPM3BackgroundWorker
 
