@@ -1,0 +1,423 @@
+using System;
+using System.Windows.Forms;
+
+namespace TelvoTor
+{
+    /// <summary>
+    /// Current Spreadsheet: one row per recorded minute of the CPM ring held by GeigerCounterForm
+    /// (up to 3 days), oldest first, with the station details and the running statistics above.
+    /// </summary>
+    public partial class SpreadsheetForm : Form
+    {
+        // Local Variables:
+        private MainForm MForm;
+        /// <summary>
+        /// What the grid was last filled from; FillRows skips the refill while it is unchanged,
+        /// because MainForm calls it on every display update.
+        /// </summary>
+        private string LastFillKey = "";
+
+        // ------------------------------------------------------------
+        private SpreadsheetForm()
+        {
+            InitializeComponent();
+        }
+
+        // ------------------------------------------------------------
+        internal SpreadsheetForm(MainForm UseForm)
+        {
+            // InitializeComponent must run before SetupGrid, which uses the designer columns.
+            InitializeComponent();
+
+            MForm = UseForm;
+
+            string Name = "";
+            if ((MForm != null) && (MForm.GlobalProps != null))
+            {
+                Name = MForm.GlobalProps.GetStationName();
+            }
+            this.Text = "Current Spreadsheet for " + Name;
+            this.SetupGrid();
+        }
+
+        // ------------------------------------------------------------
+        private void SetupGrid()
+        {
+            ((System.ComponentModel.ISupportInitialize)MainDataGridView).BeginInit();
+
+            MainDataGridView.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            MainDataGridView.AllowUserToAddRows = false;
+            MainDataGridView.AllowUserToDeleteRows = false;
+            MainDataGridView.AllowUserToResizeRows = false;
+            MainDataGridView.AllowUserToResizeColumns = true;
+            MainDataGridView.ClipboardCopyMode = DataGridViewClipboardCopyMode.EnableAlwaysIncludeHeaderText;
+            MainDataGridView.RowHeadersVisible = false;
+            MainDataGridView.RowTemplate.Height = 24;
+            MainDataGridView.SelectionMode = DataGridViewSelectionMode.CellSelect;
+            MainDataGridView.ReadOnly = true;
+
+            // Columns 2 to 4 hold numbers and are right-aligned.
+            DataGridViewCellStyle RightStyle = new DataGridViewCellStyle();
+            RightStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
+            MainDataGridView.Columns[2].DefaultCellStyle = RightStyle;
+            MainDataGridView.Columns[3].DefaultCellStyle = RightStyle;
+            MainDataGridView.Columns[4].DefaultCellStyle = RightStyle;
+
+            for (int x = 0; x < MainDataGridView.ColumnCount; x++)
+            {
+                // Rows stay in time order; header clicks do not sort.
+                MainDataGridView.Columns[x].SortMode = DataGridViewColumnSortMode.NotSortable;
+                MainDataGridView.Columns[x].ReadOnly = true;
+                MainDataGridView.Columns[x].Width = 90;
+            }
+            MainDataGridView.Columns[5].Width = 120;
+            MainDataGridView.Columns[6].Width = 120;
+
+            // This column order must match SetOneRow and the file header in SaveToFile.
+            MainDataGridView.Columns[0].HeaderText = "Date";
+            MainDataGridView.Columns[1].HeaderText = "Time";
+            MainDataGridView.Columns[2].HeaderText = "CPM";
+            MainDataGridView.Columns[3].HeaderText = "Avg 10 Min";
+            MainDataGridView.Columns[4].HeaderText = "Avg 1 Hr";
+            MainDataGridView.Columns[5].HeaderText = "Latitude";
+            MainDataGridView.Columns[6].HeaderText = "Longitude";
+            MainDataGridView.Columns[7].HeaderText = "Altitude";
+
+            ((System.ComponentModel.ISupportInitialize)MainDataGridView).EndInit();
+        }
+
+        // ------------------------------------------------------------
+        /// <summary>
+        /// Ring positions of the recorded minutes (CPM of 0 or more), oldest first. The ring is
+        /// read from the next slot to write round to the newest one, then sorted by time.
+        /// </summary>
+        private int[] GetRecordedIndexes()
+        {
+            GeigerCounterForm GForm = MForm.GCounterForm;
+            if (GForm == null) return new int[0];
+
+            int Size = GeigerCounterForm.CPMArraySize;
+            int Start = GForm.GetLastCPMArray();
+            if ((Start < 0) || (Start >= Size)) Start = 0;
+
+            int[] Indexes = new int[Size];
+            ulong[] Times = new ulong[Size];
+            int Count = 0;
+            for (int n = 0; n < Size; n++)
+            {
+                int i = Start + n;
+                if (i >= Size) i -= Size;
+
+                GeigerCPMRec Rec = GForm.GetGeigerCPMRec(i);
+                if (Rec.CPM < 0) continue; // -1 marks an empty slot
+
+                Indexes[Count] = i;
+                Times[Count] = Rec.TimeIndex;
+                Count++;
+            }
+
+            Array.Resize(ref Indexes, Count);
+            Array.Resize(ref Times, Count);
+
+            // A stable sort keeps ring order for minutes with the same time.
+            int[] Order = new int[Count];
+            for (int n = 0; n < Count; n++) Order[n] = n;
+            Array.Sort(Order, delegate (int a, int b)
+            {
+                int c = Times[a].CompareTo(Times[b]);
+                if (c != 0) return c;
+                return a.CompareTo(b);
+            });
+
+            int[] Result = new int[Count];
+            for (int n = 0; n < Count; n++) Result[n] = Indexes[Order[n]];
+            return Result;
+        }
+
+        // ------------------------------------------------------------
+        /// <summary>
+        /// Fill In Values In Rows: exactly one grid row per recorded minute. Nothing is redone
+        /// when the records and display settings are the same as at the last fill.
+        /// </summary>
+        internal void FillRows()
+        {
+            if (this.IsDisposed) return;
+            if (MForm == null) return;
+            if (MForm.GCounterForm == null) return;
+
+            try
+            {
+                int[] Indexes = GetRecordedIndexes();
+                GeigerCounterForm GForm = MForm.GCounterForm;
+
+                string Key = Indexes.Length.ToString() + "|" + GForm.GetLastCPMArray().ToString();
+                if (Indexes.Length > 0)
+                {
+                    Key += "|" + GForm.GetGeigerCPMRec(Indexes[0]).TimeIndex.ToString() +
+                        "|" + GForm.GetGeigerCPMRec(Indexes[Indexes.Length - 1]).TimeIndex.ToString();
+                }
+                Key += "|" + GetDistanceIsMetric().ToString() + "|" + GetLatLongIsDecimal().ToString();
+                if (Key == LastFillKey) return;
+
+                MainDataGridView.RowCount = Indexes.Length;
+
+                for (int Row = 0; Row < Indexes.Length; Row++)
+                {
+                    SetOneRow(Row, GForm.GetGeigerCPMRec(Indexes[Row]),
+                        GForm.GetGeigerCPMDisplayRec(Indexes[Row]));
+                }
+
+                LastFillKey = Key;
+            }
+            catch (Exception ex)
+            {
+                LastFillKey = "";
+                MessageBox.Show("Error: Could not fill the spreadsheet.\r\n" + ex.Message,
+                    MainForm.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+        }
+
+        // ------------------------------------------------------------
+        private bool GetDistanceIsMetric()
+        {
+            if (MForm.GlobalProps == null) return true;
+            return MForm.GlobalProps.GetDistanceIsMetric();
+        }
+
+        // ------------------------------------------------------------
+        private bool GetLatLongIsDecimal()
+        {
+            if (MForm.GlobalProps == null) return true;
+            return MForm.GlobalProps.GetLatLongIsDecimal();
+        }
+
+        // ------------------------------------------------------------
+        private static string NotNull(string S)
+        {
+            if (S == null) return "";
+            return S;
+        }
+
+        // ------------------------------------------------------------
+        /// <summary>
+        /// Writes one minute into the 8 columns in header order. Averages below 0 show "n/a".
+        /// </summary>
+        private void SetOneRow(int Row, GeigerCPMRec Rec, GeigerCPMDisplayRec Disp)
+        {
+            int Col = 0;
+
+            ECTime RecTime = new ECTime(Rec.TimeIndex);
+            MainDataGridView.Rows[Row].Cells[Col].Value = NotNull(RecTime.ToLocalDateStringShort());
+            Col++;
+
+            MainDataGridView.Rows[Row].Cells[Col].Value = NotNull(RecTime.ToLocalTimeString());
+            Col++;
+
+            MainDataGridView.Rows[Row].Cells[Col].Value = Rec.CPM.ToString("N0");
+            Col++;
+
+            string S = "n/a";
+            if (Disp.CPMAvg10 >= 0) S = Disp.CPMAvg10.ToString("N0");
+            MainDataGridView.Rows[Row].Cells[Col].Value = S;
+            Col++;
+
+            S = "n/a";
+            if (Disp.CPMAvg1Hr >= 0) S = Disp.CPMAvg1Hr.ToString("N0");
+            MainDataGridView.Rows[Row].Cells[Col].Value = S;
+            Col++;
+
+            // Latitude/Longitude; a coordinate beyond 900 degrees means no position.
+            double Lat = Rec.Latitude;
+            double Long = Rec.Longitude;
+            string LatStr = Lat.ToString("N4");
+            string LongStr = Long.ToString("N4");
+            if (GetLatLongIsDecimal() == false)
+            {
+                LatStr = Utility.ShowLatitudeInDegreeMinSec(Lat);
+                LongStr = Utility.ShowLongitudeInDegreeMinSec(Long);
+            }
+            if ((900 < Math.Abs(Lat)) || (900 < Math.Abs(Long)))
+            {
+                LatStr = "n/a";
+                LongStr = "n/a";
+            }
+            MainDataGridView.Rows[Row].Cells[Col].Value = LatStr;
+            Col++;
+
+            MainDataGridView.Rows[Row].Cells[Col].Value = LongStr;
+            Col++;
+
+            // Altitude is kept in meters and shown in feet when the setting is not metric.
+            double DAlt = Rec.Altitude;
+            if (GetDistanceIsMetric() == false)
+            {
+                DAlt *= 3.280839895013123;
+            }
+            int Alt = (int)Math.Round(DAlt);
+            S = Alt.ToString("N0");
+            // Below -10000 meters the altitude is unknown (the same limit as MainForm.GetAltitude).
+            if (Rec.Altitude < -10000) S = "n/a";
+            MainDataGridView.Rows[Row].Cells[Col].Value = S;
+        }
+
+        // ------------------------------------------------------------
+        /// <summary>
+        /// Station details from the settings and the running statistics of the counter.
+        /// </summary>
+        internal void UpdateTopLabels()
+        {
+            if (this.IsDisposed) return;
+            if (MForm == null) return;
+
+            if (MForm.GlobalProps != null)
+            {
+                this.PersonMonitoringTextBox.Text = NotNull(MForm.GlobalProps.GetPersonMonitoring());
+                this.EnvironmentTextBox.Text = NotNull(MForm.GlobalProps.GetRNEnvironment());
+                this.OtherCriteriaTextBox.Text = NotNull(MForm.GlobalProps.GetOtherCriteria());
+
+                string Loc = NotNull(MForm.GlobalProps.GetCity());
+                string ST = NotNull(MForm.GlobalProps.GetStateProvince());
+                string Country = NotNull(MForm.GlobalProps.GetCountry());
+                string LL = Loc + ", " + Country;
+                // An empty state or province is left out.
+                if (0 < ST.Length) LL = Loc + ", " + ST + ", " + Country;
+                this.LocationTextBox.Text = LL;
+
+                double Alt = MForm.GetAltitude();
+                if (GetDistanceIsMetric() == false)
+                {
+                    Alt *= 3.280839895013123;
+                }
+                int I = (int)Math.Round(Alt);
+                if (GetDistanceIsMetric())
+                {
+                    this.AltitudeTextBox.Text = I.ToString("N0") + " meters";
+                }
+                else
+                {
+                    this.AltitudeTextBox.Text = I.ToString("N0") + " feet";
+                }
+            }
+
+            this.GeigerModelTextBox.Text = NotNull(MForm.GetGeigerModel());
+
+            GeigerCounterForm GForm = MForm.GCounterForm;
+            if (GForm == null) return;
+
+            // The same "no data" rules as the labels on the main window.
+            int Counts = GForm.GetAverageSinceStart();
+            if (Counts < 1)
+            {
+                this.AverageTextBox.Text = "N/A";
+            }
+            else
+            {
+                this.AverageTextBox.Text = Counts.ToString("N0");
+            }
+
+            Counts = GForm.GetMinCPM();
+            if (Counts < 1000000000)
+            {
+                this.MinCPMTextBox.Text = Counts.ToString("N0");
+            }
+            else
+            {
+                this.MinCPMTextBox.Text = "N/A";
+            }
+
+            Counts = GForm.GetMaxCPM();
+            if (Counts > 0)
+            {
+                this.MaxCPMTextBox.Text = Counts.ToString("N0");
+            }
+            else
+            {
+                this.MaxCPMTextBox.Text = "N/A";
+            }
+        }
+
+        // ------------------------------------------------------------
+        /// <summary>
+        /// Writes the details, a header line and one tab-separated line per grid row (each
+        /// ending with a tab), replacing the file. ShowError shows a message when writing fails.
+        /// </summary>
+        internal bool SaveToFile(string FileName, bool ShowError)
+        {
+            try
+            {
+                using (System.IO.StreamWriter sw = new System.IO.StreamWriter(FileName))
+                {
+                    // Write out the Top Info:
+                    sw.WriteLine("Person Monitoring: " + PersonMonitoringTextBox.Text);
+                    sw.WriteLine("Altitude: " + AltitudeTextBox.Text);
+                    sw.WriteLine("Location: " + LocationTextBox.Text);
+                    sw.WriteLine("Geiger Model: " + GeigerModelTextBox.Text);
+                    sw.WriteLine("Environment: " + EnvironmentTextBox.Text);
+                    sw.WriteLine("Other Criteria: " + OtherCriteriaTextBox.Text);
+                    sw.WriteLine("Average Since Start: " + AverageTextBox.Text);
+                    sw.WriteLine("Minimum CPM: " + MinCPMTextBox.Text);
+                    sw.WriteLine("Maximum CPM: " + MaxCPMTextBox.Text);
+                    sw.WriteLine(" ");
+
+                    sw.WriteLine("Date\tTime\tCPM\tAvg 10 Min\tAvg 1 Hr\tLatitude\tLongitude\tAltitude");
+                    for (int y = 0; y < MainDataGridView.RowCount; y++)
+                    {
+                        string Line = "";
+                        for (int x = 0; x < MainDataGridView.ColumnCount; x++)
+                        {
+                            Line += NotNull((string)MainDataGridView.Rows[y].Cells[x].Value) + "\t";
+                        }
+                        sw.WriteLine(Line);
+                    }
+                }
+
+                return true;
+            }
+            catch (Exception ex)
+            {
+                if (ShowError)
+                {
+                    MessageBox.Show("Error: Could not write the data to the file.\r\n" + ex.Message,
+                        MainForm.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                }
+                return false;
+            }
+        }
+
+        // ------------------------------------------------------------
+        private void SaveToFileButton_Click(object sender, EventArgs e)
+        {
+            FillRows();
+            UpdateTopLabels();
+
+            SaveFileDialog1.Filter = "Text Files (*.txt)|*.txt";
+            SaveFileDialog1.RestoreDirectory = false;
+            SaveFileDialog1.InitialDirectory = MForm.GetMainDataDirectoryFixed() + "MyData\\SpreadSheets";
+            SaveFileDialog1.AddExtension = true;
+            SaveFileDialog1.Title = MainForm.MessageBoxTitle;
+            ECTime ecTime = new ECTime();
+            ecTime.SetToNow();
+            SaveFileDialog1.FileName = "SpreadSheet_" +
+                ecTime.GetLocalYear().ToString() + "_" +
+                ecTime.GetLocalMonth().ToString() + "_" +
+                ecTime.GetLocalDay().ToString() + ".txt";
+            if (DialogResult.OK != SaveFileDialog1.ShowDialog())
+            {
+                return;
+            }
+
+            string FileName = SaveFileDialog1.FileName;
+            if (SaveToFile(FileName, true))
+            {
+                MessageBox.Show("The file has been saved to:\r\n" + FileName,
+                    MainForm.MessageBoxTitle, MessageBoxButtons.OK);
+            }
+        }
+
+        // ------------------------------------------------------------
+        private void CloseButton_Click(object sender, EventArgs e)
+        {
+            this.Close();
+        }
+    }
+}
