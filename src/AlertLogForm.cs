@@ -37,19 +37,10 @@ namespace TelvoTor
         }
 
         internal AlertLogForm(MainForm UseForm)
-            : this(UseForm, UseForm.GetMainDataDirectoryFixed() + "MyData\\AlertLogs\\")
-        {
-        }
-
-        /// <summary>
-        /// UseDirectory holds the daily log files and must end with a path separator. UseForm may
-        /// be null when only the log is used.
-        /// </summary>
-        internal AlertLogForm(MainForm UseForm, string UseDirectory)
         {
             InitializeComponent();
             MForm = UseForm;
-            LogDirectory = UseDirectory;
+            LogDirectory = UseForm.GetMainDataDirectoryFixed() + "MyData\\AlertLogs\\";
             AlertRecs = new List<AlertLogRec>();
             ReadFromFiles();
         }

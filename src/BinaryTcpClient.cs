@@ -35,14 +35,9 @@ namespace TelvoTor
 
         ECTime LastReadWriteTime;
 
-        public BinaryTcpClient() : this(DefaultServerPort)
+        public BinaryTcpClient()
         {
-        } //end of constructor
-
-
-        internal BinaryTcpClient(int UsePort)
-        {
-            ServerPort = UsePort;
+            ServerPort = DefaultServerPort;
             RawData = new List<byte>();
             Payload = new byte[0];
 

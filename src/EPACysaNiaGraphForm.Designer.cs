@@ -20,7 +20,6 @@ namespace TelvoTor
             this.TopPanel = new System.Windows.Forms.Panel();
             this.CityLabel = new System.Windows.Forms.Label();
             this.CityComboBox = new System.Windows.Forms.ComboBox();
-            this.ReloadButton = new System.Windows.Forms.Button();
             this.CloseButton = new System.Windows.Forms.Button();
             this.GraphPanel = new System.Windows.Forms.Panel();
             this.GraphPictureBox = new System.Windows.Forms.PictureBox();
@@ -33,7 +32,6 @@ namespace TelvoTor
             // 
             this.TopPanel.Controls.Add(this.CityLabel);
             this.TopPanel.Controls.Add(this.CityComboBox);
-            this.TopPanel.Controls.Add(this.ReloadButton);
             this.TopPanel.Controls.Add(this.CloseButton);
             this.TopPanel.Dock = System.Windows.Forms.DockStyle.Top;
             this.TopPanel.Location = new System.Drawing.Point(0, 0);
@@ -58,19 +56,9 @@ namespace TelvoTor
             this.CityComboBox.TabIndex = 0;
             this.CityComboBox.SelectedIndexChanged += new System.EventHandler(this.CityComboBox_SelectedIndexChanged);
             // 
-            // ReloadButton
-            // 
-            this.ReloadButton.Location = new System.Drawing.Point(360, 5);
-            this.ReloadButton.Name = "ReloadButton";
-            this.ReloadButton.Size = new System.Drawing.Size(110, 28);
-            this.ReloadButton.TabIndex = 1;
-            this.ReloadButton.Text = "&Reload Data";
-            this.ReloadButton.UseVisualStyleBackColor = true;
-            this.ReloadButton.Click += new System.EventHandler(this.ReloadButton_Click);
-            // 
             // CloseButton
             // 
-            this.CloseButton.Location = new System.Drawing.Point(476, 5);
+            this.CloseButton.Location = new System.Drawing.Point(360, 5);
             this.CloseButton.Name = "CloseButton";
             this.CloseButton.Size = new System.Drawing.Size(90, 28);
             this.CloseButton.TabIndex = 2;
@@ -121,7 +109,6 @@ namespace TelvoTor
         private System.Windows.Forms.Panel TopPanel;
         private System.Windows.Forms.Label CityLabel;
         private System.Windows.Forms.ComboBox CityComboBox;
-        private System.Windows.Forms.Button ReloadButton;
         private System.Windows.Forms.Button CloseButton;
         private System.Windows.Forms.Panel GraphPanel;
         private System.Windows.Forms.PictureBox GraphPictureBox;

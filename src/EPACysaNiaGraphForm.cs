@@ -284,12 +284,6 @@ namespace TelvoTor
         }
 
         // ------------------------------------------------------------
-        private void ReloadButton_Click(object sender, EventArgs e)
-        {
-            LoadData();
-        }
-
-        // ------------------------------------------------------------
         private void CloseButton_Click(object sender, EventArgs e)
         {
             this.Hide();

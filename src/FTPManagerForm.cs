@@ -25,20 +25,10 @@ namespace TelvoTor
         }
 
         internal FTPManagerForm(MainForm UseForm)
-            : this(UseForm, UseForm.GetMainDataDirectoryFixed() + "ProgramDataOnly\\FTPRecords.txt")
-        {
-        }
-
-        /// <summary>
-        /// UseFileName is the records file. UseForm is only needed for sending, for the map
-        /// windows and for the shutting-down checks, so it may be null when only the records are
-        /// used.
-        /// </summary>
-        internal FTPManagerForm(MainForm UseForm, string UseFileName)
         {
             InitializeComponent();
             MForm = UseForm;
-            FileName = UseFileName;
+            FileName = UseForm.GetMainDataDirectoryFixed() + "ProgramDataOnly\\FTPRecords.txt";
             FTPRecs = new List<FTPPropertiesRec>();
             ReadFromFile();
         }

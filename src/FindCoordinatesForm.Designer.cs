@@ -33,7 +33,6 @@ namespace TelvoTor
             this.LatitudeTextBox = new System.Windows.Forms.TextBox();
             this.LongitudeLabel = new System.Windows.Forms.Label();
             this.LongitudeTextBox = new System.Windows.Forms.TextBox();
-            this.ErrorLabel = new System.Windows.Forms.Label();
             this.BottomPanel = new System.Windows.Forms.Panel();
             this.ACancelButton = new System.Windows.Forms.Button();
             this.OKButton = new System.Windows.Forms.Button();
@@ -83,14 +82,6 @@ namespace TelvoTor
             this.LongitudeTextBox.Size = new System.Drawing.Size(160, 23);
             this.LongitudeTextBox.TabIndex = 4;
             // 
-            // ErrorLabel
-            // 
-            this.ErrorLabel.ForeColor = System.Drawing.Color.DarkRed;
-            this.ErrorLabel.Location = new System.Drawing.Point(8, 172);
-            this.ErrorLabel.Name = "ErrorLabel";
-            this.ErrorLabel.Size = new System.Drawing.Size(376, 20);
-            this.ErrorLabel.TabIndex = 5;
-            // 
             // BottomPanel
             // 
             this.BottomPanel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
@@ -135,7 +126,6 @@ namespace TelvoTor
             this.Controls.Add(this.LatitudeTextBox);
             this.Controls.Add(this.LongitudeLabel);
             this.Controls.Add(this.LongitudeTextBox);
-            this.Controls.Add(this.ErrorLabel);
             this.Controls.Add(this.BottomPanel);
             this.Font = new System.Drawing.Font("Microsoft Sans Serif", 14F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
@@ -156,7 +146,6 @@ namespace TelvoTor
         private System.Windows.Forms.TextBox LatitudeTextBox;
         private System.Windows.Forms.Label LongitudeLabel;
         private System.Windows.Forms.TextBox LongitudeTextBox;
-        private System.Windows.Forms.Label ErrorLabel;
         private System.Windows.Forms.Panel BottomPanel;
         private System.Windows.Forms.Button ACancelButton;
         private System.Windows.Forms.Button OKButton;

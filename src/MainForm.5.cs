@@ -1069,6 +1069,8 @@ namespace TelvoTor
 
 				DrawToGraphBitmap();
 				this.Update();
+				// Below level 10 nothing else writes the file that this record uploads.
+				SaveScreenToFile(MainDataDirectory + "ProgramDataOnly\\GGGraph.jpg", false);
 				FTPMgrForm.SendFTPByName(R.KeyName);
 
 				LastFTPSendTime.SetToNow();

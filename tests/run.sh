@@ -9,9 +9,13 @@ packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //'
 runner="$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 mkdir -p .build
 rm -f .build/results.xml
-run=(mono --debug "$runner" tests/TelvoTor.Tests/bin/Debug/net48/TelvoTor.Tests.dll -nologo -noshadow -xml .build/results.xml "$@")
+# The program keeps its data under HOME (GGStdData/), so the tests get a new, empty HOME.
+home=$(mktemp -d)
+trap 'rm -rf "$home"' EXIT
+run=(env HOME="$home" mono --debug "$runner" tests/TelvoTor.Tests/bin/Debug/net48/TelvoTor.Tests.dll -nologo -noshadow -xml .build/results.xml "$@")
 if [ -z "${DISPLAY:-}" ]; then run=(xvfb-run -a -s "-screen 0 1280x1024x24" "${run[@]}"); fi
-"${run[@]}" || true
+# A test that waits on a window nobody answers must not hold the run forever.
+timeout 1500 "${run[@]}" || true
 python3 - <<'PY'
 import sys, xml.etree.ElementTree as ET
 try:
