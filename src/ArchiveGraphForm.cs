@@ -347,7 +347,7 @@ namespace TelvoTor
 
                     try
                     {
-                        ImageFile.Save(FileName, ImageFormat.Jpeg);
+                        ImageFile.Save(FileName.Replace('\\', System.IO.Path.DirectorySeparatorChar), ImageFormat.Jpeg);
                     }
                     catch (Exception Ex)
                     {

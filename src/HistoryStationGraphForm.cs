@@ -275,7 +275,7 @@ namespace TelvoTor
                     try
                     {
                         // The image is always encoded as JPEG, whatever extension the user typed.
-                        BitGraph.Save(FileName, System.Drawing.Imaging.ImageFormat.Jpeg);
+                        BitGraph.Save(FileName.Replace('\\', System.IO.Path.DirectorySeparatorChar), System.Drawing.Imaging.ImageFormat.Jpeg);
                     }
                     catch (Exception e)
                     {

@@ -485,7 +485,7 @@ namespace TelvoTor
         if (URL == null) return false;
 
         // The URL is handed to the shell, which opens it in the default browser.
-        try { Process.Start(URL); }
+        try { StartThroughShell(new ProcessStartInfo(URL)); }
         catch (Exception ex)
         {
           MessageBox.Show("Could not go to the web site:\r\n" + URL + "\r\n\r\nThe error was:\r\n" + ex.Message, MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -494,6 +494,22 @@ namespace TelvoTor
 
         return true;
       }
+      /// <summary>
+      /// Hands a file or web address to the shell. Mono on Linux cannot open one that is not a
+      /// program itself, so there xdg-open is asked to open it.
+      /// </summary>
+      static void StartThroughShell(ProcessStartInfo Info)
+      {
+        try { Process.Start(Info); }
+        catch (System.ComponentModel.Win32Exception)
+        {
+          if (Environment.OSVersion.Platform != PlatformID.Unix) throw;
+          ProcessStartInfo Opener = new ProcessStartInfo("xdg-open", "\"" + Info.FileName.Replace('\\', '/') + "\"");
+          Opener.UseShellExecute = false;
+          Process.Start(Opener);
+        }
+      }
+
       internal bool StartProgramOrFile(string FileName, bool ShowError)
       {
         if (FileName == null) return false;
@@ -508,7 +524,7 @@ namespace TelvoTor
           AProcess.StartInfo.Verb = "";
           AProcess.StartInfo.CreateNoWindow = false;
           AProcess.StartInfo.ErrorDialog = false;
-          AProcess.Start();
+          StartThroughShell(AProcess.StartInfo);
         }
         catch (Exception ex)
         {
@@ -655,7 +671,9 @@ namespace TelvoTor
             // DrawToBitmap renders the form itself, so windows lying on top of it are not
             // captured.
             this.DrawToBitmap(screeniBitMap, srcRect);
-            try { screeniBitMap.Save(FileName, System.Drawing.Imaging.ImageFormat.Jpeg); }
+            // The image is written by native code, which takes the path as given, so the
+            // separators are those of the system (the same path on Windows).
+            try { screeniBitMap.Save(FileName.Replace('\\', System.IO.Path.DirectorySeparatorChar), System.Drawing.Imaging.ImageFormat.Jpeg); }
             catch (Exception ex)
             {
               if (ShowError) MessageBox.Show("Error: Can not save the image file.\r\n" + FileName + "\r\n" + ex.Message, MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -691,7 +709,7 @@ namespace TelvoTor
               if (screeniBitMap == null) return false;
               Rectangle srcRect = new Rectangle(0, 0, UseSize.Width, UseSize.Height);
               GraphPictureBox1.DrawToBitmap(screeniBitMap, srcRect);
-              screeniBitMap.Save(FileName, System.Drawing.Imaging.ImageFormat.Jpeg);
+              screeniBitMap.Save(FileName.Replace('\\', System.IO.Path.DirectorySeparatorChar), System.Drawing.Imaging.ImageFormat.Jpeg);
             }
           }
 

@@ -479,7 +479,7 @@ namespace TelvoTor
                     {
                         // The image is always written as JPEG, whatever extension the chosen file
                         // name has.
-                        AMap.Save(FileName, System.Drawing.Imaging.ImageFormat.Jpeg);
+                        AMap.Save(FileName.Replace('\\', System.IO.Path.DirectorySeparatorChar), System.Drawing.Imaging.ImageFormat.Jpeg);
                     }
                     catch (Exception Ex)
                     {
@@ -507,7 +507,7 @@ namespace TelvoTor
                     this.DrawToBitmap(AMap, BitmapRect);
                     try
                     {
-                        AMap.Save(FileName, System.Drawing.Imaging.ImageFormat.Jpeg);
+                        AMap.Save(FileName.Replace('\\', System.IO.Path.DirectorySeparatorChar), System.Drawing.Imaging.ImageFormat.Jpeg);
                     }
                     catch (Exception Ex)
                     {

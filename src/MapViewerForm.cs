@@ -652,7 +652,7 @@ namespace TelvoTor
 
                     try
                         {
-                        myBitmap.Save(FileName, System.Drawing.Imaging.ImageFormat.Jpeg);
+                        myBitmap.Save(FileName.Replace('\\', System.IO.Path.DirectorySeparatorChar), System.Drawing.Imaging.ImageFormat.Jpeg);
                         }
                     catch (Exception ex)
                         {

@@ -639,7 +639,7 @@ namespace TelvoTor
 
                     try
                         {
-                        b.Save(FileName, ImageFormat.Jpeg);
+                        b.Save(FileName.Replace('\\', System.IO.Path.DirectorySeparatorChar), ImageFormat.Jpeg);
                         }
                     catch (Exception Ex)
                         {

@@ -648,7 +648,7 @@ namespace TelvoTor {
                     this.GraphPanel.DrawToBitmap( SaveImage, DrawRectangle );
 
                     try {
-                        SaveImage.Save( FileName, ImageFormat.Jpeg );
+                        SaveImage.Save(FileName.Replace('\\', System.IO.Path.DirectorySeparatorChar), ImageFormat.Jpeg );
                     }
                     catch( Exception Ex ) {
                         MessageBox.Show( "Error: Can not save the image file.\r\n" + FileName + "\r\n" + Ex.Message, "GeigerGraph", MessageBoxButtons.OK, MessageBoxIcon.Error );

@@ -519,7 +519,7 @@ namespace TelvoTor
                
                     try
                     {
-                        TempGraphImage.Save(FileName,System.Drawing.Imaging.ImageFormat.Jpeg);
+                        TempGraphImage.Save(FileName.Replace('\\', System.IO.Path.DirectorySeparatorChar),System.Drawing.Imaging.ImageFormat.Jpeg);
                     }
                     catch (Exception ex)
                     {

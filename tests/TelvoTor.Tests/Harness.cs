@@ -26,9 +26,13 @@ namespace TelvoTor.Tests
             if (Directory.Exists(DataDir))
                 Directory.Delete(DataDir, true);
             Directory.CreateDirectory(DataDir + "ProgramDataOnly");
-            // The close prompt would wait for an answer when a test closes the window.
+            // The close prompt would wait for an answer when a test closes the window. The
+            // program's own loop-back setting keeps its server messages on this machine, and web
+            // downloads go to a closed local port unless a test points them at its own listener.
             File.WriteAllLines(DataDir + "ProgramDataOnly/GlobalProperties.txt",
-                new[] { "WarnOnProgramClose: No" }.Concat(Settings));
+                new[] { "WarnOnProgramClose: No", "UseLocalLoopBack: Yes" }.Concat(Settings));
+            if (!(System.Net.WebRequest.DefaultWebProxy is System.Net.WebProxy))
+                System.Net.WebRequest.DefaultWebProxy = new System.Net.WebProxy("http://127.0.0.1:9");
             Dialogs.Answer(() => Form = new MainForm());
         }
 

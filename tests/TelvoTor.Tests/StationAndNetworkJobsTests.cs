@@ -1,0 +1,480 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace TelvoTor.Tests
+{
+    /// <summary>
+    /// Station identity, Geiger models, registration and the server connection (jobs 40-42, 48,
+    /// 50, 51, 53-55 of jobs.md).
+    /// </summary>
+    public class StationAndNetworkJobsTests
+    {
+        const string Key20 = "ABCDEFGHIJ0123456789";
+
+        // The stand-in registration server's refusal: no ";Plain text." marker in the station value.
+        const string Refusal = "X-CysaNiaStation: 5265667573656421\r\n" +
+            "X-CysaNiaRefused: Registration refused by the test\r\nX-CysaNiaLast: Last\r\n\r\n";
+
+        // Job 40: the Identify dialog's OK stores the station; a changed model opens the Geiger screen.
+        [Fact]
+        public void IdentifyStationOkStoresStationAndOpensGeigerScreenOnModelChange()
+        {
+            using (TestProgram P = new TestProgram("StationName: Old Station", "GeigerModel: Radalert"))
+            {
+                StopServerListTimer(P);
+                List<string> Seen = AnswerWith(() => Priv.Click(P.Form, "identifyMonitoringStationToolStripMenuItem_Click"),
+                    F =>
+                    {
+                        if (!(F is IdentifyStationStandardForm)) return false;
+                        Text(F, "StationNameTextBox", "New Station");
+                        Text(F, "PersonMonitoringTextBox", "J. Tester");
+                        Text(F, "CityTextBox", "Springfield");
+                        Text(F, "AltitudeTextBox", "0");
+                        Text(F, "UserBaselineTextBox", "");
+                        ((ComboBox)Priv.Get(F, "GeigerModelsComboBox")).Text = "Black Cat GM-10";
+                        Priv.Call(F, "UpdateCalculatedBaseCPM"); // what leaving the model box does
+                        Priv.Click(F, "OKButton_Click");
+                        return true;
+                    });
+
+                Assert.Equal("New Station", P.Props.GetStationName());
+                Assert.Equal("Springfield", P.Props.GetCity());
+                Assert.Equal("Black Cat GM-10", P.Props.GetGeigerModel());
+                Assert.Equal(11, P.Props.GetFixedUserBaseline()); // empty box: suggested 1080/100
+                Assert.Contains(Seen, s => s.StartsWith("Configure/Browse Geiger Models"));
+                Assert.Contains("J. Tester; Springfield", (string)Priv.Get(Priv.Get(P.Form, "RNGraph"), "Footer"));
+            }
+        }
+
+        // Job 41: an added model is written to GeigerModels.txt, read back as a serial model and
+        // listed by the browser; in demo the browser's OK saves no other choice.
+        [Fact]
+        public void AddedGeigerModelIsSavedAndBrowseOkSavesNothingInDemo()
+        {
+            using (TestProgram P = new TestProgram("StationName: Test Station"))
+            {
+                using (AddGeigerModelForm Add = new AddGeigerModelForm(P.Form))
+                {
+                    Text(Add, "DisplayNameTextBox", "TX-1 Counter");
+                    Text(Add, "ModelNameTextBox", "TX-1");
+                    ((NumericUpDown)Priv.Get(Add, "GammaSensNumericUpDown")).Value = 500;
+                    Priv.Click(Add, "OKButton_Click");
+                }
+
+                string File1 = File.ReadAllText(TestProgram.DataDir + "ProgramDataOnly/GeigerModels.txt");
+                Assert.Contains("TX-1 Counter\tTX-1\t", File1);
+                GeigerModels Reread = new GeigerModels(P.Form);
+                Assert.Contains("TX-1 Counter", Reread.GetUserAddedModelsList());
+                Assert.Equal(GeigerHardware.SerialPulse, Reread.GetGeigerHardwareByName("TX-1 Counter"));
+                Assert.Equal(2.0, Reread.GetGeigerEqualizationByName("TX-1 Counter"));
+                Assert.Equal("TX-1 Counter", P.Props.GetGeigerModel());
+
+                using (BrowseGeigerModelsForm Browse = new BrowseGeigerModelsForm(P.Form))
+                {
+                    DataGridView Grid = (DataGridView)Priv.Get(Browse, "MainDataGridView");
+                    Assert.Contains(Grid.Rows.Cast<DataGridViewRow>(), r => (string)r.Cells[0].Value == "TX-1 Counter*"); // "*" marks user models
+                    Priv.Set(Browse, "SelectedModel", "Radalert");
+                    Dialogs.Answer(() => Priv.Click(Browse, "CloseButton_Click"));
+                    Assert.Equal(DialogResult.OK, Browse.DialogResult);
+                }
+                Assert.Equal("TX-1 Counter", P.Props.GetGeigerModel());
+            }
+        }
+
+        // Job 42: Configure COM Port is refused in demo; behind the check, the port screen stores the
+        // chosen port and the serial test (GeigerHardware.SerialPulse) tells serial models apart.
+        [Fact]
+        public void ConfigureComPortRefusedInDemoAndPortScreenStoresPort()
+        {
+            using (TestProgram P = new TestProgram("StationName: Test Station", "GeigerModel: Radalert"))
+            {
+                StopServerListTimer(P);
+                List<string> Seen = Dialogs.Answer(() => Priv.Click(P.Form, "configureCOMPortToolStripMenuItem_Click"));
+                Assert.Single(Seen);
+                Assert.Contains("disabled in demonstration mode", Seen[0]);
+
+                Assert.Equal(GeigerHardware.SerialPulse, P.Form.GCounterForm.GModels.GetGeigerHardwareByName("Radalert"));
+                Assert.NotEqual(GeigerHardware.SerialPulse, P.Form.GCounterForm.GModels.GetGeigerHardwareByName("Wi-Gi"));
+
+                ConfigureGeigerPortForm Port = null;
+                Dialogs.Answer(() => Port = new ConfigureGeigerPortForm(P.Form));
+                using (Port)
+                {
+                    ComboBox Ports = (ComboBox)Priv.Get(Port, "PortsComboBox");
+                    Ports.Items.Clear();
+                    Ports.Items.Add("COM7");
+                    Ports.SelectedIndex = 0;
+                    Dialogs.Answer(() => Priv.Click(Port, "OKButton_Click"));
+                }
+                Assert.Equal("COM7", P.Props.GetGeigerPort());
+            }
+        }
+
+        // Job 48: after Yes, Help > Install FTDI Driver starts <app>\CDM20830_Setup.exe.
+        [Fact]
+        public void InstallFtdiDriverStartsTheInstallerNextToTheProgram()
+        {
+            string Installer = Path.Combine(Application.StartupPath, "CDM20830_Setup.exe");
+            string Out = Path.Combine(Path.GetTempPath(), "ftdi-" + Guid.NewGuid().ToString("N") + ".txt");
+            File.WriteAllText(Installer, "#!/bin/sh\necho \"$0\" > '" + Out + "'\n");
+            try
+            {
+                Process.Start("chmod", "+x \"" + Installer + "\"").WaitForExit();
+                using (TestProgram P = new TestProgram())
+                {
+                    StopServerListTimer(P);
+                    List<string> Seen = Dialogs.Answer(() => Priv.Click(P.Form, "instalFTDIDriverToolStripMenuItem_Click"), DialogResult.Yes);
+                    Dialogs.PumpUntil(() => File.Exists(Out), 5000);
+
+                    Assert.Single(Seen); // the question only, no start error
+                    Assert.True(File.Exists(Out), "the installer was not started");
+                    Assert.EndsWith("CDM20830_Setup.exe", File.ReadAllText(Out).Trim());
+                }
+            }
+            finally
+            {
+                File.Delete(Installer);
+                File.Delete(Out);
+            }
+        }
+
+        // Job 50: the unregistered start shows its screens, then runs the demo: label, simulation, timers.
+        [Fact]
+        public void UnregisteredStartRunsDemoSimulationAndStartsTimers()
+        {
+            using (TestProgram P = new TestProgram())
+            {
+                StopServerListTimer(P);
+                List<string> Seen = Dialogs.Answer(() => Priv.Click(P.Form, "MainForm_Shown"));
+
+                Assert.StartsWith("Welcome", Seen[0]);
+                Assert.Contains(Seen, s => s.StartsWith("Identify Monitoring Station"));
+                Assert.Contains("running a Demo version", Seen.Last());
+                Assert.True(P.Form.GetIsInDemoModeNoMessage());
+                Assert.True((bool)Priv.Get(Priv.Get(P.Form, "DemoModeLabel"), "is_visible")); // Mono's own flag; the form is never shown
+                Assert.True(P.Form.GCounterForm.IsSimulation());
+                Assert.True(((System.Windows.Forms.Timer)Priv.Get(P.Form.GCounterForm, "SimulationTimer")).Enabled);
+                AssertTimer(P, "ShowTipsTimer", 240000);
+                AssertTimer(P, "GeneralCheckTimer", 23000);
+            }
+        }
+
+        // Jobs 51 and 53: Help > Registration sends the key to the server (GetRegistrationStd); the
+        // server refuses, the key stays stored, the program stays in demo, and Troubleshoot shows the log.
+        [Fact]
+        public void RefusedRegistrationKeepsKeyButStaysInDemo()
+        {
+            // The program's own setting (on in every test) sends it to 127.0.0.1, port 2014.
+            using (TestProgram P = new TestProgram())
+            using (LocalServer Server = new LocalServer("127.0.0.1", 2014, ReadHeaders, Refusal, false))
+            {
+                StopServerListTimer(P);
+                // The one-time "no Internet" notice counts as shown, so the adapters of the machine don't matter.
+                Priv.Set(P.Form, "NetConnectionForRegistationShown", true);
+                CysaNiaMessageForm Net = (CysaNiaMessageForm)Priv.Get(P.Form, "RNMessageForm");
+                TextBox Log = (TextBox)Priv.Get(Net, "MainTextBox");
+
+                AnswerWith(() =>
+                {
+                    Priv.Click(P.Form, "registerGeigerGraphToolStripMenuItem_Click");
+                    Dialogs.PumpUntil(() => Log.Text.Contains("Please enter a new registration key.") && Net.Visible);
+                }, F =>
+                {
+                    if (!(F is RegisterStartForm)) return false;
+                    Text(F, "StationNameTextBox", "Test Station");
+                    Text(F, "RegistrationTextBox", Key20);
+                    Priv.Click(F, "OKButton_Click");
+                    return true;
+                });
+
+                Assert.Single(Server.Requests);
+                Assert.Contains("X-CysaNiaStation: Test Station;520;", Server.Requests[0]);
+                Assert.Contains("X-CysaNiaCommand: GetRegistrationStd\r\n", Server.Requests[0]);
+                Assert.Contains("Please enter a new registration key.", Log.Text);
+                Assert.True(P.Form.GetIsInDemoModeNoMessage());
+                Assert.False(P.Form.RegRN.CopyProtectKeyIsGood());
+                Assert.Equal(Key20, P.Props.GetRegistration());
+                AssertTimer(P, "RegistrationTimer", 10000);
+
+                Net.Hide();
+                Priv.Click(P.Form, "troubleshootNetworkToolStripMenuItem_Click");
+                Assert.True(Net.Visible);
+            }
+        }
+
+        // Job 54: the server-list check downloads rnservers.txt to RNServers.txt and takes the primary server.
+        [Fact]
+        public void ServerListRefreshStoresFileAndSetsOverride()
+        {
+            string Body = "Primary Server: 127.0.0.1\r\n";
+            using (TestProgram P = new TestProgram())
+            using (LocalServer Proxy = new LocalServer("127.0.0.1", 0, ReadHeaders, HttpReply(Body), true))
+            using (ProxyScope Scope = new ProxyScope(Proxy.Port))
+            {
+                StopServerListTimer(P);
+                Dialogs.Answer(() =>
+                {
+                    Priv.Click(P.Form, "IPCheckTimer_Tick");
+                    Dialogs.PumpUntil(() => P.Props.GetServerIPOverride1() != "", 10000);
+                });
+
+                Assert.StartsWith("GET http://www.monitor-hub.example/rnservers.txt ", Proxy.Requests[0]);
+                Assert.Equal(Body, File.ReadAllText(TestProgram.DataDir + "ProgramDataOnly/RNServers.txt"));
+                Assert.Equal("127.0.0.1", P.Props.GetServerIPOverride1());
+            }
+        }
+
+        // Job 55: a bad connection moves to the next server and shows the notice; its snooze
+        // suppresses the notice while the rotation goes on.
+        [Fact]
+        public void BadConnectionRotatesServerAndSnoozeSuppressesNotice()
+        {
+            using (TestProgram P = new TestProgram("ServerIPOverride1: 127.0.0.5"))
+            using (LocalServer Proxy = new LocalServer("127.0.0.1", 0, ReadHeaders, HttpReply("Primary Server: 127.0.0.5\r\n"), true))
+            using (ProxyScope Scope = new ProxyScope(Proxy.Port))
+            {
+                StopServerListTimer(P);
+                object First = Priv.Get(P.Form, "CurrentServerIPIndex");
+
+                Dialogs.Answer(() => P.Form.ShowBadConnectionScreen());
+                BadConnectionForm Notice = (BadConnectionForm)Priv.Get(P.Form, "BConnectForm");
+                Assert.NotEqual(First, Priv.Get(P.Form, "CurrentServerIPIndex"));
+                Assert.True(Notice.Visible);
+
+                ((ComboBox)Priv.Get(Notice, "SnoozeComboBox")).SelectedIndex = 2; // 30 minutes
+                Priv.Click(Notice, "OKButton_Click");
+                object Second = Priv.Get(P.Form, "CurrentServerIPIndex");
+                Dialogs.Answer(() => P.Form.ShowBadConnectionScreen());
+
+                Assert.NotEqual(Second, Priv.Get(P.Form, "CurrentServerIPIndex"));
+                Assert.Same(Notice, Priv.Get(P.Form, "BConnectForm"));
+                Assert.False(Notice.Visible);
+                // Let the server-list downloads the two calls started finish through the test's proxy.
+                BackgroundWorker Download = (BackgroundWorker)Priv.Get(Priv.Get(P.Form, "ServerIPForm"), "HttpBackgroundWorker");
+                Dialogs.Answer(() => Dialogs.PumpUntil(() => Proxy.Requests.Count >= 1 && !Download.IsBusy, 10000));
+            }
+        }
+
+        // Issue 3: a web file upload reaches its server through BasicTCPClient.Connect(ip, port) and
+        // SendBuffer: a ":station;length@" header followed by that many encrypted bytes.
+        [Fact]
+        public void WebFileUploadSendsHeaderAndEncryptedFile()
+        {
+            string Upload = Path.GetTempFileName();
+            File.WriteAllText(Upload, "<html>station page</html>");
+            try
+            {
+                using (LocalServer Server = new LocalServer("127.0.0.1", 0, ReadWebFile, "X-CysaNiaStation: ok\r\nX-CysaNiaLast: Last\r\n", false))
+                {
+                    RNWorkerInfo Info = new RNWorkerInfo
+                    {
+                        ServerIP = "127.0.0.1", ServerPort = Server.Port, StationName = "Test Station",
+                        Password = Key20, CysaNia1 = "Page.htm", CysaNia2 = Upload, VersionNumber = 520
+                    };
+                    BackgroundWorker Worker = new BackgroundWorker { WorkerReportsProgress = true };
+                    bool Sent = false;
+                    Worker.DoWork += delegate
+                    {
+                        SendWebFile Message = new SendWebFile(Worker, Info);
+                        try { Sent = Message.Connect() && Message.ExchangeMessages(); }
+                        finally { Message.FreeEverything(); }
+                    };
+                    Worker.RunWorkerAsync();
+                    Dialogs.PumpUntil(() => !Worker.IsBusy, 10000);
+
+                    Assert.True(Sent);
+                    Assert.Matches(@"^:Test Station;(\d+)@ received \1$", Server.Requests.Single());
+                }
+            }
+            finally
+            {
+                File.Delete(Upload);
+            }
+        }
+
+        #region helpers
+
+        static void Text(Form F, string Box, string Value)
+        {
+            ((Control)Priv.Get(F, Box)).Text = Value;
+        }
+
+        static void AssertTimer(TestProgram P, string Name, int Interval)
+        {
+            System.Windows.Forms.Timer T = (System.Windows.Forms.Timer)Priv.Get(P.Form, Name);
+            Assert.True(T.Enabled, Name + " is not running");
+            Assert.Equal(Interval, T.Interval);
+        }
+
+        /// <summary>
+        /// The 2-second server-list timer would download from the program's web host while a test
+        /// runs the message loop.
+        /// </summary>
+        static void StopServerListTimer(TestProgram P)
+        {
+            ((System.Windows.Forms.Timer)Priv.Get(P.Form, "IPCheckTimer")).Stop();
+        }
+
+        /// <summary>
+        /// Like Dialogs.Answer, but a modal window that Handle accepts is driven by Handle (which
+        /// fills it and clicks its own OK); every other one is answered with OK.
+        /// </summary>
+        static List<string> AnswerWith(Action Call, Func<Form, bool> Handle)
+        {
+            List<string> Seen = new List<string>();
+            HashSet<Form> Done = new HashSet<Form>();
+            using (System.Windows.Forms.Timer T = new System.Windows.Forms.Timer())
+            {
+                T.Interval = 50;
+                T.Tick += delegate
+                {
+                    foreach (Form F in Application.OpenForms.Cast<Form>().ToList())
+                    {
+                        if (!F.Modal || F.DialogResult != DialogResult.None || !Done.Add(F))
+                            continue;
+                        Seen.Add(F.Text);
+                        if (!Handle(F))
+                            F.DialogResult = DialogResult.OK;
+                    }
+                };
+                T.Start();
+                Call();
+            }
+            return Seen;
+        }
+
+        static string HttpReply(string Body)
+        {
+            return "HTTP/1.1 200 OK\r\nContent-Type: text/plain\r\nContent-Length: " + Encoding.ASCII.GetByteCount(Body) +
+                "\r\nConnection: close\r\n\r\n" + Body;
+        }
+
+        /// <summary>Reads header lines up to the blank line.</summary>
+        static string ReadHeaders(Stream S)
+        {
+            StringBuilder B = new StringBuilder();
+            while (!B.ToString().EndsWith("\r\n\r\n"))
+            {
+                int C = S.ReadByte();
+                if (C < 0) break;
+                B.Append((char)C);
+            }
+            return B.ToString();
+        }
+
+        /// <summary>Reads a ":name;length@" header and then that many bytes.</summary>
+        static string ReadWebFile(Stream S)
+        {
+            StringBuilder Header = new StringBuilder();
+            int C;
+            while ((C = S.ReadByte()) >= 0)
+            {
+                Header.Append((char)C);
+                if (C == '@') break;
+            }
+            int Length = int.Parse(Header.ToString().Split(';').Last().TrimEnd('@'));
+            byte[] Buffer = new byte[Length];
+            int Got = 0, N;
+            while (Got < Length && (N = S.Read(Buffer, Got, Length - Got)) > 0)
+                Got += N;
+            return Header + " received " + Got;
+        }
+
+        /// <summary>
+        /// A TCP server on 127.0.0.1: for each connection it reads one request with Read, keeps it,
+        /// and writes Reply. The connection stays open until Dispose unless CloseAfterReply.
+        /// </summary>
+        sealed class LocalServer : IDisposable
+        {
+            readonly TcpListener Listener;
+            readonly List<TcpClient> Clients = new List<TcpClient>();
+            readonly List<string> Received = new List<string>();
+
+            internal LocalServer(string Address, int Port, Func<Stream, string> Read, string Reply, bool CloseAfterReply)
+            {
+                // A fixed port (the program's 2014) may still be held by another test run for a moment.
+                DateTime Until = DateTime.Now.AddSeconds(20);
+                for (;;)
+                {
+                    try
+                    {
+                        Listener = new TcpListener(IPAddress.Parse(Address), Port);
+                        Listener.Start();
+                        break;
+                    }
+                    catch (SocketException) when (DateTime.Now < Until)
+                    {
+                        Thread.Sleep(200);
+                    }
+                }
+                Thread Accepting = new Thread(() =>
+                {
+                    try
+                    {
+                        for (;;)
+                        {
+                            TcpClient C = Listener.AcceptTcpClient();
+                            lock (Clients) Clients.Add(C);
+                            NetworkStream S = C.GetStream();
+                            string Request = Read(S);
+                            lock (Received) Received.Add(Request);
+                            byte[] Bytes = Encoding.ASCII.GetBytes(Reply);
+                            S.Write(Bytes, 0, Bytes.Length);
+                            if (CloseAfterReply) C.Close();
+                        }
+                    }
+                    catch (Exception)
+                    {
+                        // Listener stopped.
+                    }
+                });
+                Accepting.IsBackground = true;
+                Accepting.Start();
+            }
+
+            internal int Port
+            {
+                get { return ((IPEndPoint)Listener.LocalEndpoint).Port; }
+            }
+
+            internal List<string> Requests
+            {
+                get { lock (Received) return Received.ToList(); }
+            }
+
+            public void Dispose()
+            {
+                Listener.Stop();
+                lock (Clients) Clients.ForEach(c => c.Close());
+            }
+        }
+
+        /// <summary>Sends web requests through the test's HTTP listener, as the program's proxy.</summary>
+        sealed class ProxyScope : IDisposable
+        {
+            readonly IWebProxy Old = WebRequest.DefaultWebProxy;
+
+            internal ProxyScope(int Port)
+            {
+                WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + Port);
+            }
+
+            public void Dispose()
+            {
+                WebRequest.DefaultWebProxy = Old;
+            }
+        }
+
+        #endregion
+    }
+}
