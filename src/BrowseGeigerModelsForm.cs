@@ -233,8 +233,8 @@ namespace TelvoTor
                 // stay contiguous from row 0.
                 if (GM.DisplayName != "")
                 {
-                    // The "*" marks user-added models. It stays part of the cell text, so
-                    // SelectedModel taken from column 0 includes it.
+                    // The "*" marks user-added models. It is only shown: SelectedModel, taken
+                    // from column 0, drops it so the name is found in the catalogue.
                     if (GM.UserAdded) MainDataGridView.Rows[r].Cells[0].Value = GM.DisplayName + "*";
                     else MainDataGridView.Rows[r].Cells[0].Value = GM.DisplayName;
 
@@ -283,7 +283,7 @@ namespace TelvoTor
             if (e.RowIndex < 0) return; // in case the user clicks on the header
             if (e.RowIndex >= MainDataGridView.RowCount) return;
 
-            SelectedModel = (string)MainDataGridView.Rows[e.RowIndex].Cells[0].Value;
+            SelectedModel = ((string)MainDataGridView.Rows[e.RowIndex].Cells[0].Value).TrimEnd('*');
         } // MainDataGridView_CellClick()
 
         private void MainDataGridView_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
@@ -300,7 +300,7 @@ namespace TelvoTor
             if (c.RowIndex < 0) return; // in case the user clicks on the header
             if (c.RowIndex >= MainDataGridView.RowCount) return;
 
-            SelectedModel = (string)MainDataGridView.Rows[c.RowIndex].Cells[0].Value;
+            SelectedModel = ((string)MainDataGridView.Rows[c.RowIndex].Cells[0].Value).TrimEnd('*');
         }
 
         private void SetCurrentCellToGModel()
@@ -314,7 +314,7 @@ namespace TelvoTor
             // Only the first GetCount rows can hold models. The rows after them are padding.
             for (r = 0; r < MForm.GCounterForm.GModels.GetCount(); ++r)
             {
-                s2 = ((string)MainDataGridView.Rows[r].Cells[0].Value).Trim();
+                s2 = ((string)MainDataGridView.Rows[r].Cells[0].Value).Trim().TrimEnd('*');
                 if (s2 == "") continue;
                 if (s2 == s1)
                 {

@@ -82,7 +82,9 @@ namespace TelvoTor.Tests
                 using (BrowseGeigerModelsForm Browse = new BrowseGeigerModelsForm(P.Form))
                 {
                     DataGridView Grid = (DataGridView)Priv.Get(Browse, "MainDataGridView");
-                    Assert.Contains(Grid.Rows.Cast<DataGridViewRow>(), r => (string)r.Cells[0].Value == "TX-1 Counter*"); // "*" marks user models
+                    DataGridViewRow Added = Grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[0].Value == "TX-1 Counter*"); // "*" marks user models
+                    Priv.Call(Browse, "MainDataGridView_CellClick", null, new DataGridViewCellEventArgs(0, Added.Index));
+                    Assert.Equal("TX-1 Counter", Priv.Get(Browse, "SelectedModel")); // the mark is not part of the name
                     Priv.Set(Browse, "SelectedModel", "Radalert");
                     Dialogs.Answer(() => Priv.Click(Browse, "CloseButton_Click"));
                     Assert.Equal(DialogResult.OK, Browse.DialogResult);
