@@ -14,15 +14,26 @@ namespace TelvoTor
     /// </summary>
     internal class CFBEncrypt
     {
-        private const int IVLength = 16;
+        protected const int IVLength = 16;
         private const int CheckLength = 16;
 
+        /// <summary>
+        /// Goes into the key hashes, so another cipher class over this code (AESEncryption) can't
+        /// read this one's text under the same key text.
+        /// </summary>
+        private string KeyLabel;
         private byte[] CipherKey;
         private byte[] CheckKey;
-        private RandomNumberGenerator RandomGen;
+        protected RandomNumberGenerator RandomGen;
 
-        internal CFBEncrypt()
+        internal CFBEncrypt() : this("CFBEncrypt")
         {
+        } //end of constructor
+
+
+        protected CFBEncrypt(string UseKeyLabel)
+        {
+            KeyLabel = UseKeyLabel;
             RandomGen = RandomNumberGenerator.Create();
             SetKey("");
         } //end of constructor
@@ -40,8 +51,8 @@ namespace TelvoTor
             byte[] KeyBytes = Encoding.UTF8.GetBytes(Key);
             using (SHA256 Hasher = SHA256.Create())
             {
-                CipherKey = Hasher.ComputeHash(JoinBytes("CFBEncrypt cipher\t", KeyBytes));
-                CheckKey = Hasher.ComputeHash(JoinBytes("CFBEncrypt check\t", KeyBytes));
+                CipherKey = Hasher.ComputeHash(JoinBytes(KeyLabel + " cipher\t", KeyBytes));
+                CheckKey = Hasher.ComputeHash(JoinBytes(KeyLabel + " check\t", KeyBytes));
             }
         } //end of SetKey()
 
@@ -115,7 +126,7 @@ namespace TelvoTor
         /// CFB with full-block feedback: each 16-byte key stream block is AES(previous cipher
         /// block), starting from the IV. A short last block uses only part of its key stream.
         /// </summary>
-        private byte[] CFBTransform(byte[] IV, byte[] Input, int Offset, int Length, bool Encrypting)
+        protected byte[] CFBTransform(byte[] IV, byte[] Input, int Offset, int Length, bool Encrypting)
         {
             byte[] Output = new byte[Length];
             using (Aes AesAlg = Aes.Create())

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 
 namespace TelvoTor
@@ -6,6 +7,7 @@ namespace TelvoTor
     /// <summary>
     /// Modal picker listing the seven continents the map knows how to centre on. The names must
     /// match the ones MapForm and MapViewerForm test in their GoToContinentButton_Click.
+    /// GoToAStateForm and GoToACountryForm are the same picker over other names.
     /// </summary>
     public partial class GoToAContinentForm : Form
     {
@@ -20,7 +22,6 @@ namespace TelvoTor
             "South America"
         };
 
-        private MainForm MForm;
         private string PickedName = "";
 
         private GoToAContinentForm()
@@ -28,13 +29,25 @@ namespace TelvoTor
             InitializeComponent();
         }
         ///===============================================================
-        internal GoToAContinentForm(MainForm UseForm)
+        internal GoToAContinentForm(MainForm UseForm) : this("Continent", ContinentNames)
+        {
+        }
+        ///===============================================================
+        /// <summary>
+        /// Place is what is picked ("State"), for the title and the label; Names are listed in
+        /// the order given.
+        /// </summary>
+        protected GoToAContinentForm(string Place, IEnumerable<string> Names)
         {
             InitializeComponent();
 
-            MForm = UseForm;
+            Text = "Go to a " + Place;
+            PickLabel.Text = "Pick a " + Place + ", then choose OK:";
 
-            FillNames();
+            NamesListBox.BeginUpdate();
+            foreach (string Name in Names)
+                NamesListBox.Items.Add(Name);
+            NamesListBox.EndUpdate();
         }
         ///===============================================================
         /// <summary>
@@ -43,15 +56,6 @@ namespace TelvoTor
         internal string GetPickedName()
         {
             return PickedName;
-        }
-        ///===============================================================
-        private void FillNames()
-        {
-            NamesListBox.Items.Clear();
-            NamesListBox.BeginUpdate();
-            foreach (string Name in ContinentNames)
-                NamesListBox.Items.Add(Name);
-            NamesListBox.EndUpdate();
         }
         ///===============================================================
         private void OKButton_Click(object sender, EventArgs e)

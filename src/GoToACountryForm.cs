@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Windows.Forms;
 
 namespace TelvoTor
 {
@@ -9,54 +8,32 @@ namespace TelvoTor
     /// The map looks the picked name up again with CNames.GetNameRecByName and centres on that
     /// country.
     /// </summary>
-    public partial class GoToACountryForm : Form
+    public class GoToACountryForm : GoToAContinentForm
     {
         /// <summary>
         /// ISOCode2 of the placeholder record "Un-named polygons", which is not a country to go to.
         /// </summary>
         private const string PlaceholderISOCode2 = "ZZ";
 
-        private MainForm MForm;
-        private string PickedName = "";
-
-        private GoToACountryForm()
+        internal GoToACountryForm(MainForm UseForm) : base("Country", GetNames(UseForm))
         {
-            InitializeComponent();
-        }
-        ///===============================================================
-        internal GoToACountryForm(MainForm UseForm)
-        {
-            InitializeComponent();
-
-            MForm = UseForm;
-
-            FillNames();
+            ClientSize = new System.Drawing.Size(312, 430);
         }
         ///===============================================================
         /// <summary>
-        /// The picked name, or "" when the form was cancelled or nothing was selected.
-        /// </summary>
-        internal string GetPickedName()
-        {
-            return PickedName;
-        }
-        ///===============================================================
-        /// <summary>
-        /// Lists every country name once, in alphabetical order, leaving out empty names and the
+        /// Every country name once, in alphabetical order, leaving out empty names and the
         /// placeholder record.
         /// </summary>
-        private void FillNames()
+        private static List<string> GetNames(MainForm UseForm)
         {
-            NamesListBox.Items.Clear();
-
-            if (MForm == null || MForm.MapData == null || MForm.MapData.AllCountries == null)
-                return;
-
-            CountryNames CNames = MForm.MapData.AllCountries.CNames;
-            if (CNames == null || CNames.NamesArray == null)
-                return;
-
             List<string> Names = new List<string>();
+
+            if (UseForm == null || UseForm.MapData == null || UseForm.MapData.AllCountries == null)
+                return Names;
+
+            CountryNames CNames = UseForm.MapData.AllCountries.CNames;
+            if (CNames == null || CNames.NamesArray == null)
+                return Names;
 
             for (int i = 0; i < CNames.NamesArrayLast; ++i)
             {
@@ -76,38 +53,7 @@ namespace TelvoTor
             }
 
             Names.Sort(StringComparer.CurrentCultureIgnoreCase);
-
-            NamesListBox.BeginUpdate();
-            foreach (string Name in Names)
-                NamesListBox.Items.Add(Name);
-            NamesListBox.EndUpdate();
+            return Names;
         }
-        ///===============================================================
-        private void OKButton_Click(object sender, EventArgs e)
-        {
-            if (NamesListBox.SelectedIndex < 0)
-                PickedName = "";
-            else
-                PickedName = (string)NamesListBox.SelectedItem;
-
-            DialogResult = DialogResult.OK;
-            Close();
-        }
-        ///===============================================================
-        private void ACancelButton_Click(object sender, EventArgs e)
-        {
-            PickedName = "";
-            DialogResult = DialogResult.Cancel;
-            Close();
-        }
-        ///===============================================================
-        private void NamesListBox_DoubleClick(object sender, EventArgs e)
-        {
-            if (NamesListBox.SelectedIndex < 0)
-                return;
-
-            OKButton_Click(sender, e);
-        }
-        ///===============================================================
     }
 }

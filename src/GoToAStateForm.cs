@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Windows.Forms;
 
 namespace TelvoTor
 {
@@ -8,46 +7,24 @@ namespace TelvoTor
     /// Modal picker listing the US state names of the map data (MapData.SNames). The map looks
     /// the picked name up again with SNames.GetNameRecByName and centres on that state.
     /// </summary>
-    public partial class GoToAStateForm : Form
+    public class GoToAStateForm : GoToAContinentForm
     {
-        private MainForm MForm;
-        private string PickedName = "";
-
-        private GoToAStateForm()
+        internal GoToAStateForm(MainForm UseForm) : base("State", GetNames(UseForm))
         {
-            InitializeComponent();
-        }
-        ///===============================================================
-        internal GoToAStateForm(MainForm UseForm)
-        {
-            InitializeComponent();
-
-            MForm = UseForm;
-
-            FillNames();
+            ClientSize = new System.Drawing.Size(312, 430);
         }
         ///===============================================================
         /// <summary>
-        /// The picked name, or "" when the form was cancelled or nothing was selected.
+        /// Every non-empty state name once, in alphabetical order.
         /// </summary>
-        internal string GetPickedName()
+        private static List<string> GetNames(MainForm UseForm)
         {
-            return PickedName;
-        }
-        ///===============================================================
-        /// <summary>
-        /// Lists every non-empty state name once, in alphabetical order.
-        /// </summary>
-        private void FillNames()
-        {
-            NamesListBox.Items.Clear();
-
-            if (MForm == null || MForm.MapData == null || MForm.MapData.SNames == null)
-                return;
-
             List<string> Names = new List<string>();
 
-            foreach (string Name in MForm.MapData.SNames.GetNamesList())
+            if (UseForm == null || UseForm.MapData == null || UseForm.MapData.SNames == null)
+                return Names;
+
+            foreach (string Name in UseForm.MapData.SNames.GetNamesList())
             {
                 if (Name == null)
                     continue;
@@ -60,38 +37,7 @@ namespace TelvoTor
             }
 
             Names.Sort(StringComparer.CurrentCultureIgnoreCase);
-
-            NamesListBox.BeginUpdate();
-            foreach (string Name in Names)
-                NamesListBox.Items.Add(Name);
-            NamesListBox.EndUpdate();
+            return Names;
         }
-        ///===============================================================
-        private void OKButton_Click(object sender, EventArgs e)
-        {
-            if (NamesListBox.SelectedIndex < 0)
-                PickedName = "";
-            else
-                PickedName = (string)NamesListBox.SelectedItem;
-
-            DialogResult = DialogResult.OK;
-            Close();
-        }
-        ///===============================================================
-        private void ACancelButton_Click(object sender, EventArgs e)
-        {
-            PickedName = "";
-            DialogResult = DialogResult.Cancel;
-            Close();
-        }
-        ///===============================================================
-        private void NamesListBox_DoubleClick(object sender, EventArgs e)
-        {
-            if (NamesListBox.SelectedIndex < 0)
-                return;
-
-            OKButton_Click(sender, e);
-        }
-        ///===============================================================
     }
 }

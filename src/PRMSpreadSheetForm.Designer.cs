@@ -217,13 +217,13 @@ namespace TelvoTor
         private System.Windows.Forms.Button CloseButton;
         private System.Windows.Forms.Panel UpperPanel;
         private System.Windows.Forms.Label PersonLoggingLabel;
-        private System.Windows.Forms.TextBox PersonLoggingTextBox;
+        protected System.Windows.Forms.TextBox PersonLoggingTextBox;
         private System.Windows.Forms.Label LocationLabel;
-        private System.Windows.Forms.TextBox LocationTextBox;
+        protected System.Windows.Forms.TextBox LocationTextBox;
         private System.Windows.Forms.Label AltitudeLabel;
-        private System.Windows.Forms.TextBox AltitudeTextBox;
+        protected System.Windows.Forms.TextBox AltitudeTextBox;
         private System.Windows.Forms.Label OtherCriteriaLabel;
-        private System.Windows.Forms.TextBox OtherCriteriaTextBox;
+        protected System.Windows.Forms.TextBox OtherCriteriaTextBox;
         internal System.Windows.Forms.DataGridView MainDataGridView;
         private System.Windows.Forms.DataGridViewTextBoxColumn Column1;
         private System.Windows.Forms.DataGridViewTextBoxColumn Column2;

@@ -5,11 +5,18 @@ namespace TelvoTor
 {
     /// <summary>
     /// Spreadsheet of the PRM data log: one row per PRMDataRec handed over by PRMDataLogForm,
-    /// with the PRM logging details from the graph options above.
+    /// with the PRM logging details from the graph options above. WiGiSpreadsheetForm is the
+    /// same sheet for the Wi-Gi data log.
     /// </summary>
     public partial class PRMSpreadSheetForm : Form
     {
-        private MainForm MForm;
+        protected MainForm MForm;
+
+        /// <summary>
+        /// The folder under MyData and the file name start that Save offers.
+        /// </summary>
+        protected string SaveFolder = "GraphPRM";
+        protected string SaveFilePrefix = "PRMSSheet_";
 
         // ------------------------------------------------------------
         private PRMSpreadSheetForm()
@@ -66,7 +73,7 @@ namespace TelvoTor
         }
 
         // ------------------------------------------------------------
-        private static string NotNull(string S)
+        protected static string NotNull(string S)
         {
             if (S == null) return "";
             return S;
@@ -83,7 +90,7 @@ namespace TelvoTor
         }
 
         // ------------------------------------------------------------
-        private void UpdateTopLabels()
+        protected virtual void UpdateTopLabels()
         {
             if ((MForm == null) || (MForm.GlobalProps == null)) return;
 
@@ -178,12 +185,12 @@ namespace TelvoTor
         {
             SaveFileDialog1.Filter = "Text Files (*.txt)|*.txt";
             SaveFileDialog1.RestoreDirectory = false;
-            SaveFileDialog1.InitialDirectory = MForm.GetMainDataDirectoryFixed() + "MyData\\GraphPRM\\SpreadSheetData";
+            SaveFileDialog1.InitialDirectory = MForm.GetMainDataDirectoryFixed() + "MyData\\" + SaveFolder + "\\SpreadSheetData";
             SaveFileDialog1.AddExtension = true;
             SaveFileDialog1.Title = MainForm.MessageBoxTitle;
             ECTime ecTime = new ECTime();
             ecTime.SetToNow();
-            SaveFileDialog1.FileName = "PRMSSheet_" +
+            SaveFileDialog1.FileName = SaveFilePrefix +
                 ecTime.GetLocalYear().ToString() + "_" +
                 ecTime.GetLocalMonth().ToString() + "_" +
                 ecTime.GetLocalDay().ToString() + ".txt";

@@ -1,89 +1,24 @@
 using System;
-using System.Windows.Forms;
 
 namespace TelvoTor
 {
     /// <summary>
     /// Spreadsheet of the Wi-Gi data log: one row per WiGiDataRec handed over by WiGiDataLogForm,
-    /// with the Wi-Gi logging details from the graph options above.
+    /// with the Wi-Gi logging details from the graph options above. It is the PRM data log's
+    /// sheet over the Wi-Gi settings and folders.
     /// </summary>
-    public partial class WiGiSpreadsheetForm : Form
+    public class WiGiSpreadsheetForm : PRMSpreadSheetForm
     {
-        private MainForm MForm;
-
         // ------------------------------------------------------------
-        private WiGiSpreadsheetForm()
+        internal WiGiSpreadsheetForm(MainForm UseForm) : base(UseForm)
         {
-            InitializeComponent();
+            Text = "Wi-Gi Data Log Spreadsheet";
+            SaveFolder = "GraphWiGi";
+            SaveFilePrefix = "WiGiSSheet_";
         }
 
         // ------------------------------------------------------------
-        internal WiGiSpreadsheetForm(MainForm UseForm)
-        {
-            InitializeComponent();
-
-            MForm = UseForm;
-            SetupGrid();
-        }
-
-        // ------------------------------------------------------------
-        private void SetupGrid()
-        {
-            ((System.ComponentModel.ISupportInitialize)MainDataGridView).BeginInit();
-
-            MainDataGridView.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-            MainDataGridView.AllowUserToAddRows = false;
-            MainDataGridView.AllowUserToDeleteRows = false;
-            MainDataGridView.AllowUserToResizeRows = false;
-            MainDataGridView.AllowUserToResizeColumns = true;
-            MainDataGridView.ClipboardCopyMode = DataGridViewClipboardCopyMode.EnableAlwaysIncludeHeaderText;
-            MainDataGridView.RowHeadersVisible = false;
-            MainDataGridView.RowTemplate.Height = 24;
-            MainDataGridView.SelectionMode = DataGridViewSelectionMode.CellSelect;
-            MainDataGridView.ReadOnly = true;
-
-            DataGridViewCellStyle RightStyle = new DataGridViewCellStyle();
-            RightStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
-            MainDataGridView.Columns[2].DefaultCellStyle = RightStyle;
-            MainDataGridView.Columns[3].DefaultCellStyle = RightStyle;
-            MainDataGridView.Columns[4].DefaultCellStyle = RightStyle;
-
-            for (int x = 0; x < MainDataGridView.ColumnCount; x++)
-            {
-                MainDataGridView.Columns[x].SortMode = DataGridViewColumnSortMode.NotSortable;
-                MainDataGridView.Columns[x].ReadOnly = true;
-                MainDataGridView.Columns[x].Width = 100;
-            }
-
-            // This column order must match UpdateWiGiData and the file header in SaveToFile.
-            MainDataGridView.Columns[0].HeaderText = "Date";
-            MainDataGridView.Columns[1].HeaderText = "Time";
-            MainDataGridView.Columns[2].HeaderText = "CPM";
-            MainDataGridView.Columns[3].HeaderText = "Avg 10 Min";
-            MainDataGridView.Columns[4].HeaderText = "Avg 1 Hr";
-
-            ((System.ComponentModel.ISupportInitialize)MainDataGridView).EndInit();
-        }
-
-        // ------------------------------------------------------------
-        private static string NotNull(string S)
-        {
-            if (S == null) return "";
-            return S;
-        }
-
-        // ------------------------------------------------------------
-        /// <summary>
-        /// Counts and averages below 0 show "n/a".
-        /// </summary>
-        private static string CountText(int Value)
-        {
-            if (Value < 0) return "n/a";
-            return Value.ToString("N0");
-        }
-
-        // ------------------------------------------------------------
-        private void UpdateTopLabels()
+        protected override void UpdateTopLabels()
         {
             if ((MForm == null) || (MForm.GlobalProps == null)) return;
 
@@ -99,111 +34,15 @@ namespace TelvoTor
         /// </summary>
         internal void UpdateWiGiData(WiGiDataRec[] Data, int Last)
         {
-            if (this.IsDisposed) return;
-
-            UpdateTopLabels();
-
-            if (Data == null) Last = 0;
-            if (Last < 0) Last = 0;
-            if ((Data != null) && (Last > Data.Length)) Last = Data.Length;
-
-            MainDataGridView.RowCount = Last;
-            for (int Row = 0; Row < Last; Row++)
+            PRMDataRec[] Rows = new PRMDataRec[(Data == null) ? 0 : Data.Length];
+            for (int Row = 0; Row < Rows.Length; Row++)
             {
-                WiGiDataRec Rec = Data[Row];
-                ECTime RecTime = new ECTime(Rec.DateTimeIndex);
-
-                MainDataGridView.Rows[Row].Cells[0].Value = NotNull(RecTime.ToLocalDateStringShort());
-                MainDataGridView.Rows[Row].Cells[1].Value = NotNull(RecTime.ToLocalTimeString());
-                MainDataGridView.Rows[Row].Cells[2].Value = CountText(Rec.CPM);
-                MainDataGridView.Rows[Row].Cells[3].Value = CountText(Rec.Avg10Min);
-                MainDataGridView.Rows[Row].Cells[4].Value = CountText(Rec.Avg1Hr);
+                Rows[Row].DateTimeIndex = Data[Row].DateTimeIndex;
+                Rows[Row].CPM = Data[Row].CPM;
+                Rows[Row].Avg10Min = Data[Row].Avg10Min;
+                Rows[Row].Avg1Hr = Data[Row].Avg1Hr;
             }
-        }
-
-        // ------------------------------------------------------------
-        /// <summary>
-        /// Removes all rows, used when the data log is cleared.
-        /// </summary>
-        internal void ClearGrid()
-        {
-            if (this.IsDisposed) return;
-            MainDataGridView.RowCount = 0;
-        }
-
-        // ------------------------------------------------------------
-        /// <summary>
-        /// Writes the details, a header line and one tab-separated line per grid row (each
-        /// ending with a tab), replacing the file. ShowError shows a message when writing fails.
-        /// </summary>
-        internal bool SaveToFile(string FileName, bool ShowError)
-        {
-            try
-            {
-                using (System.IO.StreamWriter sw = new System.IO.StreamWriter(FileName))
-                {
-                    sw.WriteLine("Person Logging: " + PersonLoggingTextBox.Text);
-                    sw.WriteLine("Location: " + LocationTextBox.Text);
-                    sw.WriteLine("Altitude: " + AltitudeTextBox.Text);
-                    sw.WriteLine("Other Criteria: " + OtherCriteriaTextBox.Text);
-                    sw.WriteLine(" ");
-
-                    sw.WriteLine("Date\tTime\tCPM\tAvg 10 Min\tAvg 1 Hr");
-                    for (int y = 0; y < MainDataGridView.RowCount; y++)
-                    {
-                        string Line = "";
-                        for (int x = 0; x < MainDataGridView.ColumnCount; x++)
-                        {
-                            Line += NotNull((string)MainDataGridView.Rows[y].Cells[x].Value) + "\t";
-                        }
-                        sw.WriteLine(Line);
-                    }
-                }
-
-                return true;
-            }
-            catch (Exception ex)
-            {
-                if (ShowError)
-                {
-                    MessageBox.Show("Error: Could not write the data to the file.\r\n" + ex.Message,
-                        MainForm.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Stop);
-                }
-                return false;
-            }
-        }
-
-        // ------------------------------------------------------------
-        private void SaveToFileButton_Click(object sender, EventArgs e)
-        {
-            SaveFileDialog1.Filter = "Text Files (*.txt)|*.txt";
-            SaveFileDialog1.RestoreDirectory = false;
-            SaveFileDialog1.InitialDirectory = MForm.GetMainDataDirectoryFixed() + "MyData\\GraphWiGi\\SpreadSheetData";
-            SaveFileDialog1.AddExtension = true;
-            SaveFileDialog1.Title = MainForm.MessageBoxTitle;
-            ECTime ecTime = new ECTime();
-            ecTime.SetToNow();
-            SaveFileDialog1.FileName = "WiGiSSheet_" +
-                ecTime.GetLocalYear().ToString() + "_" +
-                ecTime.GetLocalMonth().ToString() + "_" +
-                ecTime.GetLocalDay().ToString() + ".txt";
-            if (DialogResult.OK != SaveFileDialog1.ShowDialog())
-            {
-                return;
-            }
-
-            string FileName = SaveFileDialog1.FileName;
-            if (SaveToFile(FileName, true))
-            {
-                MessageBox.Show("The file has been saved to:\r\n" + FileName,
-                    MainForm.MessageBoxTitle, MessageBoxButtons.OK);
-            }
-        }
-
-        // ------------------------------------------------------------
-        private void CloseButton_Click(object sender, EventArgs e)
-        {
-            this.Close();
+            UpdatePRMData(Rows, Last);
         }
     }
 }
