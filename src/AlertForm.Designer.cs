@@ -42,7 +42,7 @@ namespace TelvoTor
             this.SnoozeLabel.AutoSize = true;
             this.SnoozeLabel.Location = new System.Drawing.Point(6, 10);
             this.SnoozeLabel.Name = "SnoozeLabel";
-            this.SnoozeLabel.Size = new System.Drawing.Size(140, 18);
+            this.SnoozeLabel.Size = new System.Drawing.Size(200, 18);
             this.SnoozeLabel.TabIndex = 0;
             this.SnoozeLabel.Text = "Don't alert again for:";
             // 
@@ -58,7 +58,7 @@ namespace TelvoTor
             "4 hours",
             "8 hours",
             "24 hours"});
-            this.SnoozeComboBox.Location = new System.Drawing.Point(156, 6);
+            this.SnoozeComboBox.Location = new System.Drawing.Point(214, 6);
             this.SnoozeComboBox.Name = "SnoozeComboBox";
             this.SnoozeComboBox.Size = new System.Drawing.Size(120, 24);
             this.SnoozeComboBox.TabIndex = 1;
@@ -109,7 +109,7 @@ namespace TelvoTor
 
         #endregion
 
-        private System.Windows.Forms.Panel BottomPanel;
+        protected System.Windows.Forms.Panel BottomPanel;
         private System.Windows.Forms.Label SnoozeLabel;
         private System.Windows.Forms.ComboBox SnoozeComboBox;
         private System.Windows.Forms.Button OKButton;

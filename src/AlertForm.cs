@@ -5,11 +5,13 @@ namespace TelvoTor
 {
     /// <summary>
     /// Pop-up for a local radiation alert. MainForm keeps one open window and passes each new
-    /// alert to UpdateAlert, which also shows the window.
+    /// alert to UpdateAlert, which also shows the window. The other notices with a pause choice
+    /// (DetectorFailureForm, RemoteAlertForm, BadConnectionForm) are this window with their own
+    /// text and pause.
     /// </summary>
     public partial class AlertForm : Form
     {
-        private MainForm MForm;
+        protected MainForm MForm;
 
         /// <summary>
         /// Minutes for each entry of SnoozeComboBox, in the same order. 0 sets no pause.
@@ -22,11 +24,18 @@ namespace TelvoTor
         }
 
         internal AlertForm(MainForm UseForm, int CPM, int AlertLevel)
+            : this(UseForm, "Radiation Alert", "Don't alert again for:")
+        {
+            SetAlertText(CPM, AlertLevel);
+        }
+
+        protected AlertForm(MainForm UseForm, string Title, string SnoozeText)
         {
             InitializeComponent();
             MForm = UseForm;
+            Text = Title;
+            SnoozeLabel.Text = SnoozeText;
             SnoozeComboBox.SelectedIndex = 0;
-            SetAlertText(CPM, AlertLevel);
         }
 
         /// <summary>
@@ -48,14 +57,19 @@ namespace TelvoTor
             ECTime Now = new ECTime();
             Now.SetToNow();
 
-            MainTextBox.Text =
+            SetNotice(
                 "RADIATION ALERT\r\n\r\n" +
                 "The radiation level has reached the alert level.\r\n\r\n" +
                 "Counts per minute (CPM): " + CPM.ToString("N0") + "\r\n" +
                 "Alert level: " + AlertLevel.ToString("N0") + " CPM\r\n" +
                 "Time: " + Now.ToLocalDateString() + " " + Now.ToLocalTimeString() + "\r\n\r\n" +
                 "To stop the pop-up, sound and e-mail alerts for a while, choose a time below " +
-                "and click OK.";
+                "and click OK.");
+        }
+
+        protected void SetNotice(string Notice)
+        {
+            MainTextBox.Text = Notice;
             MainTextBox.SelectionLength = 0;
         }
 
@@ -67,12 +81,20 @@ namespace TelvoTor
         }
 
         /// <summary>
-        /// Sets MainForm's alert pause (AlertsUseTime) when a time is chosen, then closes.
+        /// Sets MainForm's alert pause (AlertsUseTime).
         /// </summary>
-        private void OKButton_Click(object sender, EventArgs e)
+        protected virtual void Snooze(int Minutes)
+        {
+            MForm.SetAlertsUseTime(Minutes);
+        }
+
+        /// <summary>
+        /// Sets the pause when a time is chosen, then closes.
+        /// </summary>
+        protected void OKButton_Click(object sender, EventArgs e)
         {
             int Minutes = GetSnoozeMinutes();
-            if (Minutes > 0) MForm.SetAlertsUseTime(Minutes);
+            if (Minutes > 0) Snooze(Minutes);
             Close();
         }
     }

@@ -8,56 +8,42 @@ namespace TelvoTor
     /// ShowBadConnectionScreen and frees it again when a connection works
     /// (CloseAndFreeBadConnectionForm).
     /// </summary>
-    public partial class BadConnectionForm : Form
+    public class BadConnectionForm : AlertForm
     {
-        private MainForm MForm;
-
-        /// <summary>
-        /// Minutes for each entry of SnoozeComboBox, in the same order. 0 sets no pause.
-        /// </summary>
-        private readonly int[] SnoozeMinutes = { 0, 10, 30, 60, 120, 240, 480, 1440 };
-
-        private BadConnectionForm()
-        {
-            InitializeComponent();
-        }
-
         internal BadConnectionForm(MainForm UseForm)
+            : base(UseForm, "Bad Server Connection", "Don't show again for:")
         {
-            InitializeComponent();
-            MForm = UseForm;
-            SnoozeComboBox.SelectedIndex = 0;
+            ClientSize = new System.Drawing.Size(460, 296);
+
+            Button StatusButton = new Button();
+            StatusButton.Cursor = Cursors.Hand;
+            StatusButton.Location = new System.Drawing.Point(6, 40);
+            StatusButton.Size = new System.Drawing.Size(140, 26);
+            StatusButton.Text = "&Network Status";
+            StatusButton.UseVisualStyleBackColor = true;
+            StatusButton.Click += new EventHandler(StatusButton_Click);
+            BottomPanel.Height = 76;
+            BottomPanel.Controls.Add(StatusButton);
 
             ECTime Now = new ECTime();
             Now.SetToNow();
 
-            MainTextBox.Text =
+            SetNotice(
                 "BAD SERVER CONNECTION\r\n\r\n" +
                 "The program could not connect to the Radiation Network server. It keeps " +
                 "trying, and moves on to the next server address.\r\n\r\n" +
                 "Please check that this computer is connected to the Internet and that a " +
                 "firewall does not block the program. Network Status shows the messages " +
                 "exchanged with the server.\r\n\r\n" +
-                "Time: " + Now.ToLocalDateString() + " " + Now.ToLocalTimeString();
-            MainTextBox.SelectionLength = 0;
-        }
-
-        private int GetSnoozeMinutes()
-        {
-            int Index = SnoozeComboBox.SelectedIndex;
-            if ((Index < 0) || (Index >= SnoozeMinutes.Length)) return 0;
-            return SnoozeMinutes[Index];
+                "Time: " + Now.ToLocalDateString() + " " + Now.ToLocalTimeString());
         }
 
         /// <summary>
-        /// Sets MainForm's bad-connection pause (BadConnectionUseTime, also stored in GlobalProps)
-        /// when a time is chosen, then closes.
+        /// Sets MainForm's bad-connection pause (BadConnectionUseTime, also stored in GlobalProps).
         /// </summary>
-        private void OKButton_Click(object sender, EventArgs e)
+        protected override void Snooze(int Minutes)
         {
-            int Minutes = GetSnoozeMinutes();
-            if (Minutes > 0) MForm.SetBadConnectionUseTime(Minutes);
-            Close();
+            MForm.SetBadConnectionUseTime(Minutes);
         }
 
         private void StatusButton_Click(object sender, EventArgs e)

@@ -1,5 +1,4 @@
 using System;
-using System.Windows.Forms;
 
 namespace TelvoTor
 {
@@ -7,31 +6,18 @@ namespace TelvoTor
     /// Pop-up for an alert at a remote network station. MainForm shows it and passes each new
     /// alerting station to UpdateTimesAndCount.
     /// </summary>
-    public partial class RemoteAlertForm : Form
+    public class RemoteAlertForm : AlertForm
     {
-        private MainForm MForm;
-
         /// <summary>
         /// Remote alerts passed to this window since it was opened.
         /// </summary>
         private int AlertCount;
 
-        /// <summary>
-        /// Minutes for each entry of SnoozeComboBox, in the same order. 0 sets no pause.
-        /// </summary>
-        private readonly int[] SnoozeMinutes = { 0, 10, 30, 60, 120, 240, 480, 1440 };
-
-        private RemoteAlertForm()
-        {
-            InitializeComponent();
-        }
-
         internal RemoteAlertForm(MainForm UseForm)
+            : base(UseForm, "Remote Station Alert", "Don't show remote alerts for:")
         {
-            InitializeComponent();
-            MForm = UseForm;
+            ClientSize = new System.Drawing.Size(480, 280);
             AlertCount = 0;
-            SnoozeComboBox.SelectedIndex = 0;
         }
 
         /// <summary>
@@ -52,7 +38,7 @@ namespace TelvoTor
             int MinutesOver = Station.GetMinutesOverAlertLevel();
             string MinutesOverS = (MinutesOver == 0) ? "N/A" : MinutesOver.ToString("N0");
 
-            MainTextBox.Text =
+            SetNotice(
                 "REMOTE RADIATION ALERT\r\n\r\n" +
                 "Station: " + Station.GetStationName() + "\r\n" +
                 "Location: " + Location + "\r\n" +
@@ -61,8 +47,7 @@ namespace TelvoTor
                 "Alert level first exceeded: " + TimeIndexToString(Station.GetFirstAlertTimeIndex()) + "\r\n" +
                 "Alert level last exceeded: " + TimeIndexToString(Station.GetLastAlertTimeIndex()) + "\r\n" +
                 "Consecutive minutes over alert: " + MinutesOverS + "\r\n\r\n" +
-                "Remote alerts since this window opened: " + AlertCount.ToString("N0");
-            MainTextBox.SelectionLength = 0;
+                "Remote alerts since this window opened: " + AlertCount.ToString("N0"));
         }
 
         private string TimeIndexToString(UInt64 TimeIndex)
@@ -72,22 +57,12 @@ namespace TelvoTor
             return AlertTime.ToLocalDateString() + " " + AlertTime.ToLocalTimeString();
         }
 
-        private int GetSnoozeMinutes()
-        {
-            int Index = SnoozeComboBox.SelectedIndex;
-            if ((Index < 0) || (Index >= SnoozeMinutes.Length)) return 0;
-            return SnoozeMinutes[Index];
-        }
-
         /// <summary>
-        /// Sets MainForm's remote alert pause (RemoteAlertsUseTime) when a time is chosen, then
-        /// closes.
+        /// Sets MainForm's remote alert pause (RemoteAlertsUseTime).
         /// </summary>
-        private void OKButton_Click(object sender, EventArgs e)
+        protected override void Snooze(int Minutes)
         {
-            int Minutes = GetSnoozeMinutes();
-            if (Minutes > 0) MForm.SetRemoteAlertsUseTime(Minutes);
-            Close();
+            MForm.SetRemoteAlertsUseTime(Minutes);
         }
     }
 }
