@@ -12,7 +12,6 @@ namespace TelvoTor
         static void Main()
         {
             Application.EnableVisualStyles();
-            Application.SetCompatibleTextRenderingDefault(false);
             Application.ThreadException += new System.Threading.ThreadExceptionEventHandler(MainForm.UIThreadException);
             Application.Run(new MainForm());
         }

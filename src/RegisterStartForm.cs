@@ -46,8 +46,8 @@ namespace TelvoTor
             int Length = RegistrationTextBox.Text.Trim().Length;
             if (Length < MinKeyLength)
             {
-                KeyLengthLabel.Text = "The key has " + Length.ToString() + " characters; at least " +
-                    MinKeyLength.ToString() + " are needed.";
+                KeyLengthLabel.Text = Length.ToString() + " characters; the key needs " +
+                    MinKeyLength.ToString() + ".";
             }
             else
             {
