@@ -62,13 +62,6 @@ namespace TelvoTor
                 MainDataGridView.Columns[x].Width = 100;
             }
 
-            // This column order must match UpdatePRMData and the file header in SaveToFile.
-            MainDataGridView.Columns[0].HeaderText = "Date";
-            MainDataGridView.Columns[1].HeaderText = "Time";
-            MainDataGridView.Columns[2].HeaderText = "CPM";
-            MainDataGridView.Columns[3].HeaderText = "Avg 10 Min";
-            MainDataGridView.Columns[4].HeaderText = "Avg 1 Hr";
-
             ((System.ComponentModel.ISupportInitialize)MainDataGridView).EndInit();
         }
 
@@ -92,8 +85,6 @@ namespace TelvoTor
         // ------------------------------------------------------------
         protected virtual void UpdateTopLabels()
         {
-            if ((MForm == null) || (MForm.GlobalProps == null)) return;
-
             PersonLoggingTextBox.Text = NotNull(MForm.GlobalProps.GetPRMPersonLogging());
             LocationTextBox.Text = NotNull(MForm.GlobalProps.GetPRMLocation());
             AltitudeTextBox.Text = NotNull(MForm.GlobalProps.GetPRMAltitude());

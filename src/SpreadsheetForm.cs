@@ -31,12 +31,7 @@ namespace TelvoTor
 
             MForm = UseForm;
 
-            string Name = "";
-            if ((MForm != null) && (MForm.GlobalProps != null))
-            {
-                Name = MForm.GlobalProps.GetStationName();
-            }
-            this.Text = "Current Spreadsheet for " + Name;
+            this.Text = "Current Spreadsheet for " + MForm.GlobalProps.GetStationName();
             this.SetupGrid();
         }
 
@@ -73,31 +68,17 @@ namespace TelvoTor
             MainDataGridView.Columns[5].Width = 120;
             MainDataGridView.Columns[6].Width = 120;
 
-            // This column order must match SetOneRow and the file header in SaveToFile.
-            MainDataGridView.Columns[0].HeaderText = "Date";
-            MainDataGridView.Columns[1].HeaderText = "Time";
-            MainDataGridView.Columns[2].HeaderText = "CPM";
-            MainDataGridView.Columns[3].HeaderText = "Avg 10 Min";
-            MainDataGridView.Columns[4].HeaderText = "Avg 1 Hr";
-            MainDataGridView.Columns[5].HeaderText = "Latitude";
-            MainDataGridView.Columns[6].HeaderText = "Longitude";
-            MainDataGridView.Columns[7].HeaderText = "Altitude";
-
             ((System.ComponentModel.ISupportInitialize)MainDataGridView).EndInit();
         }
 
         // ------------------------------------------------------------
         /// <summary>
-        /// Ring positions of the recorded minutes (CPM of 0 or more), oldest first. The ring is
-        /// read from the next slot to write round to the newest one, then sorted by time.
+        /// Ring positions of the recorded minutes (CPM of 0 or more), oldest first. The ring of
+        /// Size slots is read from Start, the next slot to write, round to the newest one, then
+        /// sorted by time. StationSSheetForm reads a station's ring the same way.
         /// </summary>
-        private int[] GetRecordedIndexes()
+        internal static int[] GetRecordedIndexes(Func<int, GeigerCPMRec> RecAt, int Size, int Start)
         {
-            GeigerCounterForm GForm = MForm.GCounterForm;
-            if (GForm == null) return new int[0];
-
-            int Size = GeigerCounterForm.CPMArraySize;
-            int Start = GForm.GetLastCPMArray();
             if ((Start < 0) || (Start >= Size)) Start = 0;
 
             int[] Indexes = new int[Size];
@@ -108,16 +89,13 @@ namespace TelvoTor
                 int i = Start + n;
                 if (i >= Size) i -= Size;
 
-                GeigerCPMRec Rec = GForm.GetGeigerCPMRec(i);
+                GeigerCPMRec Rec = RecAt(i);
                 if (Rec.CPM < 0) continue; // -1 marks an empty slot
 
                 Indexes[Count] = i;
                 Times[Count] = Rec.TimeIndex;
                 Count++;
             }
-
-            Array.Resize(ref Indexes, Count);
-            Array.Resize(ref Times, Count);
 
             // A stable sort keeps ring order for minutes with the same time.
             int[] Order = new int[Count];
@@ -142,13 +120,13 @@ namespace TelvoTor
         internal void FillRows()
         {
             if (this.IsDisposed) return;
-            if (MForm == null) return;
-            if (MForm.GCounterForm == null) return;
+            GeigerCounterForm GForm = MForm.GCounterForm;
+            if (GForm == null) return;
 
             try
             {
-                int[] Indexes = GetRecordedIndexes();
-                GeigerCounterForm GForm = MForm.GCounterForm;
+                int[] Indexes = GetRecordedIndexes(GForm.GetGeigerCPMRec, GeigerCounterForm.CPMArraySize,
+                    GForm.GetLastCPMArray());
 
                 string Key = Indexes.Length.ToString() + "|" + GForm.GetLastCPMArray().ToString();
                 if (Indexes.Length > 0)
@@ -156,15 +134,16 @@ namespace TelvoTor
                     Key += "|" + GForm.GetGeigerCPMRec(Indexes[0]).TimeIndex.ToString() +
                         "|" + GForm.GetGeigerCPMRec(Indexes[Indexes.Length - 1]).TimeIndex.ToString();
                 }
-                Key += "|" + GetDistanceIsMetric().ToString() + "|" + GetLatLongIsDecimal().ToString();
+                Key += "|" + MForm.GlobalProps.GetDistanceIsMetric().ToString() + "|" +
+                    MForm.GlobalProps.GetLatLongIsDecimal().ToString();
                 if (Key == LastFillKey) return;
 
                 MainDataGridView.RowCount = Indexes.Length;
 
                 for (int Row = 0; Row < Indexes.Length; Row++)
                 {
-                    SetOneRow(Row, GForm.GetGeigerCPMRec(Indexes[Row]),
-                        GForm.GetGeigerCPMDisplayRec(Indexes[Row]));
+                    SetMinuteRow(MainDataGridView, Row, GForm.GetGeigerCPMRec(Indexes[Row]),
+                        GForm.GetGeigerCPMDisplayRec(Indexes[Row]), MForm.GlobalProps);
                 }
 
                 LastFillKey = Key;
@@ -178,20 +157,6 @@ namespace TelvoTor
         }
 
         // ------------------------------------------------------------
-        private bool GetDistanceIsMetric()
-        {
-            if (MForm.GlobalProps == null) return true;
-            return MForm.GlobalProps.GetDistanceIsMetric();
-        }
-
-        // ------------------------------------------------------------
-        private bool GetLatLongIsDecimal()
-        {
-            if (MForm.GlobalProps == null) return true;
-            return MForm.GlobalProps.GetLatLongIsDecimal();
-        }
-
-        // ------------------------------------------------------------
         private static string NotNull(string S)
         {
             if (S == null) return "";
@@ -200,30 +165,32 @@ namespace TelvoTor
 
         // ------------------------------------------------------------
         /// <summary>
-        /// Writes one minute into the 8 columns in header order. Averages below 0 show "n/a".
+        /// Writes one minute into the 8 columns of Grid in header order, in the units the settings
+        /// choose. Averages below 0 show "n/a". StationSSheetForm writes its rows with it too.
         /// </summary>
-        private void SetOneRow(int Row, GeigerCPMRec Rec, GeigerCPMDisplayRec Disp)
+        internal static void SetMinuteRow(DataGridView Grid, int Row, GeigerCPMRec Rec, GeigerCPMDisplayRec Disp,
+            GlobalProperties Props)
         {
             int Col = 0;
 
             ECTime RecTime = new ECTime(Rec.TimeIndex);
-            MainDataGridView.Rows[Row].Cells[Col].Value = NotNull(RecTime.ToLocalDateStringShort());
+            Grid.Rows[Row].Cells[Col].Value = NotNull(RecTime.ToLocalDateStringShort());
             Col++;
 
-            MainDataGridView.Rows[Row].Cells[Col].Value = NotNull(RecTime.ToLocalTimeString());
+            Grid.Rows[Row].Cells[Col].Value = NotNull(RecTime.ToLocalTimeString());
             Col++;
 
-            MainDataGridView.Rows[Row].Cells[Col].Value = Rec.CPM.ToString("N0");
+            Grid.Rows[Row].Cells[Col].Value = Rec.CPM.ToString("N0");
             Col++;
 
             string S = "n/a";
             if (Disp.CPMAvg10 >= 0) S = Disp.CPMAvg10.ToString("N0");
-            MainDataGridView.Rows[Row].Cells[Col].Value = S;
+            Grid.Rows[Row].Cells[Col].Value = S;
             Col++;
 
             S = "n/a";
             if (Disp.CPMAvg1Hr >= 0) S = Disp.CPMAvg1Hr.ToString("N0");
-            MainDataGridView.Rows[Row].Cells[Col].Value = S;
+            Grid.Rows[Row].Cells[Col].Value = S;
             Col++;
 
             // Latitude/Longitude; a coordinate beyond 900 degrees means no position.
@@ -231,7 +198,7 @@ namespace TelvoTor
             double Long = Rec.Longitude;
             string LatStr = Lat.ToString("N4");
             string LongStr = Long.ToString("N4");
-            if (GetLatLongIsDecimal() == false)
+            if (Props.GetLatLongIsDecimal() == false)
             {
                 LatStr = Utility.ShowLatitudeInDegreeMinSec(Lat);
                 LongStr = Utility.ShowLongitudeInDegreeMinSec(Long);
@@ -241,15 +208,15 @@ namespace TelvoTor
                 LatStr = "n/a";
                 LongStr = "n/a";
             }
-            MainDataGridView.Rows[Row].Cells[Col].Value = LatStr;
+            Grid.Rows[Row].Cells[Col].Value = LatStr;
             Col++;
 
-            MainDataGridView.Rows[Row].Cells[Col].Value = LongStr;
+            Grid.Rows[Row].Cells[Col].Value = LongStr;
             Col++;
 
             // Altitude is kept in meters and shown in feet when the setting is not metric.
             double DAlt = Rec.Altitude;
-            if (GetDistanceIsMetric() == false)
+            if (Props.GetDistanceIsMetric() == false)
             {
                 DAlt *= 3.280839895013123;
             }
@@ -257,7 +224,7 @@ namespace TelvoTor
             S = Alt.ToString("N0");
             // Below -10000 meters the altitude is unknown (the same limit as MainForm.GetAltitude).
             if (Rec.Altitude < -10000) S = "n/a";
-            MainDataGridView.Rows[Row].Cells[Col].Value = S;
+            Grid.Rows[Row].Cells[Col].Value = S;
         }
 
         // ------------------------------------------------------------
@@ -267,36 +234,32 @@ namespace TelvoTor
         internal void UpdateTopLabels()
         {
             if (this.IsDisposed) return;
-            if (MForm == null) return;
 
-            if (MForm.GlobalProps != null)
+            this.PersonMonitoringTextBox.Text = NotNull(MForm.GlobalProps.GetPersonMonitoring());
+            this.EnvironmentTextBox.Text = NotNull(MForm.GlobalProps.GetRNEnvironment());
+            this.OtherCriteriaTextBox.Text = NotNull(MForm.GlobalProps.GetOtherCriteria());
+
+            string Loc = NotNull(MForm.GlobalProps.GetCity());
+            string ST = NotNull(MForm.GlobalProps.GetStateProvince());
+            string Country = NotNull(MForm.GlobalProps.GetCountry());
+            string LL = Loc + ", " + Country;
+            // An empty state or province is left out.
+            if (0 < ST.Length) LL = Loc + ", " + ST + ", " + Country;
+            this.LocationTextBox.Text = LL;
+
+            double Alt = MForm.GetAltitude();
+            if (MForm.GlobalProps.GetDistanceIsMetric() == false)
             {
-                this.PersonMonitoringTextBox.Text = NotNull(MForm.GlobalProps.GetPersonMonitoring());
-                this.EnvironmentTextBox.Text = NotNull(MForm.GlobalProps.GetRNEnvironment());
-                this.OtherCriteriaTextBox.Text = NotNull(MForm.GlobalProps.GetOtherCriteria());
-
-                string Loc = NotNull(MForm.GlobalProps.GetCity());
-                string ST = NotNull(MForm.GlobalProps.GetStateProvince());
-                string Country = NotNull(MForm.GlobalProps.GetCountry());
-                string LL = Loc + ", " + Country;
-                // An empty state or province is left out.
-                if (0 < ST.Length) LL = Loc + ", " + ST + ", " + Country;
-                this.LocationTextBox.Text = LL;
-
-                double Alt = MForm.GetAltitude();
-                if (GetDistanceIsMetric() == false)
-                {
-                    Alt *= 3.280839895013123;
-                }
-                int I = (int)Math.Round(Alt);
-                if (GetDistanceIsMetric())
-                {
-                    this.AltitudeTextBox.Text = I.ToString("N0") + " meters";
-                }
-                else
-                {
-                    this.AltitudeTextBox.Text = I.ToString("N0") + " feet";
-                }
+                Alt *= 3.280839895013123;
+            }
+            int I = (int)Math.Round(Alt);
+            if (MForm.GlobalProps.GetDistanceIsMetric())
+            {
+                this.AltitudeTextBox.Text = I.ToString("N0") + " meters";
+            }
+            else
+            {
+                this.AltitudeTextBox.Text = I.ToString("N0") + " feet";
             }
 
             this.GeigerModelTextBox.Text = NotNull(MForm.GetGeigerModel());

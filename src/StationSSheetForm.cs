@@ -88,16 +88,6 @@ namespace TelvoTor
             MainDataGridView.Columns[5].Width = 120;
             MainDataGridView.Columns[6].Width = 120;
 
-            // This column order must match SetOneRow.
-            MainDataGridView.Columns[0].HeaderText = "Date";
-            MainDataGridView.Columns[1].HeaderText = "Time";
-            MainDataGridView.Columns[2].HeaderText = "CPM";
-            MainDataGridView.Columns[3].HeaderText = "Avg 10 Min";
-            MainDataGridView.Columns[4].HeaderText = "Avg 1 Hr";
-            MainDataGridView.Columns[5].HeaderText = "Latitude";
-            MainDataGridView.Columns[6].HeaderText = "Longitude";
-            MainDataGridView.Columns[7].HeaderText = "Altitude";
-
             ((System.ComponentModel.ISupportInitialize)MainDataGridView).EndInit();
         }
 
@@ -141,8 +131,8 @@ namespace TelvoTor
 
         // ------------------------------------------------------------
         /// <summary>
-        /// Exactly one grid row per recorded minute (CPM of 0 or more), in time order. The ring
-        /// is read from the next slot to write round to the newest one, then sorted by time.
+        /// Exactly one grid row per recorded minute (CPM of 0 or more), in time order, read and
+        /// written the way the local Current Spreadsheet does it.
         /// </summary>
         internal void FillRows()
         {
@@ -159,98 +149,19 @@ namespace TelvoTor
                 return;
             }
 
-            int Size = CPMArray.Length;
-            int Start = Station.GetStationCPMArrayLast();
-            if ((Start < 0) || (Start >= Size)) Start = 0;
+            int[] Indexes = SpreadsheetForm.GetRecordedIndexes(i => CPMArray[i], CPMArray.Length,
+                Station.GetStationCPMArrayLast());
 
-            int[] Indexes = new int[Size];
-            int Count = 0;
-            for (int n = 0; n < Size; n++)
+            MainDataGridView.RowCount = Indexes.Length;
+            for (int Row = 0; Row < Indexes.Length; Row++)
             {
-                int i = Start + n;
-                if (i >= Size) i -= Size;
-                if (CPMArray[i].CPM < 0) continue; // -1 marks an empty slot
-                Indexes[Count] = i;
-                Count++;
-            }
-
-            // A stable sort by time keeps ring order for minutes with the same time.
-            int[] Order = new int[Count];
-            for (int n = 0; n < Count; n++) Order[n] = n;
-            Array.Sort(Order, delegate (int a, int b)
-            {
-                int c = CPMArray[Indexes[a]].TimeIndex.CompareTo(CPMArray[Indexes[b]].TimeIndex);
-                if (c != 0) return c;
-                return a.CompareTo(b);
-            });
-
-            MainDataGridView.RowCount = Count;
-            for (int Row = 0; Row < Count; Row++)
-            {
-                int i = Indexes[Order[Row]];
+                int i = Indexes[Row];
                 GeigerCPMDisplayRec Disp = new GeigerCPMDisplayRec();
                 Disp.CPMAvg10 = -1;
                 Disp.CPMAvg1Hr = -1;
                 if (i < DisplayArray.Length) Disp = DisplayArray[i];
-                SetOneRow(Row, CPMArray[i], Disp);
+                SpreadsheetForm.SetMinuteRow(MainDataGridView, Row, CPMArray[i], Disp, MForm.GlobalProps);
             }
-        }
-
-        // ------------------------------------------------------------
-        /// <summary>
-        /// Writes one minute into the 8 columns in header order. Averages below 0 show "n/a".
-        /// </summary>
-        private void SetOneRow(int Row, GeigerCPMRec Rec, GeigerCPMDisplayRec Disp)
-        {
-            int Col = 0;
-
-            ECTime RecTime = new ECTime(Rec.TimeIndex);
-            MainDataGridView.Rows[Row].Cells[Col].Value = NotNull(RecTime.ToLocalDateStringShort());
-            Col++;
-
-            MainDataGridView.Rows[Row].Cells[Col].Value = NotNull(RecTime.ToLocalTimeString());
-            Col++;
-
-            MainDataGridView.Rows[Row].Cells[Col].Value = Rec.CPM.ToString("N0");
-            Col++;
-
-            string S = "n/a";
-            if (Disp.CPMAvg10 >= 0) S = Disp.CPMAvg10.ToString("N0");
-            MainDataGridView.Rows[Row].Cells[Col].Value = S;
-            Col++;
-
-            S = "n/a";
-            if (Disp.CPMAvg1Hr >= 0) S = Disp.CPMAvg1Hr.ToString("N0");
-            MainDataGridView.Rows[Row].Cells[Col].Value = S;
-            Col++;
-
-            // A coordinate beyond 900 degrees means no position.
-            double Lat = Rec.Latitude;
-            double Long = Rec.Longitude;
-            string LatS = Lat.ToString("N4");
-            string LongS = Long.ToString("N4");
-            if (MForm.GlobalProps.GetLatLongIsDecimal() == false)
-            {
-                LatS = Utility.ShowLatitudeInDegreeMinSec(Lat);
-                LongS = Utility.ShowLongitudeInDegreeMinSec(Long);
-            }
-            if ((Math.Abs(Lat) > 900) || (Math.Abs(Long) > 900))
-            {
-                LatS = "n/a";
-                LongS = "n/a";
-            }
-            MainDataGridView.Rows[Row].Cells[Col].Value = LatS;
-            Col++;
-            MainDataGridView.Rows[Row].Cells[Col].Value = LongS;
-            Col++;
-
-            double Alt = Rec.Altitude;
-            if (MForm.GlobalProps.GetDistanceIsMetric() == false) Alt *= 3.280839895013123;
-            int AltInt = (int)Math.Round(Alt);
-            S = AltInt.ToString("N0");
-            // Below -10000 meters the altitude is unknown (the same limit as MainForm.GetAltitude).
-            if (Rec.Altitude < -10000) S = "n/a";
-            MainDataGridView.Rows[Row].Cells[Col].Value = S;
         }
     }
 }

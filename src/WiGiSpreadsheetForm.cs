@@ -20,8 +20,6 @@ namespace TelvoTor
         // ------------------------------------------------------------
         protected override void UpdateTopLabels()
         {
-            if ((MForm == null) || (MForm.GlobalProps == null)) return;
-
             PersonLoggingTextBox.Text = NotNull(MForm.GlobalProps.GetWiGiPersonLogging());
             LocationTextBox.Text = NotNull(MForm.GlobalProps.GetWiGiLocation());
             AltitudeTextBox.Text = NotNull(MForm.GlobalProps.GetWiGiAltitude());
