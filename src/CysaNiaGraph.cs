@@ -215,7 +215,7 @@ namespace TelvoTor
                 // Cx is the horizontal centre, used for the gradient.
                 int Cx = Width >> 1;
 
-                bool UseWhite = GetUseWhiteBackground();
+                bool UseWhite = MForm.GlobalProps.GetGraphUseWhiteBackground();
 
                 if (UseWhite == false)
                 {
@@ -408,15 +408,12 @@ namespace TelvoTor
                         MainTextFont, DashPen);
 
                     //Draw all data, enabled only
-                    double ZDepth = GetZDepth();
+                    double ZDepth = MForm.GlobalProps.GetMainGraphZDepth();
 
                     if (StartupSeries.GetEnabled() == true)
                     {
-                        StartupSeries.Draw(TopLeft, TopRight, BottomLeft, BottomRight,
-                           FrontTopLeft2D, FrontTopRight2D,
-                           FrontBottomLeft2D, FrontBottomRight2D,
-                           MinCPM, MaxCPM, MinTimeMillisec, MaxTimeMillisec,
-                           UseGraphics, ZDepth);
+                        DrawSeries(StartupSeries, MinCPM, MaxCPM, MinTimeMillisec, MaxTimeMillisec,
+                            UseGraphics, ZDepth);
                     }
                     else
                     {
@@ -427,31 +424,13 @@ namespace TelvoTor
                                UseGraphics, ZDepth);
                         }
 
-                        if (Avg1HrSeries.GetEnabled() == true)
+                        foreach (GraphSeries Series in new GraphSeries[] { Avg1HrSeries, Avg10Series, CPMSeries })
                         {
-                            Avg1HrSeries.Draw(TopLeft, TopRight, BottomLeft, BottomRight,
-                               FrontTopLeft2D, FrontTopRight2D,
-                               FrontBottomLeft2D, FrontBottomRight2D,
-                               MinCPM, MaxCPM, MinTimeMillisec, MaxTimeMillisec,
-                               UseGraphics, ZDepth);
-                        }
-
-                        if (Avg10Series.GetEnabled() == true)
-                        {
-                            Avg10Series.Draw(TopLeft, TopRight, BottomLeft, BottomRight,
-                               FrontTopLeft2D, FrontTopRight2D,
-                               FrontBottomLeft2D, FrontBottomRight2D,
-                               MinCPM, MaxCPM, MinTimeMillisec, MaxTimeMillisec,
-                               UseGraphics, ZDepth);
-                        }
-
-                        if (CPMSeries.GetEnabled() == true)
-                        {
-                            CPMSeries.Draw(TopLeft, TopRight, BottomLeft, BottomRight,
-                               FrontTopLeft2D, FrontTopRight2D,
-                               FrontBottomLeft2D, FrontBottomRight2D,
-                               MinCPM, MaxCPM, MinTimeMillisec, MaxTimeMillisec,
-                               UseGraphics, ZDepth);
+                            if (Series.GetEnabled() == true)
+                            {
+                                DrawSeries(Series, MinCPM, MaxCPM, MinTimeMillisec, MaxTimeMillisec,
+                                    UseGraphics, ZDepth);
+                            }
                         }
                     }
 
@@ -514,7 +493,14 @@ namespace TelvoTor
             Point.TimeMillisec = (ulong)To;
             AlertLineSeries.AddGPointRec(Point);
 
-            AlertLineSeries.Draw(TopLeft, TopRight, BottomLeft, BottomRight,
+            DrawSeries(AlertLineSeries, MinCPM, MaxCPM, MinTimeMillisec, MaxTimeMillisec, UseGraphics, ZDepth);
+        }
+
+        //----------------------------------------------------------
+        private void DrawSeries(GraphSeries Series, int MinCPM, int MaxCPM, long MinTimeMillisec,
+            long MaxTimeMillisec, Graphics UseGraphics, double ZDepth)
+        {
+            Series.Draw(TopLeft, TopRight, BottomLeft, BottomRight,
                FrontTopLeft2D, FrontTopRight2D,
                FrontBottomLeft2D, FrontBottomRight2D,
                MinCPM, MaxCPM, MinTimeMillisec, MaxTimeMillisec,
@@ -522,30 +508,9 @@ namespace TelvoTor
         }
 
         //----------------------------------------------------------
-        private bool GetUseWhiteBackground()
-        {
-            if (MForm == null) return false;
-            if (MForm.GlobalProps == null) return false;
-            return MForm.GlobalProps.GetGraphUseWhiteBackground();
-        }
-
-        //----------------------------------------------------------
-        /// <summary>
-        /// Line depth from the graph options; 1 when the settings are not available.
-        /// </summary>
-        private double GetZDepth()
-        {
-            if (MForm == null) return 1;
-            if (MForm.GlobalProps == null) return 1;
-            return MForm.GlobalProps.GetMainGraphZDepth();
-        }
-
-        //----------------------------------------------------------
         private string GetTitle()
         {
             string Title = "Radiation Counts";
-            if (MForm == null) return Title;
-            if (MForm.GlobalProps == null) return Title;
 
             string Name = MForm.GlobalProps.GetStationName();
             if (Name == null) return Title;
@@ -556,10 +521,10 @@ namespace TelvoTor
 
         //----------------------------------------------------------
         /// <summary>
-        /// The series shown in the legend: the startup series alone while it is enabled, the
-        /// others afterwards.
+        /// The series that can be drawn, so those listed in the legend and setting the CPM range:
+        /// the startup series alone while it is enabled, the others afterwards.
         /// </summary>
-        private GraphSeries[] GetLegendSeries()
+        private GraphSeries[] GetShownSeries()
         {
             if (StartupSeries.GetEnabled())
             {
@@ -574,7 +539,7 @@ namespace TelvoTor
         {
             if (IsEnabled == false) return;
 
-            GraphSeries[] Items = GetLegendSeries();
+            GraphSeries[] Items = GetShownSeries();
             int Count = 0;
             foreach (GraphSeries Item in Items)
             {
@@ -637,34 +602,11 @@ namespace TelvoTor
         private int GetMaxCPM()
         {
             int Result = 10; //Minimum acceptable
-            int QuickMax;
 
-            if (StartupSeries.GetEnabled())
+            foreach (GraphSeries Series in GetShownSeries())
             {
-                QuickMax = StartupSeries.GetMaximumCPM();
-                if (Result < QuickMax) Result = QuickMax;
-                return Result;
-            }
-
-            if (CPMSeries.GetEnabled())
-            {
-                QuickMax = CPMSeries.GetMaximumCPM();
-                if (Result < QuickMax) Result = QuickMax;
-            }
-            if (Avg10Series.GetEnabled())
-            {
-                QuickMax = Avg10Series.GetMaximumCPM();
-                if (Result < QuickMax) Result = QuickMax;
-            }
-            if (Avg1HrSeries.GetEnabled())
-            {
-                QuickMax = Avg1HrSeries.GetMaximumCPM();
-                if (Result < QuickMax) Result = QuickMax;
-            }
-            if (AlertLevelSeries.GetEnabled())
-            {
-                QuickMax = AlertLevelSeries.GetMaximumCPM();
-                if (Result < QuickMax) Result = QuickMax;
+                if (Series.GetEnabled() && Result < Series.GetMaximumCPM())
+                    Result = Series.GetMaximumCPM();
             }
 
             return Result;
@@ -677,34 +619,11 @@ namespace TelvoTor
         private int GetMinCPM()
         {
             int Result = 2000000000;
-            int QuickMin;
 
-            if (StartupSeries.GetEnabled())
+            foreach (GraphSeries Series in GetShownSeries())
             {
-                QuickMin = StartupSeries.GetMinimumCPM();
-                if (Result > QuickMin) Result = QuickMin;
-                return Result;
-            }
-
-            if (CPMSeries.GetEnabled())
-            {
-                QuickMin = CPMSeries.GetMinimumCPM();
-                if (Result > QuickMin) Result = QuickMin;
-            }
-            if (Avg10Series.GetEnabled())
-            {
-                QuickMin = Avg10Series.GetMinimumCPM();
-                if (Result > QuickMin) Result = QuickMin;
-            }
-            if (Avg1HrSeries.GetEnabled())
-            {
-                QuickMin = Avg1HrSeries.GetMinimumCPM();
-                if (Result > QuickMin) Result = QuickMin;
-            }
-            if (AlertLevelSeries.GetEnabled())
-            {
-                QuickMin = AlertLevelSeries.GetMinimumCPM();
-                if (Result > QuickMin) Result = QuickMin;
+                if (Series.GetEnabled() && Result > Series.GetMinimumCPM())
+                    Result = Series.GetMinimumCPM();
             }
 
             return Result;
