@@ -99,17 +99,6 @@ namespace TelvoTor
                         string[] Parts = Line.Split('\t');
                         if (Parts.Length < 6) continue;
 
-                        DateTime Date;
-                        if (!DateTime.TryParse(Parts[3].Trim(), CultureInfo.CurrentCulture,
-                            DateTimeStyles.None, out Date))
-                        {
-                            if (!DateTime.TryParse(Parts[3].Trim(), CultureInfo.InvariantCulture,
-                                DateTimeStyles.None, out Date))
-                            {
-                                continue;
-                            }
-                        }
-
                         double Amount;
                         if (!double.TryParse(Parts[4].Trim(), NumberStyles.Float, CultureInfo.CurrentCulture, out Amount))
                         {
@@ -119,9 +108,12 @@ namespace TelvoTor
                             }
                         }
 
+                        // The writer puts the date in ECTime's own form, so ECTime reads it.
                         ECTime RecTime = new ECTime();
+                        if (!RecTime.SetFromDateTimeString(Parts[3])) continue;
                         // Noon keeps the day the same in any time zone shift of a few hours.
-                        RecTime.SetFromLocalValues(Date.Year, Date.Month, Date.Day, 12, 0, 0);
+                        RecTime.SetFromLocalValues(RecTime.GetLocalYear(), RecTime.GetLocalMonth(),
+                            RecTime.GetLocalDay(), 12, 0, 0);
 
                         EPANewResult Rec = new EPANewResult();
                         Rec.CityName = Parts[0].Trim();
