@@ -27,10 +27,7 @@ namespace TelvoTor
         /// </summary>
         internal void ShowWithVersion(string Version, string VersionDate)
         {
-            if (MForm != null)
-                TitleLabel.Text = MForm.Text;
-            else
-                TitleLabel.Text = MainForm.MessageBoxTitle;
+            TitleLabel.Text = MForm.Text;
 
             VersionLabel.Text = "Version " + Version;
             VersionDateLabel.Text = "Version date: " + VersionDate;

@@ -92,9 +92,6 @@ namespace TelvoTor
         /// </summary>
         internal void SendFTPByName(string KeyName)
         {
-            if (MForm == null)
-                return;
-
             if (MForm.GetShuttingDown())
                 return;
 
@@ -131,9 +128,6 @@ namespace TelvoTor
         /// </summary>
         internal void VerifyAllMapsAreOpenAndReady()
         {
-            if (MForm == null)
-                return;
-
             if (MForm.GetShuttingDown())
                 return;
 
@@ -188,10 +182,7 @@ namespace TelvoTor
         internal void ShowStatus(string Status)
         {
             if (IsDisposed) return;
-            if (MForm != null)
-            {
-                if (MForm.GetShuttingDown()) return;
-            }
+            if (MForm.GetShuttingDown()) return;
             // Keeps the log short by clearing all of the text once it passes 20,000 characters.
             if (MainTextBox.Text.Length > 20000) MainTextBox.Text = "";
             MainTextBox.AppendText(DateTime.Now.ToLongTimeString() + "  " + Status + Environment.NewLine);

@@ -39,11 +39,7 @@ namespace TelvoTor
         {
             MForm = UseForm;
 
-            string DataDirectory = "";
-            if (MForm != null)
-            {
-                DataDirectory = MForm.GetMainDataDirectoryFixed();
-            }
+            string DataDirectory = MForm.GetMainDataDirectoryFixed();
             if (!String.IsNullOrEmpty(DataDirectory))
             {
                 // The directory ends with a separator, like every other data path in the program.

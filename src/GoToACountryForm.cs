@@ -28,7 +28,7 @@ namespace TelvoTor
         {
             List<string> Names = new List<string>();
 
-            if (UseForm == null || UseForm.MapData == null || UseForm.MapData.AllCountries == null)
+            if (UseForm.MapData == null || UseForm.MapData.AllCountries == null)
                 return Names;
 
             CountryNames CNames = UseForm.MapData.AllCountries.CNames;

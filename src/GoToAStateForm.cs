@@ -21,7 +21,7 @@ namespace TelvoTor
         {
             List<string> Names = new List<string>();
 
-            if (UseForm == null || UseForm.MapData == null || UseForm.MapData.SNames == null)
+            if (UseForm.MapData == null || UseForm.MapData.SNames == null)
                 return Names;
 
             foreach (string Name in UseForm.MapData.SNames.GetNamesList())

@@ -62,10 +62,7 @@ namespace TelvoTor
         {
             if (IsDisposed) return false;
             if (URL == null) return false;
-            if (MForm != null)
-            {
-                if (MForm.GetShuttingDown()) return false;
-            }
+            if (MForm.GetShuttingDown()) return false;
 
             // A report file that is not there cannot be shown either way.
             if (URL.StartsWith("file:///", StringComparison.OrdinalIgnoreCase))

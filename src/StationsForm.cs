@@ -65,9 +65,7 @@ namespace TelvoTor
         /// </summary>
         internal void FillRows()
         {
-            int Count = 0;
-            if (MForm != null && MForm.Stations != null)
-                Count = MForm.Stations.GetStationsArrayLast();
+            int Count = MForm.Stations.GetStationsArrayLast();
 
             MainDataGridView.RowCount = Count;
 
@@ -160,9 +158,6 @@ namespace TelvoTor
         private void MainDataGridView_ColumnHeaderMouseClick(object sender,
             DataGridViewCellMouseEventArgs e)
         {
-            if (MForm == null || MForm.Stations == null)
-                return;
-
             AllStations St = MForm.Stations;
 
             switch (e.ColumnIndex)
