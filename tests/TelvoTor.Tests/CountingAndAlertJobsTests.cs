@@ -20,17 +20,6 @@ namespace TelvoTor.Tests
     {
         // ---------------------------------------------------------------- helpers
 
-        /// <summary>
-        /// A TestProgram whose server-list check (IPCheckTimer, 2 s) is stopped, so pumping a
-        /// dialog never starts a download from the program's own server names.
-        /// </summary>
-        static TestProgram Start(params string[] Settings)
-        {
-            TestProgram P = new TestProgram(Settings);
-            ((System.Windows.Forms.Timer)Priv.Get(P.Form, "IPCheckTimer")).Stop();
-            return P;
-        }
-
         static T Field<T>(object Target, string Name)
         {
             return (T)Priv.Get(Target, Name);
@@ -97,7 +86,7 @@ namespace TelvoTor.Tests
         {
             // Job 1: simulated pulses count up; the minute close moves them to Last/Max/Min and
             // rebuilds the 1-minute series once two minutes have elapsed.
-            using (TestProgram P = Start())
+            using (TestProgram P = new TestProgram())
             {
                 GeigerCounterForm G = P.Form.GCounterForm;
                 CysaNiaGraph Graph = Field<CysaNiaGraph>(P.Form, "RNGraph");
@@ -130,7 +119,7 @@ namespace TelvoTor.Tests
         {
             // Issue 8 (job 1's graph): CysaNiaGraph.Draw paints the 1-minute series, and a higher
             // peak among the same few points covers more of the bitmap.
-            using (TestProgram P = Start("GraphUseWhiteBackground: Yes"))
+            using (TestProgram P = new TestProgram("GraphUseWhiteBackground: Yes"))
             {
                 CysaNiaGraph Graph = Field<CysaNiaGraph>(P.Form, "RNGraph");
                 Graph.StartupSeries.SetEnabled(false);
@@ -171,7 +160,7 @@ namespace TelvoTor.Tests
         {
             // Job 3: after the start-up minutes the inset appears and each pulse updates it; its
             // close button hides it and saves ShowActiveGraph = false.
-            using (TestProgram P = Start("ShowActiveGraph: Yes"))
+            using (TestProgram P = new TestProgram("ShowActiveGraph: Yes"))
             {
                 AsShown(P);
                 P.Form.Show();
@@ -201,7 +190,7 @@ namespace TelvoTor.Tests
         {
             // Job 4: "Play Sound w/each count" toggles PlayBeepSounds and the radios; Click/Beep
             // save UseClickNotBeep.
-            using (TestProgram P = Start("PlayBeepSounds: Yes", "UseClickNotBeep: No"))
+            using (TestProgram P = new TestProgram("PlayBeepSounds: Yes", "UseClickNotBeep: No"))
             {
                 CheckBox Sounds = Field<CheckBox>(P.Form, "PlaySoundsCheckBox");
                 RadioButton Click = Field<RadioButton>(P.Form, "SoundClickRadioButton");
@@ -234,7 +223,7 @@ namespace TelvoTor.Tests
         {
             // Job 5: the spinners save AlertLevel/AlertMultipleLevel; each minute close counts a
             // minute as over the alert when it is above min(level, baseline x multiple).
-            using (TestProgram P = Start("UserBaseline: 20", "AlertMultipleLevel: 3", "AlertLevel: 100",
+            using (TestProgram P = new TestProgram("UserBaseline: 20", "AlertMultipleLevel: 3", "AlertLevel: 100",
                 "GraphShowAlertLevel: Yes"))
             {
                 AsShown(P);
@@ -265,7 +254,7 @@ namespace TelvoTor.Tests
         {
             // Job 6: AlertOptionsForm OK saves consecutive minutes, level and multiple; the main
             // window's spinners take them over; Restore Defaults puts back 3 / 100 / 2.5.
-            using (TestProgram P = Start())
+            using (TestProgram P = new TestProgram())
             {
                 using (AlertOptionsForm F = new AlertOptionsForm(P.Form))
                 {
@@ -299,7 +288,7 @@ namespace TelvoTor.Tests
             // Job 7 (behind the licence check: a licensed "Simulation (with Alert)" counter):
             // two minutes at or above the level raise the pop-up and a log entry; the pop-up's
             // snooze stops the next pop-up, the log still records the minute.
-            using (TestProgram P = Start("ConsecutiveAlertHowMany: 1", "AlertLevel: 100", "EnableAlertPopup: Yes"))
+            using (TestProgram P = new TestProgram("ConsecutiveAlertHowMany: 1", "AlertLevel: 100", "EnableAlertPopup: Yes"))
             {
                 AsShown(P);
                 GeigerCounterForm G = P.Form.GCounterForm;
@@ -341,7 +330,7 @@ namespace TelvoTor.Tests
         {
             // Job 7 rule (behind the licence check): with 2 consecutive minutes set, the newest 3
             // closed minutes must all be >= min(100, 20 x 3 = 60); a minute at 59 breaks the run.
-            using (TestProgram P = Start("ConsecutiveAlertHowMany: 2", "AlertLevel: 100", "UserBaseline: 20",
+            using (TestProgram P = new TestProgram("ConsecutiveAlertHowMany: 2", "AlertLevel: 100", "UserBaseline: 20",
                 "AlertMultipleLevel: 3", "EnableAlertPopup: No"))
             {
                 AsShown(P);
@@ -369,7 +358,7 @@ namespace TelvoTor.Tests
         {
             // Job 8: ProgramExecuteConfigForm OK stores the three settings; a minute close at or
             // above the level starts the program, a minute below it does not.
-            using (TestProgram P = Start())
+            using (TestProgram P = new TestProgram())
             {
                 string Marker = TestProgram.DataDir + "ran.txt";
                 string Program = TestProgram.DataDir + "onalert.sh";
@@ -409,7 +398,7 @@ namespace TelvoTor.Tests
             Serve.Start();
             try
             {
-                using (TestProgram P = Start("ExecuteAlertIsEnabled: Yes", "ExecuteAlertCPM: 20",
+                using (TestProgram P = new TestProgram("ExecuteAlertIsEnabled: Yes", "ExecuteAlertCPM: 20",
                     "ExecuteAlertFile: http://127.0.0.1:" + Port + "/alert"))
                 {
                     string Saved = TestProgram.DataDir + "MyData/ExecutedURL.txt";
@@ -459,7 +448,7 @@ namespace TelvoTor.Tests
             // Job 9 (behind the licence check: a licensed serial counter that sends nothing): a
             // minute close after DetectFailMinutes without pulses opens the window; its snooze
             // holds the next one; a pulse closes an open one.
-            using (TestProgram P = Start("DetectFailMinutes: 5"))
+            using (TestProgram P = new TestProgram("DetectFailMinutes: 5"))
             {
                 AsShown(P);
                 GeigerCounterForm G = P.Form.GCounterForm;
@@ -498,7 +487,7 @@ namespace TelvoTor.Tests
         {
             // Job 10: the context menu's "Test Alert Sound" plays <app>\Sounds\Alert.wav; the test
             // runner's folder has no Sounds folder, and the click must pass quietly.
-            using (TestProgram P = Start())
+            using (TestProgram P = new TestProgram())
             {
                 Assert.False(File.Exists(Path.Combine(Application.StartupPath, "Sounds", "Alert.wav")));
 
@@ -513,7 +502,7 @@ namespace TelvoTor.Tests
         {
             // Job 12: File > Clear Data asks Yes/No; No keeps everything, Yes resets the counts,
             // labels and graph to the start-up state.
-            using (TestProgram P = Start())
+            using (TestProgram P = new TestProgram())
             {
                 GeigerCounterForm G = P.Form.GCounterForm;
                 CysaNiaGraph Graph = Field<CysaNiaGraph>(P.Form, "RNGraph");
@@ -546,7 +535,7 @@ namespace TelvoTor.Tests
             // Job 13: GraphOptionsForm OK stores series switches, background, depth and active
             // graph; after the dialog the graph series follow them, and with all three series off
             // the 1-minute series comes back on.
-            using (TestProgram P = Start())
+            using (TestProgram P = new TestProgram())
             {
                 GeigerCounterForm G = P.Form.GCounterForm;
                 CysaNiaGraph Graph = Field<CysaNiaGraph>(P.Form, "RNGraph");
@@ -593,7 +582,7 @@ namespace TelvoTor.Tests
         {
             // Job 14: Help > Troubleshoot Geiger Counter shows the counter's status window, whose
             // log names the model in use.
-            using (TestProgram P = Start())
+            using (TestProgram P = new TestProgram())
             {
                 GeigerCounterForm G = P.Form.GCounterForm;
                 Assert.False(G.Visible);
@@ -614,7 +603,7 @@ namespace TelvoTor.Tests
             // whose tick hides the window behind the tray icon; the icon click shows it again.
             // With the option off no timer starts. (Xvfb has no window manager, so the window is
             // minimised before it is first shown: a shown window cannot stay minimised there.)
-            using (TestProgram P = Start("ShowNotifyIcon: No"))
+            using (TestProgram P = new TestProgram("ShowNotifyIcon: No"))
             {
                 AsShown(P);
                 NotifyIcon Icon = Field<NotifyIcon>(P.Form, "notifyIcon1");
@@ -645,7 +634,7 @@ namespace TelvoTor.Tests
         {
             // Job 16: OtherOptionsForm OK stores its switches; after the dialog the Click/Beep
             // radios follow UseClickNotBeep.
-            using (TestProgram P = Start("UseClickNotBeep: No"))
+            using (TestProgram P = new TestProgram("UseClickNotBeep: No"))
             {
                 Assert.True(Field<RadioButton>(P.Form, "SoundBeepRadioButton").Checked);
                 using (OtherOptionsForm F = new OtherOptionsForm(P.Form))
@@ -676,7 +665,7 @@ namespace TelvoTor.Tests
         {
             // Job 17: with the close warning on, "No" keeps the program open and saves nothing;
             // "Yes" saves MyData\Graphs\GGScreen.jpg, GGGraph.jpg and MyData\Report.htm.
-            using (TestProgram P = Start())
+            using (TestProgram P = new TestProgram())
             {
                 P.Props.SetWarnOnProgramClose(true);
                 Priv.Set(P.Form, "GraphBitmap", new Bitmap(800, 600));   // made by MainForm_Shown

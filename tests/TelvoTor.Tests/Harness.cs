@@ -34,6 +34,9 @@ namespace TelvoTor.Tests
             if (!(System.Net.WebRequest.DefaultWebProxy is System.Net.WebProxy))
                 System.Net.WebRequest.DefaultWebProxy = new System.Net.WebProxy("http://127.0.0.1:9");
             Dialogs.Answer(() => Form = new MainForm());
+            // The 2-second server-list check would start a download whenever a test runs the
+            // message loop; a test of that job calls its handler itself.
+            ((System.Windows.Forms.Timer)Priv.Get(Form, "IPCheckTimer")).Stop();
         }
 
         internal GlobalProperties Props
@@ -119,6 +122,15 @@ namespace TelvoTor.Tests
     {
         internal static List<string> Answer(Action Call, DialogResult Reply = DialogResult.OK)
         {
+            return Answer(Call, null, Reply);
+        }
+
+        /// <summary>
+        /// The same, but each modal window is first handed to Fill, which may fill it in and
+        /// press its own OK; a window still open after that is answered with Reply.
+        /// </summary>
+        internal static List<string> Answer(Action Call, Action<Form> Fill, DialogResult Reply = DialogResult.OK)
+        {
             List<string> Seen = new List<string>();
             using (System.Windows.Forms.Timer T = new System.Windows.Forms.Timer())
             {
@@ -130,7 +142,10 @@ namespace TelvoTor.Tests
                         if (!F.Modal || F.DialogResult != DialogResult.None)
                             continue;
                         Seen.Add(F.Text + ": " + TextOf(F));
-                        F.DialogResult = Reply;
+                        if (Fill != null)
+                            Fill(F);
+                        if (!F.IsDisposed && F.DialogResult == DialogResult.None)
+                            F.DialogResult = Reply;
                     }
                 };
                 T.Start();

@@ -191,7 +191,6 @@ namespace TelvoTor.Tests
                     using (TestProgram P = new TestProgram("FTPServer: 127.0.0.1:" + Port, "FTPLoginName: telvotor",
                         "FTPPassword: telvotor-ftp", "FTPEnableSending: Yes"))
                     {
-                        Quiet(P);
                         P.Form.FTPMgrForm.UpdateFTPRecord(MainGraphRecord(P));
 
                         P.Form.CheckAndStartFTP();
@@ -250,7 +249,6 @@ namespace TelvoTor.Tests
         {
             using (TestProgram P = new TestProgram("FTPServer: 127.0.0.1:" + FreePort(), "FTPEnableSending: Yes"))
             {
-                Quiet(P);
                 File.WriteAllBytes(TestProgram.DataDir + "ProgramDataOnly/GGGraph.jpg", new byte[] { 1, 2, 3 });
                 P.Form.FTPMgrForm.UpdateFTPRecord(MainGraphRecord(P));
                 P.Form.FTPMgrForm.SendFTPByName("Main Graph");
@@ -326,7 +324,6 @@ namespace TelvoTor.Tests
             using (FakeOpener Opener = new FakeOpener())
             using (TestProgram P = new TestProgram())
             {
-                Quiet(P);
                 Priv.Call(P.Form, "CheckForTipsFile");
                 GetHttpForm Options = (GetHttpForm)Priv.Get(P.Form, "TorradexOptionsHttpForm");
                 GetHttpForm Tips = (GetHttpForm)Priv.Get(P.Form, "TipsHttpForm");
@@ -465,38 +462,20 @@ namespace TelvoTor.Tests
             return R;
         }
 
-        /// <summary>Keeps the 2 s server-list download from starting while a test pumps.</summary>
-        static void Quiet(TestProgram P)
-        {
-            ((System.Windows.Forms.Timer)Priv.Get(P.Form, "IPCheckTimer")).Stop();
-        }
-
         /// <summary>
-        /// Runs Call and, when a modal T opens, lets Fill work on it (Fill normally clicks its
-        /// OK). Any other modal window is answered OK.
+        /// Runs Call and lets Fill work on the modal T it opens (Fill normally clicks its OK).
+        /// Any other modal window is answered OK.
         /// </summary>
         static void AnswerWith<T>(Action Call, Action<T> Fill) where T : Form
         {
-            HashSet<Form> Done = new HashSet<Form>();
-            using (System.Windows.Forms.Timer Tm = new System.Windows.Forms.Timer())
+            bool Shown = false;
+            Dialogs.Answer(Call, F =>
             {
-                Tm.Interval = 50;
-                Tm.Tick += delegate
-                {
-                    foreach (Form F in Application.OpenForms.Cast<Form>().ToList())
-                    {
-                        if (!F.Modal || F.DialogResult != DialogResult.None || !Done.Add(F))
-                            continue;
-                        if (F is T)
-                            Fill((T)F);
-                        if (!F.IsDisposed && F.Visible && F.DialogResult == DialogResult.None)
-                            F.DialogResult = DialogResult.OK;
-                    }
-                };
-                Tm.Start();
-                Call();
-            }
-            Assert.True(Done.Any(f => f is T), typeof(T).Name + " was shown");
+                if (!(F is T)) return;
+                Shown = true;
+                Fill((T)F);
+            });
+            Assert.True(Shown, typeof(T).Name + " was shown");
         }
 
         static int FreePort()

@@ -31,11 +31,10 @@ namespace TelvoTor.Tests
         {
             using (TestProgram P = new TestProgram("StationName: Old Station", "GeigerModel: Radalert"))
             {
-                StopServerListTimer(P);
-                List<string> Seen = AnswerWith(() => Priv.Click(P.Form, "identifyMonitoringStationToolStripMenuItem_Click"),
+                List<string> Seen = Dialogs.Answer(() => Priv.Click(P.Form, "identifyMonitoringStationToolStripMenuItem_Click"),
                     F =>
                     {
-                        if (!(F is IdentifyStationStandardForm)) return false;
+                        if (!(F is IdentifyStationStandardForm)) return;
                         Text(F, "StationNameTextBox", "New Station");
                         Text(F, "PersonMonitoringTextBox", "J. Tester");
                         Text(F, "CityTextBox", "Springfield");
@@ -44,7 +43,6 @@ namespace TelvoTor.Tests
                         ((ComboBox)Priv.Get(F, "GeigerModelsComboBox")).Text = "Black Cat GM-10";
                         Priv.Call(F, "UpdateCalculatedBaseCPM"); // what leaving the model box does
                         Priv.Click(F, "OKButton_Click");
-                        return true;
                     });
 
                 Assert.Equal("New Station", P.Props.GetStationName());
@@ -100,7 +98,6 @@ namespace TelvoTor.Tests
         {
             using (TestProgram P = new TestProgram("StationName: Test Station", "GeigerModel: Radalert"))
             {
-                StopServerListTimer(P);
                 List<string> Seen = Dialogs.Answer(() => Priv.Click(P.Form, "configureCOMPortToolStripMenuItem_Click"));
                 Assert.Single(Seen);
                 Assert.Contains("disabled in demonstration mode", Seen[0]);
@@ -134,7 +131,6 @@ namespace TelvoTor.Tests
                 Process.Start("chmod", "+x \"" + Installer + "\"").WaitForExit();
                 using (TestProgram P = new TestProgram())
                 {
-                    StopServerListTimer(P);
                     List<string> Seen = Dialogs.Answer(() => Priv.Click(P.Form, "instalFTDIDriverToolStripMenuItem_Click"), DialogResult.Yes);
                     Dialogs.PumpUntil(() => File.Exists(Out), 5000);
 
@@ -156,7 +152,6 @@ namespace TelvoTor.Tests
         {
             using (TestProgram P = new TestProgram())
             {
-                StopServerListTimer(P);
                 List<string> Seen = Dialogs.Answer(() => Priv.Click(P.Form, "MainForm_Shown"));
 
                 Assert.StartsWith("Welcome", Seen[0]);
@@ -180,23 +175,21 @@ namespace TelvoTor.Tests
             using (TestProgram P = new TestProgram())
             using (LocalServer Server = new LocalServer("127.0.0.1", 2014, ReadHeaders, Refusal, false))
             {
-                StopServerListTimer(P);
                 // The one-time "no Internet" notice counts as shown, so the adapters of the machine don't matter.
                 Priv.Set(P.Form, "NetConnectionForRegistationShown", true);
                 CysaNiaMessageForm Net = (CysaNiaMessageForm)Priv.Get(P.Form, "RNMessageForm");
                 TextBox Log = (TextBox)Priv.Get(Net, "MainTextBox");
 
-                AnswerWith(() =>
+                Dialogs.Answer(() =>
                 {
                     Priv.Click(P.Form, "registerGeigerGraphToolStripMenuItem_Click");
                     Dialogs.PumpUntil(() => Log.Text.Contains("Please enter a new registration key.") && Net.Visible);
                 }, F =>
                 {
-                    if (!(F is RegisterStartForm)) return false;
+                    if (!(F is RegisterStartForm)) return;
                     Text(F, "StationNameTextBox", "Test Station");
                     Text(F, "RegistrationTextBox", Key20);
                     Priv.Click(F, "OKButton_Click");
-                    return true;
                 });
 
                 Assert.Single(Server.Requests);
@@ -223,7 +216,6 @@ namespace TelvoTor.Tests
             using (LocalServer Proxy = new LocalServer("127.0.0.1", 0, ReadHeaders, HttpReply(Body), true))
             using (ProxyScope Scope = new ProxyScope(Proxy.Port))
             {
-                StopServerListTimer(P);
                 Dialogs.Answer(() =>
                 {
                     Priv.Click(P.Form, "IPCheckTimer_Tick");
@@ -245,7 +237,6 @@ namespace TelvoTor.Tests
             using (LocalServer Proxy = new LocalServer("127.0.0.1", 0, ReadHeaders, HttpReply("Primary Server: 127.0.0.5\r\n"), true))
             using (ProxyScope Scope = new ProxyScope(Proxy.Port))
             {
-                StopServerListTimer(P);
                 object First = Priv.Get(P.Form, "CurrentServerIPIndex");
 
                 Dialogs.Answer(() => P.Form.ShowBadConnectionScreen());
@@ -316,43 +307,6 @@ namespace TelvoTor.Tests
             System.Windows.Forms.Timer T = (System.Windows.Forms.Timer)Priv.Get(P.Form, Name);
             Assert.True(T.Enabled, Name + " is not running");
             Assert.Equal(Interval, T.Interval);
-        }
-
-        /// <summary>
-        /// The 2-second server-list timer would download from the program's web host while a test
-        /// runs the message loop.
-        /// </summary>
-        static void StopServerListTimer(TestProgram P)
-        {
-            ((System.Windows.Forms.Timer)Priv.Get(P.Form, "IPCheckTimer")).Stop();
-        }
-
-        /// <summary>
-        /// Like Dialogs.Answer, but a modal window that Handle accepts is driven by Handle (which
-        /// fills it and clicks its own OK); every other one is answered with OK.
-        /// </summary>
-        static List<string> AnswerWith(Action Call, Func<Form, bool> Handle)
-        {
-            List<string> Seen = new List<string>();
-            HashSet<Form> Done = new HashSet<Form>();
-            using (System.Windows.Forms.Timer T = new System.Windows.Forms.Timer())
-            {
-                T.Interval = 50;
-                T.Tick += delegate
-                {
-                    foreach (Form F in Application.OpenForms.Cast<Form>().ToList())
-                    {
-                        if (!F.Modal || F.DialogResult != DialogResult.None || !Done.Add(F))
-                            continue;
-                        Seen.Add(F.Text);
-                        if (!Handle(F))
-                            F.DialogResult = DialogResult.OK;
-                    }
-                };
-                T.Start();
-                Call();
-            }
-            return Seen;
         }
 
         static string HttpReply(string Body)
