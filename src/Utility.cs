@@ -784,12 +784,7 @@ namespace TelvoTor
             if (InString == null)
                 return "";
 
-            string Out = CleanAsciiTextField(InString.Trim(), false).Replace("\x7f", "");
-
-            if (Out.Length > HowLong)
-                Out = Out.Remove(HowLong);
-
-            return Out;
+            return CleanAsciiTextField(InString.Trim().Replace("\x7f", ""), false, HowLong);
             }
         /// <summary>
         /// Keeps only spaces, digits and ASCII letters, skips leading digits and spaces, and caps
