@@ -41,7 +41,6 @@ namespace TelvoTor
             this.TitleLabel.Name = "TitleLabel";
             this.TitleLabel.Size = new System.Drawing.Size(376, 30);
             this.TitleLabel.TabIndex = 1;
-            this.TitleLabel.Text = "GeigerGraph";
             this.TitleLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // VersionLabel

@@ -228,7 +228,7 @@ namespace TelvoTor
                     {
                         MessageBox.Show("Error: There is an error with the " +
                             "Gradient brush in CysaNiaGraph.Draw().\r\n" + ex.Message,
-                            "GeigerGraph", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            MainForm.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return;
                     }
                 }
@@ -458,7 +458,7 @@ namespace TelvoTor
             catch (Exception ex)
             {
                 MessageBox.Show("Error: There is a bug in CysaNiaGraph.Draw().\r\n" +
-                    ex.Message, "GeigerGraph", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    ex.Message, MainForm.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
         }
