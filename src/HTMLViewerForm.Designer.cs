@@ -28,37 +28,33 @@ namespace TelvoTor
         /// </summary>
         private void InitializeComponent()
         {
-            this.MainTextBox = new System.Windows.Forms.TextBox();
+            this.MainWebBrowser = new System.Windows.Forms.WebBrowser();
             this.SuspendLayout();
             // 
-            // MainTextBox
+            // MainWebBrowser
             // 
-            this.MainTextBox.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.MainTextBox.Location = new System.Drawing.Point(0, 0);
-            this.MainTextBox.Multiline = true;
-            this.MainTextBox.Name = "MainTextBox";
-            this.MainTextBox.ReadOnly = true;
-            this.MainTextBox.ScrollBars = System.Windows.Forms.ScrollBars.Both;
-            this.MainTextBox.Size = new System.Drawing.Size(800, 600);
-            this.MainTextBox.TabIndex = 0;
-            this.MainTextBox.WordWrap = false;
+            this.MainWebBrowser.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.MainWebBrowser.Location = new System.Drawing.Point(0, 0);
+            this.MainWebBrowser.MinimumSize = new System.Drawing.Size(20, 20);
+            this.MainWebBrowser.Name = "MainWebBrowser";
+            this.MainWebBrowser.Size = new System.Drawing.Size(800, 600);
+            this.MainWebBrowser.TabIndex = 0;
             // 
             // HTMLViewerForm
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.ClientSize = new System.Drawing.Size(800, 600);
-            this.Controls.Add(this.MainTextBox);
+            this.Controls.Add(this.MainWebBrowser);
             this.Font = new System.Drawing.Font("Microsoft Sans Serif", 14F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
             this.Name = "HTMLViewerForm";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Report";
             this.ResumeLayout(false);
-            this.PerformLayout();
 
         }
 
         #endregion
 
-        private System.Windows.Forms.TextBox MainTextBox;
+        private System.Windows.Forms.WebBrowser MainWebBrowser;
     }
 }

@@ -5,13 +5,19 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using System.Windows.Forms;
 using Xunit;
 
 namespace TelvoTor.Tests
 {
     /// <summary>
-    /// Files, images, prints, spreadsheets and data logs (jobs 18-24, 32-37 of jobs.md).
+    /// Files, images, prints, spreadsheets and data logs: File › Save Graph, Save Screen, Print Graph
+    /// and Print Screen, View › Report, opening MyData files, File › Import Old GG4 Data, the
+    /// current, historical and daily spreadsheets, the historical graph and the PRM data log
+    /// (jobs 18-24 and 32-37).
     /// </summary>
     public class FilesAndDataJobsTests
     {
@@ -103,6 +109,42 @@ namespace TelvoTor.Tests
             }
         }
 
+        /// <summary>
+        /// Stands between a WebBrowser and its Mono web host (which shows nothing and keeps no
+        /// URL) and records each URL the browser is told to go to; every other call is passed on.
+        /// </summary>
+        class NavigationRecorder : RealProxy
+        {
+            readonly object Inner;
+            readonly List<string> Urls;
+
+            NavigationRecorder(Type Interface, object Inner, List<string> Urls) : base(Interface)
+            {
+                this.Inner = Inner;
+                this.Urls = Urls;
+            }
+
+            internal static List<string> Watch(WebBrowser Browser)
+            {
+                object Host = Priv.Get(Browser, "webHost");
+                List<string> Urls = new List<string>();
+                Type Interface = Host.GetType().GetInterface("Mono.WebBrowser.IWebBrowser");
+                Priv.Set(Browser, "webHost", new NavigationRecorder(Interface, Host, Urls).GetTransparentProxy());
+                return Urls;
+            }
+
+            public override IMessage Invoke(IMessage Message)
+            {
+                IMethodCallMessage Call = (IMethodCallMessage)Message;
+                object Result = null;
+                if (Call.MethodName == "Go") Urls.Add((string)Call.Args[0]);
+                else Result = Call.MethodBase.Invoke(Inner, Call.Args);
+                if (Call.MethodName == "get_Navigation")
+                    Result = new NavigationRecorder(((MethodInfo)Call.MethodBase).ReturnType, Result, Urls).GetTransparentProxy();
+                return new ReturnMessage(Result, null, 0, Call.LogicalCallContext, Call);
+            }
+        }
+
         // ---------------------------------------------------------------- jobs
 
         [Fact]
@@ -187,20 +229,23 @@ namespace TelvoTor.Tests
         [Fact]
         public void Job22_Report_WritesReportHtmAndShowsItInTheViewer()
         {
-            // Job 22: View > Report writes MyData/Report.htm with the station data and shows it in HTMLViewerForm.
+            // Job 22: View > Report writes MyData/Report.htm with the station data and hands its file:/// URL to the viewer's WebBrowser.
             using (TestProgram P = new TestProgram("PersonMonitoring: Jane Tester", "City: Springfield"))
             {
+                // The viewer is made first, as an earlier View > Report leaves it, so its browser can be watched.
+                HTMLViewerForm Viewer = new HTMLViewerForm(P.Form, "Report");
+                Priv.Set(P.Form, "ReportViewForm", Viewer);
+                List<string> Urls = NavigationRecorder.Watch((WebBrowser)Priv.Get(Viewer, "MainWebBrowser"));
+
                 Priv.Click(P.Form, "reportToolStripMenuItem_Click");
 
                 string Report = File.ReadAllText(TestProgram.DataDir + "MyData/Report.htm");
-                Form Viewer = (Form)Priv.Get(P.Form, "ReportViewForm");
-                string Shown = ((TextBox)Priv.Get(Viewer, "MainTextBox")).Text;
-
                 Assert.Contains("Jane Tester", Report);
                 Assert.Contains("Springfield", Report);
+                string Url = Assert.Single(Urls);
+                Assert.StartsWith("file:///", Url);
+                Assert.Equal(Path.GetFullPath(TestProgram.DataDir + "MyData/Report.htm"), Path.GetFullPath(Url.Substring(8).Replace('\\', '/')));
                 Assert.True(Viewer.Visible);
-                Assert.Contains("Jane Tester", Shown);
-                Assert.Contains("Springfield", Shown);
             }
         }
 
