@@ -566,8 +566,7 @@ namespace TelvoTor
 
         /// <summary>
         /// Reads every "Name: value" line. Lines without a colon and lines starting with '#' are
-        /// skipped. A missing file leaves all settings at their defaults. A file left as .tmp by
-        /// an interrupted write is used when the real one is missing.
+        /// skipped. A missing file leaves all settings at their defaults.
         /// </summary>
         private void ReadFromTextFile()
         {
@@ -575,21 +574,16 @@ namespace TelvoTor
             {
                 return;
             }
-            string ReadName = FileName;
-            if (!File.Exists(ReadName))
+            if (!File.Exists(FileName))
             {
-                ReadName = FileName + ".tmp";
-                if (!File.Exists(ReadName))
-                {
-                    return;
-                }
+                return;
             }
 
             try
             {
                 lock (Settings)
                 {
-                    using (StreamReader reader = new StreamReader(ReadName, Encoding.UTF8, true))
+                    using (StreamReader reader = new StreamReader(FileName, Encoding.UTF8, true))
                     {
                         string TextLine;
                         while ((TextLine = reader.ReadLine()) != null)
@@ -618,9 +612,8 @@ namespace TelvoTor
         }
 
         /// <summary>
-        /// Writes all settings to a .tmp file first and then puts it in place of the old file.
-        /// A failure is ignored, so saving a setting never stops the program; the value is still
-        /// kept in memory for this run.
+        /// Writes all settings to the file, replacing what it held. A failure is ignored, so saving
+        /// a setting never stops the program; the value is still kept in memory for this run.
         /// </summary>
         private void WriteToTextFile()
         {
@@ -628,7 +621,6 @@ namespace TelvoTor
             {
                 return;
             }
-            string TempName = FileName + ".tmp";
             try
             {
                 string Directory1 = Path.GetDirectoryName(FileName);
@@ -637,19 +629,13 @@ namespace TelvoTor
                     Directory.CreateDirectory(Directory1);
                 }
 
-                using (StreamWriter writer = new StreamWriter(TempName, false, new UTF8Encoding(false)))
+                using (StreamWriter writer = new StreamWriter(FileName, false, new UTF8Encoding(false)))
                 {
                     foreach (KeyValuePair<string, string> Pair in Settings)
                     {
                         writer.WriteLine(Pair.Key + ": " + Escape(Pair.Value));
                     }
                 }
-
-                if (File.Exists(FileName))
-                {
-                    File.Delete(FileName);
-                }
-                File.Move(TempName, FileName);
             }
             catch (Exception)
             {

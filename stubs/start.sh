@@ -91,10 +91,6 @@ start_stub() {  # name port command... : start in the background, wait until it 
 set_loopback_line() {  # adds or replaces the one UseLocalLoopBack line, keeps every other line
     local name="${LOOPBACK_LINE%%:*}"
     mkdir -p "$(dirname "$SETTINGS_FILE")" || die "cannot create $(dirname "$SETTINGS_FILE")"
-    # GlobalProperties reads a left-over "<file>.tmp" when the file itself is missing: start from it.
-    if [ ! -f "$SETTINGS_FILE" ] && [ -f "$SETTINGS_FILE.tmp" ]; then
-        cp -p "$SETTINGS_FILE.tmp" "$SETTINGS_FILE" || die "cannot copy $SETTINGS_FILE.tmp"
-    fi
     [ -f "$SETTINGS_FILE" ] || : >"$SETTINGS_FILE"
     local tmp
     tmp="$(mktemp)" || die "mktemp failed"
