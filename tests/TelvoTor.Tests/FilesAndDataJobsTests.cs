@@ -317,7 +317,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void Job32_CurrentSpreadsheet_OneRowPerMinuteAndAutoSaveWritesThem()
         {
-            // Job 32 (issue 8): the current spreadsheet has one row per recorded minute; each minute close then saves SpreadSheet.txt.
+            // Job 32: the current spreadsheet has one row per recorded minute; each minute close then saves SpreadSheet.txt.
             using (TestProgram P = new TestProgram("PersonMonitoring: Jane Tester"))
             {
                 CloseMinute(P.Form, 11);
@@ -516,9 +516,10 @@ namespace TelvoTor.Tests
         }
 
         [Fact]
-        public void Issue5_LocalHistoryData_ReadsEncryptedAndPlainLines()
+        public void Job33_35_HistoricalDataOfSpreadsheetAndGraph_ReadsEncryptedAndPlainLinesOfADailyFile()
         {
-            // Issue 5: a GGData file may hold lines encrypted with LicenseEncrypt next to plain tab lines; both are read.
+            // Jobs 33/35: LocalHistoryData, which the historical spreadsheet and graph read, takes a GGData file
+            // holding lines encrypted with LicenseEncrypt next to plain tab lines; both are read.
             using (TestProgram P = new TestProgram())
             {
                 string Encrypted = P.Form.LicenseEncrypt.EncryptString(DataLine(22, Index(2020, 6, 15, 10, 5)));

@@ -15,8 +15,9 @@ using Xunit;
 namespace TelvoTor.Tests
 {
     /// <summary>
-    /// E-mail alerts, graph upload, help pages, tips, update check, about and the alert log
-    /// (jobs 11, 78-94 of jobs.md).
+    /// E-mail alerts, graph upload, help pages, tips, update check, about and the alert log:
+    /// Send Alerts by E-mail/Text, Upload Graph, the Help menu and View › Alert Log (jobs 11 and
+    /// 78-94).
     /// </summary>
     public class MailUploadAndHelpJobsTests
     {
@@ -141,7 +142,7 @@ namespace TelvoTor.Tests
             }
         }
 
-        // Job 82 (and issue 6): User Setup › Upload Graph's OK stores the FTP settings and the
+        // Job 82: User Setup › Upload Graph's OK stores the FTP settings and the
         // "Main Graph" record, which a new FTPManagerForm reads back from FTPRecords.txt.
         [Fact]
         public void UploadGraphConfigOK_StoresMainGraphRecordAndFTPSettings()
@@ -177,7 +178,7 @@ namespace TelvoTor.Tests
             }
         }
 
-        // Job 83 (and issue 6): once the interval has passed, CheckAndStartFTP saves the main
+        // Job 83: once the interval has passed, CheckAndStartFTP saves the main
         // graph and uploads it; the same file arrives at an FTP server on 127.0.0.1.
         [Fact]
         public void AutomaticUpload_SendsMainGraphToFTPServer()
@@ -374,7 +375,7 @@ namespace TelvoTor.Tests
             }
         }
 
-        // Job 11 (and issue 6): alerts given to AddToAlertLog are kept in MyData/AlertLogs and
+        // Job 11: alerts given to AddToAlertLog are kept in MyData/AlertLogs and
         // View › Alert Log on a new AlertLogForm lists the local ones.
         [Fact]
         public void AlertLog_KeepsAlertsAndShowsLocalOnes()
