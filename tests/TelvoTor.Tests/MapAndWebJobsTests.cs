@@ -1,0 +1,560 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace TelvoTor.Tests
+{
+    /// <summary>
+    /// The radiation map and its web jobs (jobs 62-65 and 71-74). They run at subscription level
+    /// 10 only, so each test calls the class that the level-10 menu or timer calls.
+    /// </summary>
+    public class MapAndWebJobsTests
+    {
+        static string MapConfigFile
+        {
+            get { return TestProgram.DataDir + "ProgramDataOnly\\MapConfig.txt"; }
+        }
+
+        // Jobs 62/65: the map records are written to MapConfig.txt (the 12 default maps when
+        // there is none) and a changed map is read back from it by a new MapRecords.
+        [Fact]
+        public void Job62_MapRecordsWriteMapConfigAndReadAChangedMapBack()
+        {
+            using (TestProgram P = new TestProgram())
+            {
+                MapRecords Recs = new MapRecords(P.Form, MapConfigFile, P.Form.MapData);
+                string[] Lines = File.ReadAllLines(TestProgram.DataDir + "ProgramDataOnly/MapConfig.txt");
+                Assert.Equal(Enumerable.Range(1, 10).Select(i => "Map" + i).Concat(new[] { "MainMap", "SecondMap" }),
+                    Lines.Where(l => l.Split('\t').Length == 18).Select(l => l.Split('\t')[0]));
+
+                MapPropertiesRec Rec = Recs.GetMapRecordByKeyName("Map3");
+                Rec.Title = "Reactor Area";
+                Rec.Latitude = 40.15;
+                Rec.Longitude = -76.72;
+                Rec.Zoom = 20;
+                Rec.ShowAirports = true;
+                Rec.ShowCityNames = false;
+                Assert.True(Recs.UpdateMapRecord(Rec));
+
+                MapRecords Again = new MapRecords(P.Form, MapConfigFile, P.Form.MapData);
+                MapPropertiesRec Back = Again.GetMapRecordByKeyName(" map3 ");
+                Assert.Equal("Map3", Back.KeyName);
+                Assert.Equal("Reactor Area", Back.Title);
+                Assert.Equal(new[] { 40.15, -76.72, 20.0 }, new[] { Back.Latitude, Back.Longitude, Back.Zoom });
+                Assert.True(Back.ShowAirports);
+                Assert.False(Back.ShowCityNames);
+                Assert.True(Back.ShowNuclear);
+                Assert.True(Again.IsAirportsDataNeeded());
+                Assert.Equal("Map 4", Again.GetTitleByKeyName("Map4"));
+            }
+        }
+
+        // Job 62: centred on 38 N 97 W at scale 100, the map draws a place at 39 N 96 W 14 pixels
+        // right of and 18 pixels above the centre of a 400 x 300 picture, as the globe's
+        // perspective gives; a click on that pixel is found back at the same place.
+        [Fact]
+        public void Job62_MapProjectionPutsALatLongAtItsPixelAndAClickThereFindsItBack()
+        {
+            using (TestProgram P = new TestProgram())
+            {
+                P.Form.MapData.AllCities.AddCityRec(new CityRec { Name = "Testville", State = "KS", Latitude = 39f, Longitude = -96f });
+                CityRec City = P.Form.MapData.AllCities.FindCities("Testville", "", "")[0];
+
+                WorldMap Map = new WorldMap(P.Form, P.Form.MapData);
+                Map.SetToLatLong(38.0, -97.0, 100.0);
+                Vector3 Spot = new Vector3();
+                Map.View.ProjectTo2D(new Vector3 { X = City.X, Y = City.Y, Z = City.Z }, ref Spot);
+                // The drawing rule of the map layers: the projected offset is taken from the centre.
+                int X = (int)Math.Round(200 - Spot.X);
+                int Y = (int)Math.Round(150 - Spot.Y);
+                Assert.Equal(new[] { 214, 132 }, new[] { X, Y });
+
+                // The map window's click search, as FindLatLonForClick runs it.
+                FindPixel Find = new FindPixel();
+                double CentreLong = -Map.View.SpinLong, CentreLat = Map.View.SpinLat;
+                Find.SetupView(CentreLong, CentreLat, Map.View.Scale);
+                double Long = Find.FindLongitude(300, 400, X, Y, CentreLong, CentreLat);
+                double Lat = Find.FindLatitude(300, 400, X, Y, CentreLong, CentreLat);
+                Long = Find.FindLongitude(300, 400, X, Y, Long, Lat);
+                Lat = Find.FindLatitude(300, 400, X, Y, Long, Lat);
+                Assert.InRange(Lat, 38.95, 39.05);
+                Assert.InRange(Long, -96.05, -95.95);
+            }
+        }
+
+        // Job 63 (map Search › Cities): Cities.txt is read, the name typed lists the matching
+        // cities and the one clicked is the record the map centres on.
+        [Fact]
+        public void Job63_CitySearchReturnsThePickedCityFromCitiesTxt()
+        {
+            using (TestProgram P = new TestProgram())
+            {
+                string Data = WriteLines("Cities.txt",
+                    "Phoenix\t1500000\tAZ\t-112.07\t33.45\tT\tT\tMaricopa\t",
+                    "Springfield\t116000\tIL\t-89.65\t39.80\tT\tT\tSangamon\t",
+                    "Springfield\t160000\tMO\t-93.29\t37.21\tF\tT\tGreene\t",
+                    "Springbok\t12000\t\t17.88\t-29.66\tF\tF\t\tSouth Africa");
+                Assert.True(P.Form.MapData.AllCities.ReadFromTextFile(Data));
+
+                using (CitySearchForm Frm = new CitySearchForm(P.Form, "", ""))
+                {
+                    Assert.Equal(2, SearchAndPick(Frm, "CitySearchForm_Shown", "CityNameTextBox", "springf", 1, "ShowCityButton_Click"));
+                    CityRec Picked = Frm.GetShowCityRec();
+                    Assert.True(Frm.GetClosedWithValidSearch());
+                    Assert.Equal(new[] { "Springfield", "MO", "Greene" }, new[] { Picked.Name, Picked.State, Picked.County });
+                    Assert.Equal(new[] { 37.21f, -93.29f }, new[] { Picked.Latitude, Picked.Longitude });
+                    Assert.Equal('T', Picked.CountySeat);
+                }
+            }
+        }
+
+        // Job 63 (map Search › US Airports): Airports.txt is read, sorted by name, and the airport
+        // clicked is returned with its location ID and coordinates.
+        [Fact]
+        public void Job63_AirportSearchReturnsThePickedAirportFromAirportsTxt()
+        {
+            using (TestProgram P = new TestProgram())
+            {
+                string Data = WriteLines("Airports.txt",
+                    "Springfield Capital\tSPI\tSangamon\tIL\t-89.68\t39.84",
+                    "Sky Harbor Intl\tPHX\tMaricopa\tAZ\t-112.01\t33.43",
+                    "Springfield Branson\tSGF\tGreene\tMO\t-93.39\t37.25");
+                Assert.True(P.Form.MapData.AllAirports.ReadFromTextFile(Data));
+
+                using (AirportSearchForm Frm = new AirportSearchForm(P.Form))
+                {
+                    Assert.Equal(2, SearchAndPick(Frm, "AirportSearchForm_Shown", "AirportNameTextBox", "spring", 1, "ShowAirportButton_Click"));
+                    AirportRec Picked = Frm.GetShowAirportRec();
+                    Assert.True(Frm.GetClosedWithValidSearch());
+                    Assert.Equal(new[] { "Springfield Capital", "SPI", "IL" }, new[] { Picked.Name, Picked.LocationID, Picked.State });
+                    Assert.Equal(new[] { 39.84f, -89.68f }, new[] { Picked.Lat, Picked.Lon });
+                }
+            }
+        }
+
+        // Job 63 (map Search › Nuclear Sites): the lines of Nuclear.txt (kept encrypted with the
+        // program's licence cipher) are read, the search keeps to the United States at first,
+        // and the site clicked is returned.
+        [Fact]
+        public void Job63_NuclearSearchReturnsThePickedSiteFromNuclearTxt()
+        {
+            using (TestProgram P = new TestProgram())
+            {
+                string Data = WriteLines("Nuclear.txt", new[]
+                {
+                    "Pilgrim\tPower Plant\tPlymouth\tPlymouth\tMA\tUnited States\t41.94\t-70.58\tClosed",
+                    "Pickering\tPower Plant\tPickering\tDurham\tON\tCanada\t43.81\t-79.07\tOperating",
+                    "Palo Verde\tPower Plant\tWintersburg\tMaricopa\tAZ\tUnited States\t33.39\t-112.86\tOperating"
+                }.Select(P.Form.LicenseEncrypt.EncryptString).ToArray());
+                Assert.True(P.Form.MapData.AllNuclear.ReadFromTextFile(Data));
+                P.Form.MapData.AllNuclear.SortByName();
+
+                using (NuclearSearchForm Frm = new NuclearSearchForm(P.Form))
+                {
+                    Assert.Equal(2, SearchAndPick(Frm, "NuclearSearchForm_Shown", "NuclearNameTextBox", "p", 1, "ShowNuclearButton_Click"));
+                    NuclearRec Picked = Frm.GetShowNuclearRec();
+                    Assert.True(Frm.GetClosedWithValidSearch());
+                    Assert.Equal(new[] { "Pilgrim", "Plymouth", "MA", "Closed" },
+                        new[] { Picked.Name, Picked.NearestCity, Picked.StateProvince, Picked.Comments });
+                    Assert.Equal(new[] { 41.94f, -70.58f }, new[] { Picked.Latitude, Picked.Longitude });
+                }
+            }
+        }
+
+        // Job 63 (map Search › US Lakes): the lakes map data (vertex, index and lake files) is
+        // read, and the lake clicked comes back with the bounds of its outline, whose middle the
+        // map centres on.
+        [Fact]
+        public void Job63_LakesSearchReturnsThePickedLakeWithItsBoundsFromTheLakesData()
+        {
+            using (TestProgram P = new TestProgram())
+            {
+                string Dir = TestProgram.DataDir + "MapData";
+                Directory.CreateDirectory(Dir);
+                Priv.Set(P.Form, "MapDataDirectory", Dir);
+                WriteBinary(Dir + "/LakesVertex.rnd", W =>
+                {
+                    foreach (float F in new[] { 36.0f, -114.8f, 36.5f, -114.2f, 36.1f, -114.0f,
+                                                37.0f, -111.5f, 37.6f, -110.9f, 37.2f, -110.6f, 1000f, 1000f })
+                        W.Write(F);
+                });
+                WriteBinary(Dir + "/LakesVertexIndex.rnd", W =>
+                {
+                    foreach (int I in new[] { 0, 1, 2, 3, 4, 5, -1 })
+                        W.Write(I);
+                });
+                WriteBinary(Dir + "/LakesRecs.rnd", W =>
+                {
+                    W.Write("Lake Powell"); W.Write("UT"); W.Write(3); W.Write(5);
+                    W.Write("Lake Mead"); W.Write("NV"); W.Write(0); W.Write(2);
+                    W.Write("End of Data"); W.Write("End of Data"); W.Write(-1); W.Write(-1);
+                });
+                Assert.True(P.Form.MapData.Lakes1.ReadAndSetupData());
+
+                using (LakesSearchForm Frm = new LakesSearchForm(P.Form))
+                {
+                    Assert.Equal(2, SearchAndPick(Frm, "LakesSearchForm_Shown", "LakeNameTextBox", "lake", 1, "ShowLakeButton_Click"));
+                    LakeRec Picked = Frm.GetShowLakeRec();
+                    Assert.True(Frm.GetClosedWithValidSearch());
+                    Assert.Equal(new[] { "Lake Powell", "UT" }, new[] { Picked.Name, Picked.State });
+                    Assert.Equal(new[] { 37.0f, 37.6f, -111.5f, -110.6f }, new[] { Picked.MinLat, Picked.MaxLat, Picked.MinLong, Picked.MaxLong });
+                }
+            }
+        }
+
+        // Job 64: Configure Map › Configure Uploading Map stores the map's upload record (named
+        // after the map, with the map's JPEG in MyData), and the map upload of the FTP timer
+        // opens that map, saves it to the record's file and starts its upload.
+        [Fact]
+        public void Job64_ConfigureUploadingMapStoresTheRecordTheMapUploadUses()
+        {
+            using (TestProgram P = new TestProgram("FTPServer: 127.0.0.1:" + FreePort(), "FTPEnableSending: Yes"))
+            {
+                P.Form.MapRecs = new MapRecords(P.Form, MapConfigFile, P.Form.MapData);
+                using (MapConfigForm Frm = new MapConfigForm(P.Form, P.Form.MapRecs.GetMapRecordByKeyName("Map2"), null))
+                {
+                    Dialogs.Answer(() => Priv.Click(Frm, "FTPButton_Click"), D =>
+                    {
+                        ((TextBox)Priv.Get(D, "SendToDirectoryTextBox")).Text = "maps";
+                        Priv.Click(D, "OKButton_Click");
+                    });
+                }
+
+                string Source = P.Form.GetMainDataDirectoryFixed() + "MyData\\Map2.jpg";
+                using (FTPManagerForm Fresh = new FTPManagerForm(P.Form))
+                {
+                    FTPPropertiesRec R = Fresh.GetFTPRecordByName("Map2");
+                    Assert.Equal(new[] { "Map2", "Map2.jpg", "maps", Source },
+                        new[] { R.KeyName, R.SendToFileName, R.SendToDirectory, R.SourceFullPath });
+                    Assert.Equal(5, R.Frequency);
+                    Assert.True(R.Enabled);
+                }
+
+                P.Form.FTPMgrForm.VerifyAllMapsAreOpenAndReady();
+                P.Form.MapRecs.CheckSendFTPForAllMaps();
+                FTPSendForm Sender = P.Form.FTPMgrForm.GetFTPRecordByName("Map2").SendForm;
+                Assert.NotNull(Sender);
+                Dialogs.PumpUntil(() => !Sender.ThreadIsBusy(), 20000);
+                byte[] Saved = File.ReadAllBytes(TestProgram.DataDir + "MyData/Map2.jpg");
+                Assert.True(Saved.Length > 100 && Saved[0] == 0xFF && Saved[1] == 0xD8, "Map2.jpg is a JPEG");
+                Assert.Contains("Starting the upload of Map2.", ((TextBox)Priv.Get(P.Form.FTPMgrForm, "MainTextBox")).Text);
+            }
+        }
+
+        // Job 71: the messages page is downloaded to MessageCheck.htm; a page that differs from
+        // the one kept is opened in the browser, the same page again is not.
+        [Fact]
+        public void Job71_MessagesPageThatChangedIsOpenedAndAnUnchangedOneIsNot()
+        {
+            const string Url = "http://www.geiger-news.example/Message.htm";
+            using (Opener Browser = new Opener())
+            using (TestProgram P = new TestProgram())
+            using (FakeWeb Web = new FakeWeb())
+            {
+                File.WriteAllText(TestProgram.DataDir + "ProgramDataOnly/MessageCheck.htm", "<html>\r\n<p>Old news</p>\r\n</html>\r\n");
+                Web.Pages["/Message.htm"] = "<html>\r\n<p>New: network upgrade</p>\r\n</html>\r\n";
+
+                Assert.Contains(Url, Browser.Launched(() => CheckMessages(P)));
+                Assert.Equal(Web.Pages["/Message.htm"], File.ReadAllText(TestProgram.DataDir + "ProgramDataOnly/MessageCheck.htm"));
+                Assert.Equal("", Browser.Launched(() => CheckMessages(P)));
+                Assert.Equal(2, Web.Requests.Count(r => r == "GET " + Url));
+            }
+        }
+
+        static void CheckMessages(TestProgram P)
+        {
+            using (MessagesCheckForm Check = new MessagesCheckForm(P.Form))
+            {
+                Check.StartDownload();
+                Dialogs.PumpUntil(Check.GetFileIsDone, 20000);
+                Assert.True(Check.GetFileIsDone());
+            }
+        }
+
+        // Job 72: Web Quick Links › Add New Link stores the link in QuickLinks.txt, the list shows
+        // it at once, and the list of a new window still shows it.
+        [Fact]
+        public void Job72_AddNewLinkStoresTheLinkInQuickLinksTxtAndTheListShowsIt()
+        {
+            using (TestProgram P = new TestProgram())
+            {
+                using (WebQuickLinksForm Links = new WebQuickLinksForm(P.Form))
+                {
+                    Dialogs.Answer(() => Priv.Click(Links, "AddLinkButton_Click"), D =>
+                    {
+                        ((TextBox)Priv.Get(D, "TitleTextBox")).Text = " Local Readings ";
+                        ((TextBox)Priv.Get(D, "LinkTextBox")).Text = "http://127.0.0.1/readings";
+                        Priv.Click(D, "OKButton_Click");
+                    });
+                    Assert.Contains("Local Readings:   http://127.0.0.1/readings", LinkList(Links));
+                }
+
+                Assert.Equal(new[] { "Title\tLink", "Local Readings\thttp://127.0.0.1/readings", " " },
+                    File.ReadAllLines(TestProgram.DataDir + "ProgramDataOnly/QuickLinks.txt"));
+                using (WebQuickLinksForm Again = new WebQuickLinksForm(P.Form))
+                {
+                    Assert.Contains("Local Readings:   http://127.0.0.1/readings", LinkList(Again));
+                    Assert.Contains("Space Weather:   http://www.swpc.noaa.gov/alerts/index.html", LinkList(Again));
+                }
+            }
+        }
+
+        static List<string> LinkList(WebQuickLinksForm Links)
+        {
+            return ((ComboBox)Priv.Get(Links, "URLComboBox")).Items.Cast<string>().ToList();
+        }
+
+        // Job 73: Radiation Network Options' OK stores each option, which the settings file
+        // gives back.
+        [Fact]
+        public void Job73_NetworkOptionsOkStoresTheOptions()
+        {
+            using (TestProgram P = new TestProgram())
+            {
+                using (ConfigMapViewForm Frm = new ConfigMapViewForm(P.Form))
+                {
+                    ((NumericUpDown)Priv.Get(Frm, "AlertNumericUpDown")).Value = 250;
+                    ((NumericUpDown)Priv.Get(Frm, "AlertMultNumericUpDown")).Value = 3.5m;
+                    ((NumericUpDown)Priv.Get(Frm, "ConsecMinToAlertNumericUpDown")).Value = 4;
+                    ((NumericUpDown)Priv.Get(Frm, "TrendingGraphsNumericUpDown")).Value = 6;
+                    ((NumericUpDown)Priv.Get(Frm, "CPMAvgPeriodNumericUpDown")).Value = 7;
+                    ((NumericUpDown)Priv.Get(Frm, "MaxHoursOnGraphNumericUpDown")).Value = 48;
+                    ((CheckBox)Priv.Get(Frm, "MessagePageCheckBox")).Checked = true;
+                    ((CheckBox)Priv.Get(Frm, "ShowStationNamesCheckBox")).Checked = false;
+                    ((CheckBox)Priv.Get(Frm, "EnableAllChatCheckBox")).Checked = false;
+                    Priv.Click(Frm, "OKButton_Click");
+                    Assert.Equal(DialogResult.OK, Frm.DialogResult);
+                }
+
+                GlobalProperties Saved = new GlobalProperties(P.Form);
+                Assert.Equal(new[] { 250, 4, 6, 7, 48 }, new[] { Saved.GetRemoteAlertLevel(), Saved.GetRemoteConsecutiveAlertHowMany(),
+                    Saved.GetTrendingGraphsShown(), Saved.GetCPMAveragePeriod(), Saved.GetMaxHoursOnGraph() });
+                Assert.Equal(3.5, Saved.GetRemoteAlertMultLevel());
+                Assert.True(Saved.GetCheckMessagesPage());
+                Assert.False(Saved.GetShowStationNames());
+                Assert.False(Saved.GetEnableAllChat());
+            }
+        }
+
+        // Job 73 (map File › Download City Streets): the county picked is looked up in the
+        // streets index and its street file is fetched from the web into
+        // ProgramDataOnly\Streets\StreetsDownload.txt, which the map then reads.
+        [Fact]
+        public void Job73_DownloadStreetsFetchesTheCountysStreetFile()
+        {
+            using (TestProgram P = new TestProgram())
+            using (FakeWeb Web = new FakeWeb())
+            {
+                Directory.CreateDirectory(TestProgram.DataDir + "ProgramDataOnly/Streets");
+                File.WriteAllLines(TestProgram.DataDir + "ProgramDataOnly/Streets/StreetsIndex.txt",
+                    new[] { "AZ,Maricopa,0,AArea", "AZ,Pima,0,AArea" });
+                Web.Pages["/MapData/Streets/AZ_Pima_AArea.txt"] = "E Speedway Blvd\t32.2363\t-110.9501\r\nN Oracle Rd\t32.2861\t-110.9776\r\n";
+
+                using (DownloadStreetsForm Frm = new DownloadStreetsForm(P.Form, "AZ", "pima"))
+                {
+                    Priv.Click(Frm, "DownloadButton_Click");
+                    Assert.True(Frm.GetHasStarted());
+                    Dialogs.PumpUntil(() => !Frm.IsStillDownloading(), 20000);
+
+                    Assert.True(Frm.GetCompletedOK(), ((TextBox)Priv.Get(Frm, "MainTextBox")).Text);
+                    Assert.False(Frm.GetThereWasAnError());
+                }
+                Assert.Equal(new[] { "GET http://www.counter-data.example/MapData/Streets/AZ_Pima_AArea.txt" }, Web.Requests);
+                Assert.Equal(Web.Pages["/MapData/Streets/AZ_Pima_AArea.txt"],
+                    File.ReadAllText(TestProgram.DataDir + "ProgramDataOnly/Streets/StreetsDownload.txt"));
+            }
+        }
+
+        // Job 74: Do ERM Result Conversion joins a small ERM result page to its analysis and
+        // sample pages, keeps the gross alpha and beta results in time order in
+        // EPACysaNiaData.txt, and the EPA graph reads that file into its alpha and beta series.
+        [Fact]
+        public void Job74_ErmResultPageIsConvertedIntoTheDataFileTheEpaGraphReads()
+        {
+            using (TestProgram P = new TestProgram())
+            {
+                string Dir = TestProgram.DataDir + "RawData/EPAData/";
+                Directory.CreateDirectory(Dir);
+                File.WriteAllLines(Dir + "ERM_ANALYSIS1.txt", new[] { "ERM_ANALYSIS.ANA_NUM,ERM_ANALYSIS.SAMP_NUM", "101,201", "102,201", "103,201" });
+                File.WriteAllLines(Dir + "ERM_SAMPLE1.txt", new[]
+                {
+                    "ERM_SAMPLE.SAMP_NUM,PROJ,SAMP_ID,CLIENT,LOC_NUM,START,END,SIZE,UNIT,MATRIX,DESCR,COMMENT",
+                    "201,P1,S1,C1,1,01-MAR-11,14-MAR-11,1,L,AIR,filter,none"
+                });
+                File.WriteAllLines(Dir + "ERM_RESULT1.txt", new[]
+                {
+                    "ERM_RESULT.ANA_NUM,RESULT_ID,ANALYTE_ID,AMOUNT,CSU,MDC,UNITS,DATE,AMOUNT_SI,CSU_SI,MDC_SI,UNITS_SI",
+                    "\"102\",\"R2\",\"BETA\",\"30.2\",\"1\",\"1\",\"pCi/m3\",\"14-MAR-11\",\"117.4\",\"1\",\"1\",\"mBq/m3\"",
+                    "\"101\",\"R1\",\"ALPHA\",\"0.4\",\"1\",\"1\",\"pCi/m3\",\"05-MAR-11\",\"14.8\",\"1\",\"1\",\"mBq/m3\"",
+                    "\"103\",\"R3\",\"K40\",\"2.0\",\"1\",\"1\",\"pCi/m3\",\"06-MAR-11\",\"74.0\",\"1\",\"1\",\"mBq/m3\""
+                });
+
+                using (EPACysaNiaGetDataForm Get = new EPACysaNiaGetDataForm(P.Form))
+                {
+                    Dialogs.Answer(() => Priv.Click(Get, "doERMResultConversionToolStripMenuItem_Click"));
+                    Get.FreeEverything();
+                }
+
+                Assert.Equal(new[] { "MONTGOMERY\tAL\tAlpha\t3/5/2011\t14.8\tmBq/m3", "MONTGOMERY\tAL\tBeta\t3/14/2011\t117.4\tmBq/m3", " " },
+                    File.ReadAllLines(Dir + "EPACysaNiaData.txt"));
+                using (EPACysaNiaGraphForm Graph = new EPACysaNiaGraphForm(P.Form))
+                {
+                    Priv.Call(Graph, "LoadData");
+                    Assert.Equal(new[] { "MONTGOMERY, AL" }, ((ComboBox)Priv.Get(Graph, "CityComboBox")).Items.Cast<string>());
+                    EPAGraph Drawn = (EPAGraph)Priv.Get(Graph, "EGraph");
+                    Assert.Equal(new[] { 1, 15, 1, 117 }, new[] { Drawn.Series1.GetGPointArrayLast(), Drawn.Series1.GetMaximumCPM(),
+                        Drawn.Series2.GetGPointArrayLast(), Drawn.Series2.GetMaximumCPM() });
+                    Graph.FreeEverything();
+                }
+            }
+        }
+
+        #region Test helpers
+
+        /// <summary>
+        /// Runs a search window as the user does: it is shown, the name is typed, the row is
+        /// clicked and Show is pressed. Returns the number of places listed.
+        /// </summary>
+        static int SearchAndPick(Form Frm, string Shown, string NameBox, string Typed, int Row, string Show)
+        {
+            Priv.Click(Frm, Shown);
+            ((TextBox)Priv.Get(Frm, NameBox)).Text = Typed;
+            Label Listed = (Label)Priv.Get(Frm, "NumberListedLabel");
+            Priv.Call(Frm, "MainDataGridView_CellClick", null, new DataGridViewCellEventArgs(0, Row));
+            Priv.Click(Frm, Show);
+            return int.Parse(Listed.Text.Replace("No. Listed: ", ""));
+        }
+
+        static string WriteLines(string Name, params string[] Lines)
+        {
+            string File = TestProgram.DataDir + Name;
+            System.IO.File.WriteAllLines(File, Lines);
+            return File;
+        }
+
+        static void WriteBinary(string File, Action<BinaryWriter> Write)
+        {
+            using (BinaryWriter W = new BinaryWriter(System.IO.File.Create(File), Encoding.UTF8))
+                Write(W);
+        }
+
+        static int FreePort()
+        {
+            TcpListener L = new TcpListener(IPAddress.Loopback, 0);
+            L.Start();
+            int Port = ((IPEndPoint)L.LocalEndpoint).Port;
+            L.Stop();
+            return Port;
+        }
+
+        /// <summary>
+        /// The web, reached as the program's HTTP proxy on 127.0.0.1: serves Pages by the end of
+        /// the requested path, 404 for anything else, and keeps each request line.
+        /// </summary>
+        sealed class FakeWeb : IDisposable
+        {
+            readonly TcpListener L = new TcpListener(IPAddress.Loopback, 0);
+            readonly IWebProxy OldProxy = WebRequest.DefaultWebProxy;
+            readonly List<string> Lines = new List<string>();
+            internal readonly Dictionary<string, string> Pages = new Dictionary<string, string>();
+
+            internal FakeWeb()
+            {
+                L.Start();
+                new Thread(Serve) { IsBackground = true }.Start();
+                WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + ((IPEndPoint)L.LocalEndpoint).Port);
+            }
+
+            internal List<string> Requests
+            {
+                get { lock (Lines) return Lines.ToList(); }
+            }
+
+            void Serve()
+            {
+                try
+                {
+                    while (true)
+                    {
+                        using (TcpClient C = L.AcceptTcpClient())
+                        using (NetworkStream S = C.GetStream())
+                        {
+                            StreamReader R = new StreamReader(S, Encoding.ASCII);
+                            string[] First = (R.ReadLine() ?? "").Split(' ');
+                            while (!string.IsNullOrEmpty(R.ReadLine())) { }
+                            string Path = First.Length > 1 ? First[1] : "";
+                            lock (Lines) Lines.Add(First[0] + " " + Path);
+                            string Body = null;
+                            lock (Pages)
+                                foreach (KeyValuePair<string, string> Page in Pages)
+                                    if (Path.EndsWith(Page.Key))
+                                        Body = Page.Value;
+                            byte[] Bytes = Encoding.UTF8.GetBytes(Body ?? "");
+                            byte[] Header = Encoding.ASCII.GetBytes((Body == null ? "HTTP/1.1 404 Not Found" : "HTTP/1.1 200 OK") +
+                                "\r\nContent-Type: text/html\r\nContent-Length: " + Bytes.Length + "\r\nConnection: close\r\n\r\n");
+                            S.Write(Header, 0, Header.Length);
+                            S.Write(Bytes, 0, Bytes.Length);
+                        }
+                    }
+                }
+                catch (Exception)
+                {
+                    // The listener was stopped.
+                }
+            }
+
+            public void Dispose()
+            {
+                WebRequest.DefaultWebProxy = OldProxy;
+                L.Stop();
+            }
+        }
+
+        /// <summary>
+        /// A fake xdg-open first on PATH that records the address the program opens; Mono's
+        /// error box, which names the address, is collected too.
+        /// </summary>
+        sealed class Opener : IDisposable
+        {
+            readonly string Dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            readonly string OldPath = Environment.GetEnvironmentVariable("PATH");
+
+            internal Opener()
+            {
+                Directory.CreateDirectory(Dir);
+                File.WriteAllText(Dir + "/xdg-open",
+                    "#!/bin/sh\nprintf '%s\\n' \"$1\" > \"" + Dir + "/url.tmp\" && mv \"" + Dir + "/url.tmp\" \"" + Dir + "/url.txt\"\n");
+                ProcessStartInfo Chmod = new ProcessStartInfo("chmod", "+x \"" + Dir + "/xdg-open\"");
+                Chmod.UseShellExecute = false;
+                Process.Start(Chmod).WaitForExit();
+                Environment.SetEnvironmentVariable("PATH", Dir + ":" + OldPath);
+            }
+
+            /// <summary>What Call opened; empty when it opened nothing within a second.</summary>
+            internal string Launched(Action Call)
+            {
+                string Log = Dir + "/url.txt";
+                File.Delete(Log);
+                List<string> Seen = Dialogs.Answer(Call);
+                Dialogs.PumpUntil(() => Seen.Count > 0 || File.Exists(Log), 1000);
+                return string.Join("\n", Seen) + (File.Exists(Log) ? File.ReadAllText(Log) : "");
+            }
+
+            public void Dispose()
+            {
+                Environment.SetEnvironmentVariable("PATH", OldPath);
+                Directory.Delete(Dir, true);
+            }
+        }
+
+        #endregion
+    }
+}
