@@ -416,7 +416,9 @@ public class WiGiMessageForm : System.Windows.Forms.Form
                         return false;
                     }
                     SPortToSmartBTerminal.WriteBytesToPort(FromWiGiBytes, FromWiGiBytes.Length);
+                    break;
                 }
+                OutString = OutString + Char.ToString((char)MessageBuffer[i]);
             } // for (i = 4; i < 61; i++)
 
             ClearMessageBuffer();
