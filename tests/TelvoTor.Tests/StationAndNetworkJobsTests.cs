@@ -15,7 +15,7 @@ namespace TelvoTor.Tests
 {
     /// <summary>
     /// Station identity, Geiger models, registration and the server connection (jobs 40-42, 48,
-    /// 50, 51, 53-55 of jobs.md).
+    /// 50, 51, 53-55 and 58).
     /// </summary>
     public class StationAndNetworkJobsTests
     {
@@ -258,8 +258,8 @@ namespace TelvoTor.Tests
             }
         }
 
-        // Issue 3: a web file upload reaches its server through BasicTCPClient.Connect(ip, port) and
-        // SendBuffer: a ":station;length@" header followed by that many encrypted bytes.
+        // The server file upload (SendWebFile) reaches its server through BasicTCPClient.Connect(ip,
+        // port) and SendBuffer: a ":station;length@" header followed by that many encrypted bytes.
         [Fact]
         public void WebFileUploadSendsHeaderAndEncryptedFile()
         {
@@ -292,6 +292,39 @@ namespace TelvoTor.Tests
             finally
             {
                 File.Delete(Upload);
+            }
+        }
+
+        // Job 58: StartSendingDescription stops at the licence check here, so its worker is handed
+        // the station's fields as StartSendingDescription lays them out. The Descript2 message
+        // carries them, encrypted with the registration, and the reply's descriptions are read back.
+        [Fact]
+        public void StationDescriptionReachesTheServerAndTheReplyDescriptionsAreReadBack()
+        {
+            string Fields = "20\tSpringfield\tIL\tUSA\tJ. Tester\tRoof\tOutdoors\tRadalert\tUnix\tPlain text.\t5.20\tj@example.org\t555-0100";
+            string Other = "Other Station\tDenver\tCO\tUSA";
+            AESEncryption Cipher = new AESEncryption();
+            Cipher.SetKey(Key20);
+            string Reply = "X-CysaNiaStation: " + Cipher.EncryptString("1;Plain text.") + "\r\n" +
+                "X-CysaNiaDescript1: " + Cipher.EncryptString(Other) + "\r\nX-CysaNiaLast: Last\r\n\r\n";
+            using (TestProgram P = new TestProgram())
+            using (LocalServer Server = new LocalServer("127.0.0.1", 0, ReadHeaders, Reply, false))
+            {
+                CysaNiaMessageForm Net = (CysaNiaMessageForm)Priv.Get(P.Form, "RNMessageForm");
+                BackgroundWorker Worker = (BackgroundWorker)Priv.Get(Net, "HttpDescriptBackgroundWorker");
+                Worker.RunWorkerAsync(new RNWorkerInfo
+                {
+                    ServerIP = "127.0.0.1", ServerPort = Server.Port, StationName = "Test Station",
+                    Password = Key20, VersionNumber = 520, CysaNia1 = Fields
+                });
+                Dialogs.PumpUntil(() => !Worker.IsBusy, 10000);
+
+                string Request = Server.Requests.Single();
+                string Sent = Request.Split(new[] { "\r\n" }, StringSplitOptions.None).Single(l => l.StartsWith("X-CysaNiaDescript: "));
+                Assert.Contains("X-CysaNiaStation: Test Station;520;", Request);
+                Assert.Contains("X-CysaNiaCommand: Descript2\r\n", Request);
+                Assert.Equal(Fields, Cipher.DecryptString(Sent.Substring("X-CysaNiaDescript: ".Length)));
+                Assert.Equal(new[] { Other }, (List<string>)Priv.Get(Net, "DescriptList"));
             }
         }
 
