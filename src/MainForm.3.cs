@@ -1136,13 +1136,15 @@ namespace TelvoTor
         }
 
         /// <summary>
-        /// Loads the saved alert level and multiplier into their controls. A stored value outside a
-        /// control's range falls back to 100 CPM or 2.2. An assignment the control still rejects
-        /// leaves the previous value in place.
+        /// Loads the saved alert level, multiplier and pop-up switch into their controls. Both
+        /// values are read first: each assignment's ValueChanged saves both controls. A stored
+        /// value outside a control's range falls back to 100 CPM or 2.2. An assignment the control
+        /// still rejects leaves the previous value in place.
         /// </summary>
         internal void SetupAlertNumericUpDown()
         {
             int FixedLevel = GlobalProps.GetAlertLevel();
+            double MultiplyLevel = GlobalProps.GetAlertMultipleLevel();
             int MinVal = (int)AlertNumericUpDown.Minimum;
             if (FixedLevel < MinVal)
             {
@@ -1161,7 +1163,6 @@ namespace TelvoTor
             {
             }
 
-            double MultiplyLevel = GlobalProps.GetAlertMultipleLevel();
             if (MultiplyLevel < (double)AlertMultNumericUpDown.Minimum)
             {
                 MultiplyLevel = 2.2;
@@ -1178,6 +1179,7 @@ namespace TelvoTor
             {
                 AlertMultNumericUpDown.Value = 2.2m;
             }
+            EnableAlertPopupCheckBox.Checked = GlobalProps.GetEnableAlertPopup();
 
             // While the startup series is still enabled, the alert series is only marked in the
             // checkbox. UpdateGraphOptions enables it once the regular graph takes over.

@@ -436,8 +436,6 @@ namespace TelvoTor
         SoundBeepRadioButton.Enabled = false;
       }
 
-      EnableAlertPopupCheckBox.Checked = GlobalProps.GetEnableAlertPopup();
-
       BlinkLEDOffButton.Visible = true;
       BlinkLEDOnButton.Visible = false;
       // The off and on buttons share one position and only one of them is shown at a time, so they
