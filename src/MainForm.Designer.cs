@@ -1668,7 +1668,7 @@ namespace TelvoTor
             // 
             this.notifyIcon1.BalloonTipText = MessageBoxTitle;
             this.notifyIcon1.BalloonTipTitle = MessageBoxTitle;
-            this.notifyIcon1.Icon = ((System.Drawing.Icon)(resources.GetObject("notifyIcon1.Icon")));
+            this.notifyIcon1.Icon = ((System.Drawing.Icon)(resources.GetObject("notifyIcon1.Icon"))) ?? System.Drawing.Icon.FromHandle(new System.Drawing.Bitmap(16, 16).GetHicon());
             this.notifyIcon1.Text = MessageBoxTitle;
             this.notifyIcon1.Visible = true;
             this.notifyIcon1.Click += new System.EventHandler(this.notifyIcon1_Click);
