@@ -2161,6 +2161,10 @@ namespace TelvoTor
 			this.PrintDialog1.Document = this.MapPrintDocument;
 			this.PrintDialog1.UseEXDialog = true;
 			// 
+			// CysaNiaJoinTimer
+			// 
+			this.CysaNiaJoinTimer.Tick += new System.EventHandler(this.CysaNiaJoinTimer_Tick);
+			// 
 			// SpinGlobeTimer
 			// 
 			this.SpinGlobeTimer.Tick += new System.EventHandler(this.SpinGlobeTimer_Tick);
