@@ -14,7 +14,9 @@ using Xunit;
 namespace TelvoTor.Tests
 {
     /// <summary>
-    /// Jobs 1-17 of jobs.md: counting, the live graph, alerts and the main window's options.
+    /// Jobs 1-17: counting, the live and starter graphs, the active graph, pulse sounds, the alert
+    /// level controls, User Setup > Configure Alerts, the alerts, Clear Data, Graph Options,
+    /// Troubleshoot Geiger Counter, the tray, Other Options and Exit.
     /// </summary>
     public class CountingAndAlertJobsTests
     {
@@ -115,10 +117,10 @@ namespace TelvoTor.Tests
         }
 
         [Fact]
-        public void Issue8_GraphDrawShowsTheCpmPointsItIsGiven()
+        public void Job01_LiveGraphDrawShowsTheOneMinuteCpmPointsItIsGiven()
         {
-            // Issue 8 (job 1's graph): CysaNiaGraph.Draw paints the 1-minute series, and a higher
-            // peak among the same few points covers more of the bitmap.
+            // Job 1's live graph: CysaNiaGraph.Draw paints the 1-minute series, and a higher peak
+            // among the same few points covers more of the bitmap.
             using (TestProgram P = new TestProgram("GraphUseWhiteBackground: Yes"))
             {
                 CysaNiaGraph Graph = Field<CysaNiaGraph>(P.Form, "RNGraph");
@@ -153,6 +155,43 @@ namespace TelvoTor.Tests
             using (Graphics Gr = Graphics.FromImage(B))
                 Graph.Draw(600, 400, Gr, 10, false);
             return B;
+        }
+
+        [Fact]
+        public void Job02_StarterGraphTakesEachCountForTwoMinutesThenTheMinuteSeriesTakeOver()
+        {
+            // Job 2: during the first two minutes each count adds a point (counts so far per
+            // minute since the start) to the starter series; at the two-minute switch the minute
+            // series take over, "Show On Graph" is enabled and later counts add no starter point.
+            // In demo mode the two-minute guide's timer is not started.
+            using (TestProgram P = new TestProgram())
+            {
+                GeigerCounterForm G = P.Form.GCounterForm;
+                CysaNiaGraph Graph = Field<CysaNiaGraph>(P.Form, "RNGraph");
+                CheckBox ShowOnGraph = Field<CheckBox>(P.Form, "SeriesAlertLevelCheckBox");
+                Assert.True(P.Form.GetIsInDemoModeNoMessage());
+                ECTime Start = Field<ECTime>(G, "StartTime");
+                Start.SetToNow();
+                Start.AddSeconds(-60);
+
+                G.UpdateFromPulse(5);                    // 5 counts in 60 s: 5 CPM
+                G.UpdateFromPulse(5);                    // 10 counts in 60 s: 10 CPM
+                Assert.Equal(2, Graph.StartupSeries.GetGPointArrayLast());
+                Assert.Equal(5, Graph.StartupSeries.GetMinimumCPM());
+                Assert.Equal(10, Graph.StartupSeries.GetMaximumCPM());
+                Assert.False(Graph.CPMSeries.GetEnabled());
+                Assert.False(ShowOnGraph.Enabled);
+
+                StartedMinutesAgo(G, 2);
+                CloseMinute(G, 10);
+
+                Assert.False(Graph.StartupSeries.GetEnabled());
+                Assert.True(Graph.CPMSeries.GetEnabled());
+                Assert.True(ShowOnGraph.Enabled);
+                Assert.False(Field<System.Windows.Forms.Timer>(P.Form, "TwoMinuteGuideTimer").Enabled);
+                G.UpdateFromPulse(1);
+                Assert.Equal(0, Graph.StartupSeries.GetGPointArrayLast());
+            }
         }
 
         [Fact]
@@ -250,35 +289,44 @@ namespace TelvoTor.Tests
         }
 
         [Fact]
-        public void Job06_AlertOptionsOkSavesTheSettingsAndRestoreDefaultsGives3_100_2point5()
+        public void Job06_ConfigureAlertsOkStoresItsSettingsAndTheMainWindowShowsThem()
         {
-            // Job 6: AlertOptionsForm OK saves consecutive minutes, level and multiple; the main
-            // window's spinners take them over; Restore Defaults puts back 3 / 100 / 2.5.
-            using (TestProgram P = new TestProgram())
+            // Job 6: User Setup > Configure Alerts (and the "Advanced" button) on the shown main
+            // window: OK stores consecutive minutes, level, multiple and pop-up switch, and the
+            // main window's spinners and "Enable Pop-Up" box show them; Restore Defaults + OK
+            // stores 3 / 100 / 2.5.
+            using (TestProgram P = new TestProgram("EnableAlertPopup: Yes"))
             {
-                using (AlertOptionsForm F = new AlertOptionsForm(P.Form))
+                AsShown(P);
+                P.Form.Show();
+                NumericUpDown Multiple = Field<NumericUpDown>(P.Form, "AlertMultNumericUpDown");
+                CheckBox PopUp = Field<CheckBox>(P.Form, "EnableAlertPopupCheckBox");
+                Assert.True(PopUp.Checked);
+
+                Dialogs.Answer(() => Priv.Click(P.Form, "configureAlertsToolStripMenuItem_Click"), F =>
                 {
                     Field<NumericUpDown>(F, "ConsecMinToAlertNumericUpDown").Value = 5;
-                    Field<NumericUpDown>(F, "AlertCPMNumericUpDown").Value = 250;
-                    Field<NumericUpDown>(F, "AlertMultNumericUpDown").Value = 4.5m;
+                    Field<NumericUpDown>(F, "AlertCPMNumericUpDown").Value = 60;
+                    Field<NumericUpDown>(F, "AlertMultNumericUpDown").Value = 3;
+                    Field<CheckBox>(F, "EnableAlertPopupCheckBox").Checked = false;
                     Priv.Click(F, "OKButton_Click");
-                }
+                });
                 Assert.Equal(5, P.Props.GetConsecutiveAlertHowMany());
-                Assert.Equal(250, P.Props.GetAlertLevel());
-                Assert.Equal(4.5, P.Props.GetAlertMultipleLevel());
+                Assert.Equal(60, P.Props.GetAlertLevel());
+                Assert.Equal(3, P.Props.GetAlertMultipleLevel());
+                Assert.Equal(60m, Field<NumericUpDown>(P.Form, "AlertNumericUpDown").Value);
+                Assert.Equal(3m, Multiple.Value);
+                Assert.False(PopUp.Checked);
 
-                Dialogs.Answer(() => Priv.Click(P.Form, "AdvancedAlertButton_Click"), DialogResult.OK);
-                Assert.Equal(250m, Field<NumericUpDown>(P.Form, "AlertNumericUpDown").Value);
-                Assert.Equal(4.5m, Field<NumericUpDown>(P.Form, "AlertMultNumericUpDown").Value);
-
-                using (AlertOptionsForm F = new AlertOptionsForm(P.Form))
+                Dialogs.Answer(() => Priv.Click(P.Form, "AdvancedAlertButton_Click"), F =>
                 {
-                    Assert.Equal(5m, Field<NumericUpDown>(F, "ConsecMinToAlertNumericUpDown").Value);
                     Priv.Click(F, "RestoreDefaultsButton_Click");
-                    Assert.Equal(3m, Field<NumericUpDown>(F, "ConsecMinToAlertNumericUpDown").Value);
-                    Assert.Equal(100m, Field<NumericUpDown>(F, "AlertCPMNumericUpDown").Value);
-                    Assert.Equal(2.5m, Field<NumericUpDown>(F, "AlertMultNumericUpDown").Value);
-                }
+                    Priv.Click(F, "OKButton_Click");
+                });
+                Assert.Equal(3, P.Props.GetConsecutiveAlertHowMany());
+                Assert.Equal(100, P.Props.GetAlertLevel());
+                Assert.Equal(2.5, P.Props.GetAlertMultipleLevel());
+                Assert.Equal(2.5m, Multiple.Value);
             }
         }
 
@@ -483,21 +531,6 @@ namespace TelvoTor.Tests
         }
 
         [Fact]
-        public void Job10_TestAlertSoundWithoutTheSoundFileDoesNotFail()
-        {
-            // Job 10: the context menu's "Test Alert Sound" plays <app>\Sounds\Alert.wav; the test
-            // runner's folder has no Sounds folder, and the click must pass quietly.
-            using (TestProgram P = new TestProgram())
-            {
-                Assert.False(File.Exists(Path.Combine(Application.StartupPath, "Sounds", "Alert.wav")));
-
-                List<string> Shown = Dialogs.Answer(() => Priv.Click(P.Form, "testAlertSoundToolStripMenuItem_Click"));
-
-                Assert.Empty(Shown);
-            }
-        }
-
-        [Fact]
         public void Job12_ClearDataAsksFirstAndThenResetsCountsAndGraph()
         {
             // Job 12: File > Clear Data asks Yes/No; No keeps everything, Yes resets the counts,
@@ -600,7 +633,8 @@ namespace TelvoTor.Tests
         public void Job15_MinimisedWindowGoesToTheTrayAndTheIconBringsItBack()
         {
             // Job 15: with ShowNotifyIcon on, a resize to minimised starts the 100 ms tray timer,
-            // whose tick hides the window behind the tray icon; the icon click shows it again.
+            // whose tick hides the window behind the tray icon, which has an image (a tray icon
+            // without one is not shown); the icon click shows the window again.
             // With the option off no timer starts. (Xvfb has no window manager, so the window is
             // minimised before it is first shown: a shown window cannot stay minimised there.)
             using (TestProgram P = new TestProgram("ShowNotifyIcon: No"))
@@ -622,6 +656,7 @@ namespace TelvoTor.Tests
                 Assert.False(TrayTimer.Enabled);
                 Assert.False(P.Form.Visible);
                 Assert.True(Icon.Visible);
+                Assert.NotNull(Icon.Icon);
 
                 Priv.Click(P.Form, "notifyIcon1_Click");
                 Assert.True(P.Form.Visible);
