@@ -30,46 +30,7 @@ namespace TelvoTor
             InitializeComponent();
 
             MForm = UseForm;
-            SetupGrid();
-        }
-
-        // ------------------------------------------------------------
-        private void SetupGrid()
-        {
-            ((System.ComponentModel.ISupportInitialize)MainDataGridView).BeginInit();
-
-            MainDataGridView.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-            MainDataGridView.AllowUserToAddRows = false;
-            MainDataGridView.AllowUserToDeleteRows = false;
-            MainDataGridView.AllowUserToResizeRows = false;
-            MainDataGridView.AllowUserToResizeColumns = true;
-            MainDataGridView.ClipboardCopyMode = DataGridViewClipboardCopyMode.EnableAlwaysIncludeHeaderText;
-            MainDataGridView.RowHeadersVisible = false;
-            MainDataGridView.RowTemplate.Height = 24;
-            MainDataGridView.SelectionMode = DataGridViewSelectionMode.CellSelect;
-            MainDataGridView.ReadOnly = true;
-
-            DataGridViewCellStyle RightStyle = new DataGridViewCellStyle();
-            RightStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
-            MainDataGridView.Columns[2].DefaultCellStyle = RightStyle;
-            MainDataGridView.Columns[3].DefaultCellStyle = RightStyle;
-            MainDataGridView.Columns[4].DefaultCellStyle = RightStyle;
-
-            for (int x = 0; x < MainDataGridView.ColumnCount; x++)
-            {
-                MainDataGridView.Columns[x].SortMode = DataGridViewColumnSortMode.NotSortable;
-                MainDataGridView.Columns[x].ReadOnly = true;
-                MainDataGridView.Columns[x].Width = 100;
-            }
-
-            ((System.ComponentModel.ISupportInitialize)MainDataGridView).EndInit();
-        }
-
-        // ------------------------------------------------------------
-        protected static string NotNull(string S)
-        {
-            if (S == null) return "";
-            return S;
+            SpreadsheetForm.SetupGrid(MainDataGridView, 100);
         }
 
         // ------------------------------------------------------------
@@ -85,10 +46,10 @@ namespace TelvoTor
         // ------------------------------------------------------------
         protected virtual void UpdateTopLabels()
         {
-            PersonLoggingTextBox.Text = NotNull(MForm.GlobalProps.GetPRMPersonLogging());
-            LocationTextBox.Text = NotNull(MForm.GlobalProps.GetPRMLocation());
-            AltitudeTextBox.Text = NotNull(MForm.GlobalProps.GetPRMAltitude());
-            OtherCriteriaTextBox.Text = NotNull(MForm.GlobalProps.GetPRMOtherCriteria());
+            PersonLoggingTextBox.Text = SpreadsheetForm.NotNull(MForm.GlobalProps.GetPRMPersonLogging());
+            LocationTextBox.Text = SpreadsheetForm.NotNull(MForm.GlobalProps.GetPRMLocation());
+            AltitudeTextBox.Text = SpreadsheetForm.NotNull(MForm.GlobalProps.GetPRMAltitude());
+            OtherCriteriaTextBox.Text = SpreadsheetForm.NotNull(MForm.GlobalProps.GetPRMOtherCriteria());
         }
 
         // ------------------------------------------------------------
@@ -111,8 +72,8 @@ namespace TelvoTor
                 PRMDataRec Rec = Data[Row];
                 ECTime RecTime = new ECTime(Rec.DateTimeIndex);
 
-                MainDataGridView.Rows[Row].Cells[0].Value = NotNull(RecTime.ToLocalDateStringShort());
-                MainDataGridView.Rows[Row].Cells[1].Value = NotNull(RecTime.ToLocalTimeString());
+                MainDataGridView.Rows[Row].Cells[0].Value = SpreadsheetForm.NotNull(RecTime.ToLocalDateStringShort());
+                MainDataGridView.Rows[Row].Cells[1].Value = SpreadsheetForm.NotNull(RecTime.ToLocalTimeString());
                 MainDataGridView.Rows[Row].Cells[2].Value = CountText(Rec.CPM);
                 MainDataGridView.Rows[Row].Cells[3].Value = CountText(Rec.Avg10Min);
                 MainDataGridView.Rows[Row].Cells[4].Value = CountText(Rec.Avg1Hr);
@@ -152,7 +113,7 @@ namespace TelvoTor
                         string Line = "";
                         for (int x = 0; x < MainDataGridView.ColumnCount; x++)
                         {
-                            Line += NotNull((string)MainDataGridView.Rows[y].Cells[x].Value) + "\t";
+                            Line += SpreadsheetForm.NotNull((string)MainDataGridView.Rows[y].Cells[x].Value) + "\t";
                         }
                         sw.WriteLine(Line);
                     }

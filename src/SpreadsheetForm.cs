@@ -32,43 +32,48 @@ namespace TelvoTor
             MForm = UseForm;
 
             this.Text = "Current Spreadsheet for " + MForm.GlobalProps.GetStationName();
-            this.SetupGrid();
+            SetupGrid(MainDataGridView, 90);
+            // Latitude and longitude are wider.
+            MainDataGridView.Columns[5].Width = 120;
+            MainDataGridView.Columns[6].Width = 120;
         }
 
         // ------------------------------------------------------------
-        private void SetupGrid()
+        /// <summary>
+        /// Makes Grid a read-only sheet of its designer columns, each ColumnWidth wide, with
+        /// columns 2 to 4 right-aligned for numbers. The station and PRM/Wi-Gi sheets use it too.
+        /// </summary>
+        internal static void SetupGrid(DataGridView Grid, int ColumnWidth)
         {
-            ((System.ComponentModel.ISupportInitialize)MainDataGridView).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)Grid).BeginInit();
 
-            MainDataGridView.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-            MainDataGridView.AllowUserToAddRows = false;
-            MainDataGridView.AllowUserToDeleteRows = false;
-            MainDataGridView.AllowUserToResizeRows = false;
-            MainDataGridView.AllowUserToResizeColumns = true;
-            MainDataGridView.ClipboardCopyMode = DataGridViewClipboardCopyMode.EnableAlwaysIncludeHeaderText;
-            MainDataGridView.RowHeadersVisible = false;
-            MainDataGridView.RowTemplate.Height = 24;
-            MainDataGridView.SelectionMode = DataGridViewSelectionMode.CellSelect;
-            MainDataGridView.ReadOnly = true;
+            Grid.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            Grid.AllowUserToAddRows = false;
+            Grid.AllowUserToDeleteRows = false;
+            Grid.AllowUserToResizeRows = false;
+            Grid.AllowUserToResizeColumns = true;
+            Grid.ClipboardCopyMode = DataGridViewClipboardCopyMode.EnableAlwaysIncludeHeaderText;
+            Grid.RowHeadersVisible = false;
+            Grid.RowTemplate.Height = 24;
+            Grid.SelectionMode = DataGridViewSelectionMode.CellSelect;
+            Grid.ReadOnly = true;
 
             // Columns 2 to 4 hold numbers and are right-aligned.
             DataGridViewCellStyle RightStyle = new DataGridViewCellStyle();
             RightStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
-            MainDataGridView.Columns[2].DefaultCellStyle = RightStyle;
-            MainDataGridView.Columns[3].DefaultCellStyle = RightStyle;
-            MainDataGridView.Columns[4].DefaultCellStyle = RightStyle;
+            Grid.Columns[2].DefaultCellStyle = RightStyle;
+            Grid.Columns[3].DefaultCellStyle = RightStyle;
+            Grid.Columns[4].DefaultCellStyle = RightStyle;
 
-            for (int x = 0; x < MainDataGridView.ColumnCount; x++)
+            for (int x = 0; x < Grid.ColumnCount; x++)
             {
                 // Rows stay in time order; header clicks do not sort.
-                MainDataGridView.Columns[x].SortMode = DataGridViewColumnSortMode.NotSortable;
-                MainDataGridView.Columns[x].ReadOnly = true;
-                MainDataGridView.Columns[x].Width = 90;
+                Grid.Columns[x].SortMode = DataGridViewColumnSortMode.NotSortable;
+                Grid.Columns[x].ReadOnly = true;
+                Grid.Columns[x].Width = ColumnWidth;
             }
-            MainDataGridView.Columns[5].Width = 120;
-            MainDataGridView.Columns[6].Width = 120;
 
-            ((System.ComponentModel.ISupportInitialize)MainDataGridView).EndInit();
+            ((System.ComponentModel.ISupportInitialize)Grid).EndInit();
         }
 
         // ------------------------------------------------------------
@@ -157,7 +162,7 @@ namespace TelvoTor
         }
 
         // ------------------------------------------------------------
-        private static string NotNull(string S)
+        internal static string NotNull(string S)
         {
             if (S == null) return "";
             return S;

@@ -27,7 +27,9 @@ namespace TelvoTor
             Station = UseStation;
 
             this.Text = "Current Spreadsheet for " + Station.GetStationName();
-            SetupGrid();
+            SpreadsheetForm.SetupGrid(MainDataGridView, 90);
+            MainDataGridView.Columns[5].Width = 120;
+            MainDataGridView.Columns[6].Width = 120;
         }
 
         // ------------------------------------------------------------
@@ -58,59 +60,20 @@ namespace TelvoTor
         }
 
         // ------------------------------------------------------------
-        private void SetupGrid()
-        {
-            ((System.ComponentModel.ISupportInitialize)MainDataGridView).BeginInit();
-
-            MainDataGridView.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-            MainDataGridView.AllowUserToAddRows = false;
-            MainDataGridView.AllowUserToDeleteRows = false;
-            MainDataGridView.AllowUserToResizeRows = false;
-            MainDataGridView.AllowUserToResizeColumns = true;
-            MainDataGridView.ClipboardCopyMode = DataGridViewClipboardCopyMode.EnableAlwaysIncludeHeaderText;
-            MainDataGridView.RowHeadersVisible = false;
-            MainDataGridView.RowTemplate.Height = 24;
-            MainDataGridView.SelectionMode = DataGridViewSelectionMode.CellSelect;
-            MainDataGridView.ReadOnly = true;
-
-            DataGridViewCellStyle RightStyle = new DataGridViewCellStyle();
-            RightStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
-            MainDataGridView.Columns[2].DefaultCellStyle = RightStyle;
-            MainDataGridView.Columns[3].DefaultCellStyle = RightStyle;
-            MainDataGridView.Columns[4].DefaultCellStyle = RightStyle;
-
-            for (int x = 0; x < MainDataGridView.ColumnCount; x++)
-            {
-                MainDataGridView.Columns[x].SortMode = DataGridViewColumnSortMode.NotSortable;
-                MainDataGridView.Columns[x].ReadOnly = true;
-                MainDataGridView.Columns[x].Width = 90;
-            }
-            MainDataGridView.Columns[5].Width = 120;
-            MainDataGridView.Columns[6].Width = 120;
-
-            ((System.ComponentModel.ISupportInitialize)MainDataGridView).EndInit();
-        }
-
-        // ------------------------------------------------------------
-        private static string NotNull(string S)
-        {
-            if (S == null) return "";
-            return S;
-        }
-
-        // ------------------------------------------------------------
         private void UpdateTopLabels()
         {
-            StationNameTextBox.Text = NotNull(Station.GetStationName());
-            PersonMonitoringTextBox.Text = NotNull(Station.GetPersonMonitoring());
-            GeigerModelTextBox.Text = NotNull(Station.GetGeigerModel());
-            EnvironmentTextBox.Text = NotNull(Station.GetRNEnvironment());
-            OtherCriteriaTextBox.Text = NotNull(Station.GetOtherCriteria());
+            StationNameTextBox.Text = SpreadsheetForm.NotNull(Station.GetStationName());
+            PersonMonitoringTextBox.Text = SpreadsheetForm.NotNull(Station.GetPersonMonitoring());
+            GeigerModelTextBox.Text = SpreadsheetForm.NotNull(Station.GetGeigerModel());
+            EnvironmentTextBox.Text = SpreadsheetForm.NotNull(Station.GetRNEnvironment());
+            OtherCriteriaTextBox.Text = SpreadsheetForm.NotNull(Station.GetOtherCriteria());
 
-            string State = NotNull(Station.GetState());
-            string Loc = NotNull(Station.GetCity()) + ", " + NotNull(Station.GetCountry());
+            string City = SpreadsheetForm.NotNull(Station.GetCity());
+            string State = SpreadsheetForm.NotNull(Station.GetState());
+            string Country = SpreadsheetForm.NotNull(Station.GetCountry());
+            string Loc = City + ", " + Country;
             // The state is included only when it is not empty.
-            if (State.Length > 0) Loc = NotNull(Station.GetCity()) + ", " + State + ", " + NotNull(Station.GetCountry());
+            if (State.Length > 0) Loc = City + ", " + State + ", " + Country;
             LocationTextBox.Text = Loc;
 
             double Alt = Station.GetAltitude();

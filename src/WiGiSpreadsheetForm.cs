@@ -20,10 +20,10 @@ namespace TelvoTor
         // ------------------------------------------------------------
         protected override void UpdateTopLabels()
         {
-            PersonLoggingTextBox.Text = NotNull(MForm.GlobalProps.GetWiGiPersonLogging());
-            LocationTextBox.Text = NotNull(MForm.GlobalProps.GetWiGiLocation());
-            AltitudeTextBox.Text = NotNull(MForm.GlobalProps.GetWiGiAltitude());
-            OtherCriteriaTextBox.Text = NotNull(MForm.GlobalProps.GetWiGiOtherCriteria());
+            PersonLoggingTextBox.Text = SpreadsheetForm.NotNull(MForm.GlobalProps.GetWiGiPersonLogging());
+            LocationTextBox.Text = SpreadsheetForm.NotNull(MForm.GlobalProps.GetWiGiLocation());
+            AltitudeTextBox.Text = SpreadsheetForm.NotNull(MForm.GlobalProps.GetWiGiAltitude());
+            OtherCriteriaTextBox.Text = SpreadsheetForm.NotNull(MForm.GlobalProps.GetWiGiOtherCriteria());
         }
 
         // ------------------------------------------------------------
