@@ -18,7 +18,7 @@ namespace TelvoTor
 		private string InBufferS = "";
 		private string AllInputS = "";
 
-		private string ErrorString = "";
+		protected string ErrorString = "";
 		private string StatusString = "";
 
 		Dictionary<string, string> LinesDictionary;
@@ -284,11 +284,7 @@ namespace TelvoTor
 					if (NumBytesRead == 0)
 						break;
 					
-					string NewS = UTF8Strings.BytesToString(Buffer, NumBytesRead);
-					// AllInputS keeps every byte read since construction. InBufferS is the part
-					// still waiting to be parsed.
-					AllInputS += NewS;
-					InBufferS += NewS;
+					AddInput(Buffer, NumBytesRead);
 				} //end of for I 
 				LastReadWriteTime.SetToNow();
 			}
@@ -301,6 +297,20 @@ namespace TelvoTor
 			
 
 		} //end of ReadToInBuffer()
+
+
+		/// <summary>
+		/// Keeps the NumBytesRead bytes that ReadToInBuffer read into Buffer; BinaryTcpClient keeps
+		/// them as bytes instead.
+		/// </summary>
+		protected virtual void AddInput(byte[] Buffer, int NumBytesRead)
+		{
+			string NewS = UTF8Strings.BytesToString(Buffer, NumBytesRead);
+			// AllInputS keeps every byte read since construction. InBufferS is the part
+			// still waiting to be parsed.
+			AllInputS += NewS;
+			InBufferS += NewS;
+		} //end of AddInput()
 			
 		
 		private int InBufferLineEndPosition()

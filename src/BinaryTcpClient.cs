@@ -1,20 +1,18 @@
-using System;
 using System.Collections.Generic;
-using System.Net.Sockets;
 using System.Text;
-using System.Threading;
 
 namespace TelvoTor
 {
     /// <summary>
-    /// Byte-buffer sibling of BasicTCPClient, used by SendForPublicKey and SendForValidStationName.
-    /// SendBuffer writes the bytes as they are. A reply message is framed like the web file header
+    /// BasicTCPClient for byte messages, used by SendForPublicKey and SendForValidStationName. It
+    /// connects, sends (SendBuffer writes the bytes as they are) and shuts down as BasicTCPClient
+    /// does; only what it keeps of a read differs. A reply message is framed like the web file header
     /// of SendWebFile: ":" + Command + ";" + payload byte count + "@" followed by that many payload
     /// bytes (UTF-8 text for GetPayloadString), e.g. ":Get-Public-Key;5@ABCDE". Bytes read wait in
-    /// RawData until GetOuterHeaderFromRawData finds a whole message. Errors and notes pile up in
-    /// the status string until GetStatusString takes them.
+    /// RawData until GetOuterHeaderFromRawData finds a whole message. Errors pile up until
+    /// GetStatusString takes them.
     /// </summary>
-    internal class BinaryTcpClient
+    internal class BinaryTcpClient : BasicTCPClient
     {
         /// <summary>
         /// The port of the Radiation Network message server when port 80 is not used (the
@@ -24,170 +22,30 @@ namespace TelvoTor
 
         private const int MaxHeaderLength = 200;
 
-        private NetworkStream NetStream;
-        private TcpClient Client;
-
-        private int ServerPort;
-        private List<byte> RawData;
-        private string StatusString = "";
+        private List<byte> RawData = new List<byte>();
         private string Command = "";
-        private byte[] Payload;
+        private byte[] Payload = new byte[0];
 
-        ECTime LastReadWriteTime;
 
-        public BinaryTcpClient()
+        internal bool Connect(string ServerIP)
         {
-            ServerPort = DefaultServerPort;
-            RawData = new List<byte>();
-            Payload = new byte[0];
-
-            Client = new TcpClient();
-            Client.ReceiveTimeout = 45 * 1000;
-            Client.SendTimeout = 30 * 1000;
-
-            LastReadWriteTime = new ECTime();
-            LastReadWriteTime.SetToNow();
-        } //end of constructor
-
-
-        internal void FreeEverything()
-        {
-            RawData.Clear();
-
-            if (NetStream != null)
-            {
-                NetStream.Close();
-                NetStream = null;
-            } //end if not null
-
-            if (Client != null)
-            {
-                Client.Close();
-                Client = null;
-            } //end if not null
-
-        } //end of FreeEverything()
+            return Connect(ServerIP, DefaultServerPort);
+        } //end of Connect()
 
 
         /// <summary>
-        /// Reading the status also clears it.
+        /// The errors of the connection and of the message framing; reading them also clears them.
         /// </summary>
-        internal string GetStatusString()
+        internal new string GetStatusString()
         {
-            string MyStatus = StatusString;
-            StatusString = "";
-            return MyStatus;
+            return GetErrorString();
         } //end of GetStatusString()
 
 
         internal double GetLastReadWriteTimeSecondsToNow()
         {
-            return LastReadWriteTime.GetSecondsToNow();
+            return GetLastReadWriteTimeSeconds();
         } //end of GetLastReadWriteTimeSecondsToNow()
-
-
-        /// <summary>
-        /// A dropped connection releases the stream and client here. After that a new instance is
-        /// needed.
-        /// </summary>
-        internal bool IsShutDown()
-        {
-            if (Client == null)
-                return true;
-            if (Client.Connected == false)
-            {
-                FreeEverything();
-                return true;
-            } //end if client is not connected
-            return false;
-        } //end of IsShutDown()
-
-
-        internal bool Connect(string ServerIP)
-        {
-            if (Client == null)
-            {
-                StatusString += "The client was already freed. Could not connect to the server: " + ServerIP + "\r\n";
-                return false;
-            } //end if no client
-
-            try
-            {
-                Client.Connect(ServerIP, ServerPort);
-            }
-            catch (Exception EE)
-            {
-                StatusString += "Could not connect to the server: " + ServerIP + "\r\n";
-                StatusString += EE.Message + "\r\n";
-                return false;
-            }
-
-            //give the client time to start up, to be safe:
-            Thread.Sleep(200);
-            try
-            {
-                NetStream = Client.GetStream();
-            }
-            catch (Exception EE)
-            {
-                StatusString += "Could not connect to the server (2): " + ServerIP + "\r\n";
-                StatusString += EE.Message + "\r\n";
-                NetStream = null;
-                return false;
-            }
-
-            LastReadWriteTime.SetToNow();
-            return true;
-        } //end of Connect()
-
-
-        internal bool SendBuffer(byte[] Buffer)
-        {
-            if (IsShutDown() == true)
-                return false;
-
-            if (NetStream == null)
-            {
-                StatusString += "NetStream is null in SendBuffer().\r\n";
-                return false;
-            } //end if NetStream is null
-
-            if (Buffer == null)
-            {
-                StatusString += "The buffer is null in SendBuffer().\r\n";
-                return false;
-            } //end if Buffer is null
-
-            try
-            {
-                NetStream.Write(Buffer, 0, Buffer.Length);
-            }
-            catch (Exception EE)
-            {
-                StatusString += "Could not send the buffer.\r\n";
-                StatusString += EE.Message + "\r\n";
-                return false;
-            }
-
-            LastReadWriteTime.SetToNow();
-            return true;
-        } //end of SendBuffer()
-
-
-        private bool DataIsAvailable()
-        {
-            if (NetStream == null)
-                return false;
-            try
-            {
-                return NetStream.DataAvailable;
-            }
-            catch
-            {
-                FreeEverything();
-                return false;
-            }
-        } // end of DataIsAvailable()
 
 
         /// <summary>
@@ -196,42 +54,15 @@ namespace TelvoTor
         /// </summary>
         internal void ReadToRawBuffer()
         {
-            if (IsShutDown() == true)
-                return;
-
-            try
-            {
-                if (NetStream == null)
-                    NetStream = Client.GetStream();
-
-                if (DataIsAvailable() == false)
-                    return;
-
-                byte[] Buffer = new byte[65536];
-
-                for (int I = 0; I < 10; I++)
-                {
-                    if (DataIsAvailable() == false)
-                        break;
-
-                    int NumBytesRead = NetStream.Read(Buffer, 0, Buffer.Length);
-
-                    if (NumBytesRead == 0)
-                        break;
-
-                    for (int J = 0; J < NumBytesRead; J++)
-                        RawData.Add(Buffer[J]);
-                } //end of for I
-                LastReadWriteTime.SetToNow();
-            }
-            catch (Exception EE)
-            {
-                StatusString += "Exception in ReadToRawBuffer():\r\n";
-                StatusString += EE.Message + "\r\n";
-                FreeEverything();
-            } //end catch
-
+            ReadToInBuffer();
         } //end of ReadToRawBuffer()
+
+
+        protected override void AddInput(byte[] Buffer, int NumBytesRead)
+        {
+            for (int J = 0; J < NumBytesRead; J++)
+                RawData.Add(Buffer[J]);
+        } //end of AddInput()
 
 
         /// <summary>
@@ -260,7 +91,7 @@ namespace TelvoTor
             {
                 if (RawData.Count > MaxHeaderLength)
                 {
-                    StatusString += "The message header from the server was too long.\r\n";
+                    ErrorString += "The message header from the server was too long.\r\n";
                     RawData.Clear();
                 } //end if too long
                 return;
@@ -274,7 +105,7 @@ namespace TelvoTor
                 (!int.TryParse(Header.Substring(SemiPos + 1).Trim(), out Length)) ||
                 (Length < 0))
             {
-                StatusString += "Bad message header from the server: " + Header + "\r\n";
+                ErrorString += "Bad message header from the server: " + Header + "\r\n";
                 RawData.RemoveRange(0, AtPos + 1);
                 return;
             } //end if bad header
