@@ -4,9 +4,6 @@ using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -53,13 +50,6 @@ namespace TelvoTor.Tests
             End.SetToNow();
             End.AddSeconds(-1);
             Priv.Call(G, "UpdateCPMChanges");
-        }
-
-        static void WaitFor(Func<bool> Done, int Milliseconds)
-        {
-            DateTime End = DateTime.Now.AddMilliseconds(Milliseconds);
-            while (!Done() && DateTime.Now < End)
-                Thread.Sleep(20);
         }
 
         static void MakeExecutable(string FileName)
@@ -426,7 +416,7 @@ namespace TelvoTor.Tests
 
                 CloseMinute(G, 49);
                 CloseMinute(G, 50);
-                WaitFor(() => File.Exists(Marker), 5000);
+                Dialogs.PumpUntil(() => File.Exists(Marker), 5000);
                 Thread.Sleep(300);
 
                 Assert.Equal(new[] { "ran" }, File.ReadAllLines(Marker));
@@ -437,56 +427,21 @@ namespace TelvoTor.Tests
         public void Job08_ExecuteOnAlertFetchesAnHttpAddressIntoExecutedUrlTxt()
         {
             // Job 8, the "http:" branch: the address is fetched and saved to MyData\ExecutedURL.txt.
-            TcpListener Server = new TcpListener(IPAddress.Loopback, 0);
-            Server.Start();
-            int Port = ((IPEndPoint)Server.LocalEndpoint).Port;
-            IWebProxy OldProxy = WebRequest.DefaultWebProxy;
-            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + Port);
-            Thread Serve = new Thread(() => ServeOnce(Server, "alert page")) { IsBackground = true };
-            Serve.Start();
-            try
+            using (FakeWeb Web = new FakeWeb())
+            using (TestProgram P = new TestProgram("ExecuteAlertIsEnabled: Yes", "ExecuteAlertCPM: 20",
+                "ExecuteAlertFile: http://www.alert-page.example/alert"))
             {
-                using (TestProgram P = new TestProgram("ExecuteAlertIsEnabled: Yes", "ExecuteAlertCPM: 20",
-                    "ExecuteAlertFile: http://127.0.0.1:" + Port + "/alert"))
+                Web.Pages["/alert"] = "alert page";
+                string Saved = TestProgram.DataDir + "MyData/ExecutedURL.txt";
+                GeigerCounterForm G = P.Form.GCounterForm;
+                Dialogs.Answer(() =>
                 {
-                    string Saved = TestProgram.DataDir + "MyData/ExecutedURL.txt";
-                    GeigerCounterForm G = P.Form.GCounterForm;
-                    Dialogs.Answer(() =>
-                    {
-                        CloseMinute(G, 25);
-                        Dialogs.PumpUntil(() => File.Exists(Saved) && new FileInfo(Saved).Length > 0, 10000);
-                    });
-                    Field<Form>(G, "HttpForm1").Dispose();
+                    CloseMinute(G, 25);
+                    Dialogs.PumpUntil(() => File.Exists(Saved) && new FileInfo(Saved).Length > 0, 10000);
+                });
+                Field<Form>(G, "HttpForm1").Dispose();
 
-                    Assert.Equal("alert page", File.ReadAllText(Saved));
-                }
-            }
-            finally
-            {
-                WebRequest.DefaultWebProxy = OldProxy;
-                Server.Stop();
-            }
-        }
-
-        static void ServeOnce(TcpListener Server, string Body)
-        {
-            try
-            {
-                using (TcpClient Client = Server.AcceptTcpClient())
-                using (NetworkStream Stream = Client.GetStream())
-                {
-                    StreamReader Reader = new StreamReader(Stream, Encoding.ASCII);
-                    string Line;
-                    while (!string.IsNullOrEmpty(Line = Reader.ReadLine()))
-                    {
-                    }
-                    byte[] Reply = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Type: text/plain\r\n" +
-                        "Content-Length: " + Body.Length + "\r\nConnection: close\r\n\r\n" + Body);
-                    Stream.Write(Reply, 0, Reply.Length);
-                }
-            }
-            catch (Exception)
-            {
+                Assert.Equal("alert page", File.ReadAllText(Saved));
             }
         }
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
@@ -79,34 +78,6 @@ namespace TelvoTor.Tests
         static string Cell(DataGridView Grid, int Row, int Col)
         {
             return (string)Grid.Rows[Row].Cells[Col].Value;
-        }
-
-        /// <summary>
-        /// Puts a fake xdg-open first on PATH that writes its argument to a file, runs the call
-        /// and returns what the fake received ("" when it was not started).
-        /// </summary>
-        static string WithFakeXdgOpen(Action Call)
-        {
-            string Dir = Path.Combine(Path.GetTempPath(), "fakeopen_" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Dir);
-            string Out = Path.Combine(Dir, "opened.txt");
-            string Script = Path.Combine(Dir, "xdg-open");
-            File.WriteAllText(Script, "#!/bin/sh\nprintf '%s' \"$1\" > '" + Out + "'\n");
-            using (Process Chmod = Process.Start(new ProcessStartInfo("chmod", "+x " + Script) { UseShellExecute = false }))
-                Chmod.WaitForExit();
-            string OldPath = Environment.GetEnvironmentVariable("PATH");
-            try
-            {
-                Environment.SetEnvironmentVariable("PATH", Dir + ":" + OldPath);
-                Call();
-                Dialogs.PumpUntil(() => File.Exists(Out), 3000);
-                return File.Exists(Out) ? File.ReadAllText(Out) : "";
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("PATH", OldPath);
-                Directory.Delete(Dir, true);
-            }
         }
 
         /// <summary>
@@ -260,16 +231,17 @@ namespace TelvoTor.Tests
                 bool Started = false;
                 bool Missing = true;
                 List<string> Shown = null;
-
-                string Opened = WithFakeXdgOpen(() => Shown = Dialogs.Answer(() =>
-                {
-                    Started = P.Form.StartProgramOrFile(Existing, true);
-                    Missing = P.Form.StartProgramOrFile(TestProgram.DataDir + "MyData/None.txt", true);
-                }));
+                string Opened;
+                using (FakeOpener Opener = new FakeOpener())
+                    Opened = Opener.Launched(() => Shown = Dialogs.Answer(() =>
+                    {
+                        Started = P.Form.StartProgramOrFile(Existing, true);
+                        Missing = P.Form.StartProgramOrFile(TestProgram.DataDir + "MyData/None.txt", true);
+                    }));
 
                 Assert.Empty(Shown);
                 Assert.True(Started);
-                Assert.Equal(Path.GetFullPath(Existing), Path.GetFullPath(Opened.Replace('\\', '/')));
+                Assert.Equal(Path.GetFullPath(Existing), Path.GetFullPath(Opened.TrimEnd('\n').Replace('\\', '/')));
                 Assert.False(Missing);
             }
         }
@@ -297,7 +269,8 @@ namespace TelvoTor.Tests
                 {
                     ConvertGGArchiveForm Conv = new ConvertGGArchiveForm(P.Form, OldDir);
                     Priv.Set(P.Form, "ConvertGGArcForm", Conv);
-                    WithFakeXdgOpen(() => Dialogs.Answer(() => Priv.Call(Conv, "StartConversion")));
+                    using (FakeOpener Opener = new FakeOpener())
+                        Opener.Launched(() => Priv.Call(Conv, "StartConversion"));
 
                     string[] Day1 = File.ReadAllLines(HistDir + "GGData_2011_6_15.txt");
                     string[] Day3 = File.ReadAllLines(HistDir + "GGData_2011_6_17.txt");

@@ -1,8 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -192,6 +196,180 @@ namespace TelvoTor.Tests
                 foreach (Control Child in AllControls(C))
                     yield return Child;
             }
+        }
+    }
+
+    /// <summary>
+    /// A TCP server on 127.0.0.1: for each connection it reads one request with Read, keeps it,
+    /// and writes what Reply gives for it. The connection stays open until Dispose unless
+    /// CloseAfterReply.
+    /// </summary>
+    sealed class LocalServer : IDisposable
+    {
+        readonly TcpListener Listener;
+        readonly List<TcpClient> Clients = new List<TcpClient>();
+        readonly List<string> Received = new List<string>();
+
+        internal LocalServer(int Port, Func<Stream, string> Read, Func<string, string> Reply, bool CloseAfterReply = false)
+        {
+            // A fixed port (the program's 2014) may still be held by another test run for a moment.
+            DateTime Until = DateTime.Now.AddSeconds(20);
+            for (;;)
+            {
+                try
+                {
+                    Listener = new TcpListener(IPAddress.Loopback, Port);
+                    Listener.Start();
+                    break;
+                }
+                catch (SocketException) when (DateTime.Now < Until)
+                {
+                    Thread.Sleep(200);
+                }
+            }
+            Thread Accepting = new Thread(() =>
+            {
+                try
+                {
+                    for (;;)
+                    {
+                        TcpClient C = Listener.AcceptTcpClient();
+                        lock (Clients) Clients.Add(C);
+                        NetworkStream S = C.GetStream();
+                        string Request = Read(S);
+                        lock (Received) Received.Add(Request);
+                        byte[] Bytes = Encoding.UTF8.GetBytes(Reply(Request));
+                        S.Write(Bytes, 0, Bytes.Length);
+                        if (CloseAfterReply) C.Close();
+                    }
+                }
+                catch (Exception)
+                {
+                    // Listener stopped.
+                }
+            });
+            Accepting.IsBackground = true;
+            Accepting.Start();
+        }
+
+        internal int Port
+        {
+            get { return ((IPEndPoint)Listener.LocalEndpoint).Port; }
+        }
+
+        internal List<string> Requests
+        {
+            get { lock (Received) return Received.ToList(); }
+        }
+
+        /// <summary>A port on 127.0.0.1 that nothing listens on.</summary>
+        internal static int FreePort()
+        {
+            TcpListener L = new TcpListener(IPAddress.Loopback, 0);
+            L.Start();
+            int Port = ((IPEndPoint)L.LocalEndpoint).Port;
+            L.Stop();
+            return Port;
+        }
+
+        /// <summary>Reads header lines up to the blank line.</summary>
+        internal static string ReadHeaders(Stream S)
+        {
+            StringBuilder B = new StringBuilder();
+            while (!B.ToString().EndsWith("\r\n\r\n"))
+            {
+                int C = S.ReadByte();
+                if (C < 0) break;
+                B.Append((char)C);
+            }
+            return B.ToString();
+        }
+
+        public void Dispose()
+        {
+            Listener.Stop();
+            lock (Clients) Clients.ForEach(c => c.Close());
+        }
+    }
+
+    /// <summary>
+    /// The web, reached as the program's HTTP proxy on 127.0.0.1: serves Pages by the end of
+    /// the requested path, 404 for anything else, and keeps each request's method and address.
+    /// </summary>
+    sealed class FakeWeb : IDisposable
+    {
+        readonly IWebProxy OldProxy = WebRequest.DefaultWebProxy;
+        readonly LocalServer Server;
+        internal readonly Dictionary<string, string> Pages = new Dictionary<string, string>();
+
+        internal FakeWeb()
+        {
+            Server = new LocalServer(0, LocalServer.ReadHeaders, Reply, true);
+            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + Server.Port);
+        }
+
+        internal List<string> Requests
+        {
+            get { return Server.Requests.Select(r => string.Join(" ", r.Split(' ').Take(2))).ToList(); }
+        }
+
+        string Reply(string Request)
+        {
+            string[] First = Request.Split(' ');
+            string Body = null;
+            lock (Pages)
+                foreach (KeyValuePair<string, string> Page in Pages)
+                    if (First.Length > 1 && First[1].EndsWith(Page.Key))
+                        Body = Page.Value;
+            return (Body == null ? "HTTP/1.1 404 Not Found" : "HTTP/1.1 200 OK") + "\r\nContent-Type: text/plain\r\nContent-Length: " +
+                Encoding.UTF8.GetByteCount(Body ?? "") + "\r\nConnection: close\r\n\r\n" + Body;
+        }
+
+        public void Dispose()
+        {
+            WebRequest.DefaultWebProxy = OldProxy;
+            Server.Dispose();
+        }
+    }
+
+    /// <summary>
+    /// A fake xdg-open first on PATH that records what the program opens. Mono may instead fail
+    /// to start any handler; the program then shows an error box that names it, which Launched
+    /// collects too.
+    /// </summary>
+    sealed class FakeOpener : IDisposable
+    {
+        readonly string Dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+        readonly string OldPath = Environment.GetEnvironmentVariable("PATH");
+
+        internal FakeOpener()
+        {
+            Directory.CreateDirectory(Dir);
+            File.WriteAllText(Dir + "/xdg-open",
+                "#!/bin/sh\nprintf '%s\\n' \"$1\" > \"" + Dir + "/url.tmp\" && mv \"" + Dir + "/url.tmp\" \"" + Dir + "/url.txt\"\n");
+            ProcessStartInfo Chmod = new ProcessStartInfo("chmod", "+x \"" + Dir + "/xdg-open\"");
+            Chmod.UseShellExecute = false;
+            Process.Start(Chmod).WaitForExit();
+            Environment.SetEnvironmentVariable("PATH", Dir + ":" + OldPath);
+        }
+
+        /// <summary>
+        /// The texts of the windows Call showed, then what it opened; empty when it did neither
+        /// within Milliseconds.
+        /// </summary>
+        internal string Launched(Action Call, int Milliseconds = 5000)
+        {
+            string Log = Dir + "/url.txt";
+            File.Delete(Log);
+            List<string> Seen = Dialogs.Answer(Call);
+            Dialogs.PumpUntil(() => Seen.Count > 0 || File.Exists(Log), Milliseconds);
+            return string.Join("\n", Seen) + (File.Exists(Log) ? File.ReadAllText(Log) : "");
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("PATH", OldPath);
+            Directory.Delete(Dir, true);
         }
     }
 }

@@ -116,7 +116,7 @@ namespace TelvoTor.Tests
         public void TroubleshootEMail_ShowsTheSendLog()
         {
             using (TestProgram P = new TestProgram("EMailEnableSending: Yes", "EMailSMTPServer: 127.0.0.1",
-                "EMailPort: " + FreePort(), "PersonMonitoring: Pat", "StationName: Stn"))
+                "EMailPort: " + LocalServer.FreePort(), "PersonMonitoring: Pat", "StationName: Stn"))
             {
                 AddRecipient(P, "Ann", "ann@mail.test", "Yes");
                 Priv.Call(P.Form, "CheckAndSendEMailAlerts");
@@ -183,7 +183,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void AutomaticUpload_SendsMainGraphToFTPServer()
         {
-            int Port = FreePort();
+            int Port = LocalServer.FreePort();
             string Folder = NewTempDir();
             using (Process Ftp = StartFtpServer(Port, Folder))
             {
@@ -220,7 +220,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void AutomaticUpload_Gates()
         {
-            using (TestProgram P = new TestProgram("FTPServer: 127.0.0.1:" + FreePort(), "FTPEnableSending: No"))
+            using (TestProgram P = new TestProgram("FTPServer: 127.0.0.1:" + LocalServer.FreePort(), "FTPEnableSending: No"))
             {
                 string Graph = TestProgram.DataDir + "ProgramDataOnly/GGGraph.jpg";
                 FTPPropertiesRec R = MainGraphRecord(P);
@@ -248,7 +248,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void TroubleshootFTP_ShowsUploadLog()
         {
-            using (TestProgram P = new TestProgram("FTPServer: 127.0.0.1:" + FreePort(), "FTPEnableSending: Yes"))
+            using (TestProgram P = new TestProgram("FTPServer: 127.0.0.1:" + LocalServer.FreePort(), "FTPEnableSending: Yes"))
             {
                 File.WriteAllBytes(TestProgram.DataDir + "ProgramDataOnly/GGGraph.jpg", new byte[] { 1, 2, 3 });
                 P.Form.FTPMgrForm.UpdateFTPRecord(MainGraphRecord(P));
@@ -321,10 +321,12 @@ namespace TelvoTor.Tests
         [Fact]
         public void DailyCheck_DownloadsOptionsAndTips_ShowsNewVersionNotice()
         {
-            using (FakeWeb Web = new FakeWeb("Version Date Std: 12/1/2015", "Tip from the web."))
+            using (FakeWeb Web = new FakeWeb())
             using (FakeOpener Opener = new FakeOpener())
             using (TestProgram P = new TestProgram())
             {
+                Web.Pages["/TorradexOptions.txt"] = "Version Date Std: 12/1/2015";
+                Web.Pages["/GeigerGraphStdTips.txt"] = "Tip from the web.";
                 Priv.Call(P.Form, "CheckForTipsFile");
                 GetHttpForm Options = (GetHttpForm)Priv.Get(P.Form, "TorradexOptionsHttpForm");
                 GetHttpForm Tips = (GetHttpForm)Priv.Get(P.Form, "TipsHttpForm");
@@ -479,15 +481,6 @@ namespace TelvoTor.Tests
             Assert.True(Shown, typeof(T).Name + " was shown");
         }
 
-        static int FreePort()
-        {
-            TcpListener L = new TcpListener(IPAddress.Loopback, 0);
-            L.Start();
-            int Port = ((IPEndPoint)L.LocalEndpoint).Port;
-            L.Stop();
-            return Port;
-        }
-
         static string NewTempDir()
         {
             string Dir = Path.Combine(Path.GetTempPath(), "tt_" + Guid.NewGuid().ToString("N"));
@@ -522,105 +515,6 @@ namespace TelvoTor.Tests
             }
             Ftp.Kill();
             throw new Exception("The FTP stand-in did not start.");
-        }
-
-        /// <summary>
-        /// A fake xdg-open first on PATH that records the URL it is given. Mono 6.8 may instead
-        /// fail to start any handler; GoToWebSite then shows its error box with the URL, which
-        /// Launched also collects.
-        /// </summary>
-        sealed class FakeOpener : IDisposable
-        {
-            readonly string Dir = NewTempDir();
-            readonly string OldPath = Environment.GetEnvironmentVariable("PATH");
-
-            internal FakeOpener()
-            {
-                File.WriteAllText(Dir + "/xdg-open",
-                    "#!/bin/sh\nprintf '%s\\n' \"$1\" > \"" + Dir + "/url.tmp\" && mv \"" + Dir + "/url.tmp\" \"" + Dir + "/url.txt\"\n");
-                ProcessStartInfo Chmod = new ProcessStartInfo("chmod", "+x \"" + Dir + "/xdg-open\"");
-                Chmod.UseShellExecute = false;
-                Process.Start(Chmod).WaitForExit();
-                Environment.SetEnvironmentVariable("PATH", Dir + ":" + OldPath);
-            }
-
-            internal string Launched(Action Call)
-            {
-                string Log = Dir + "/url.txt";
-                File.Delete(Log);
-                List<string> Seen = Dialogs.Answer(Call);
-                Dialogs.PumpUntil(() => Seen.Count > 0 || File.Exists(Log), 5000);
-                return string.Join("\n", Seen) + (File.Exists(Log) ? File.ReadAllText(Log) : "");
-            }
-
-            public void Dispose()
-            {
-                Environment.SetEnvironmentVariable("PATH", OldPath);
-                Directory.Delete(Dir, true);
-            }
-        }
-
-        /// <summary>
-        /// The web servers, reached as the program's HTTP proxy on 127.0.0.1: serves the
-        /// options file and the tips file, 404 for anything else.
-        /// </summary>
-        sealed class FakeWeb : IDisposable
-        {
-            readonly TcpListener L = new TcpListener(IPAddress.Loopback, 0);
-            readonly IWebProxy OldProxy = WebRequest.DefaultWebProxy;
-            readonly string Options, Tips;
-            readonly List<string> Lines = new List<string>();
-
-            internal FakeWeb(string UseOptions, string UseTips)
-            {
-                Options = UseOptions;
-                Tips = UseTips;
-                L.Start();
-                new Thread(Serve) { IsBackground = true }.Start();
-                WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + ((IPEndPoint)L.LocalEndpoint).Port);
-            }
-
-            internal string Requests
-            {
-                get { lock (Lines) return string.Join("\n", Lines); }
-            }
-
-            void Serve()
-            {
-                try
-                {
-                    while (true)
-                    {
-                        using (TcpClient C = L.AcceptTcpClient())
-                        using (NetworkStream S = C.GetStream())
-                        {
-                            StreamReader R = new StreamReader(S, Encoding.ASCII);
-                            string First = R.ReadLine() ?? "";
-                            string Line;
-                            while (!string.IsNullOrEmpty(Line = R.ReadLine())) { }
-                            lock (Lines) Lines.Add(First);
-                            string Body = First.Contains("/TorradexOptions.txt ") ? Options
-                                : First.Contains("/GeigerGraphStdTips.txt ") ? Tips : null;
-                            string Head = Body == null ? "HTTP/1.1 404 Not Found" : "HTTP/1.1 200 OK";
-                            byte[] Bytes = Encoding.UTF8.GetBytes(Body ?? "");
-                            byte[] Header = Encoding.ASCII.GetBytes(Head + "\r\nContent-Type: text/plain\r\nContent-Length: " +
-                                Bytes.Length + "\r\nConnection: close\r\n\r\n");
-                            S.Write(Header, 0, Header.Length);
-                            S.Write(Bytes, 0, Bytes.Length);
-                        }
-                    }
-                }
-                catch (Exception)
-                {
-                    // The listener was stopped.
-                }
-            }
-
-            public void Dispose()
-            {
-                WebRequest.DefaultWebProxy = OldProxy;
-                L.Stop();
-            }
         }
 
         /// <summary>

@@ -1,12 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Text;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -216,7 +212,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void Job64_ConfigureUploadingMapStoresTheRecordTheMapUploadUses()
         {
-            using (TestProgram P = new TestProgram("FTPServer: 127.0.0.1:" + FreePort(), "FTPEnableSending: Yes"))
+            using (TestProgram P = new TestProgram("FTPServer: 127.0.0.1:" + LocalServer.FreePort(), "FTPEnableSending: Yes"))
             {
                 P.Form.MapRecs = new MapRecords(P.Form, MapConfigFile, P.Form.MapData);
                 using (MapConfigForm Frm = new MapConfigForm(P.Form, P.Form.MapRecs.GetMapRecordByKeyName("Map2"), null))
@@ -255,7 +251,7 @@ namespace TelvoTor.Tests
         public void Job71_MessagesPageThatChangedIsOpenedAndAnUnchangedOneIsNot()
         {
             const string Url = "http://www.geiger-news.example/Message.htm";
-            using (Opener Browser = new Opener())
+            using (FakeOpener Browser = new FakeOpener())
             using (TestProgram P = new TestProgram())
             using (FakeWeb Web = new FakeWeb())
             {
@@ -264,7 +260,7 @@ namespace TelvoTor.Tests
 
                 Assert.Contains(Url, Browser.Launched(() => CheckMessages(P)));
                 Assert.Equal(Web.Pages["/Message.htm"], File.ReadAllText(TestProgram.DataDir + "ProgramDataOnly/MessageCheck.htm"));
-                Assert.Equal("", Browser.Launched(() => CheckMessages(P)));
+                Assert.Equal("", Browser.Launched(() => CheckMessages(P), 1000));
                 Assert.Equal(2, Web.Requests.Count(r => r == "GET " + Url));
             }
         }
@@ -444,115 +440,6 @@ namespace TelvoTor.Tests
         {
             using (BinaryWriter W = new BinaryWriter(System.IO.File.Create(File), Encoding.UTF8))
                 Write(W);
-        }
-
-        static int FreePort()
-        {
-            TcpListener L = new TcpListener(IPAddress.Loopback, 0);
-            L.Start();
-            int Port = ((IPEndPoint)L.LocalEndpoint).Port;
-            L.Stop();
-            return Port;
-        }
-
-        /// <summary>
-        /// The web, reached as the program's HTTP proxy on 127.0.0.1: serves Pages by the end of
-        /// the requested path, 404 for anything else, and keeps each request line.
-        /// </summary>
-        sealed class FakeWeb : IDisposable
-        {
-            readonly TcpListener L = new TcpListener(IPAddress.Loopback, 0);
-            readonly IWebProxy OldProxy = WebRequest.DefaultWebProxy;
-            readonly List<string> Lines = new List<string>();
-            internal readonly Dictionary<string, string> Pages = new Dictionary<string, string>();
-
-            internal FakeWeb()
-            {
-                L.Start();
-                new Thread(Serve) { IsBackground = true }.Start();
-                WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + ((IPEndPoint)L.LocalEndpoint).Port);
-            }
-
-            internal List<string> Requests
-            {
-                get { lock (Lines) return Lines.ToList(); }
-            }
-
-            void Serve()
-            {
-                try
-                {
-                    while (true)
-                    {
-                        using (TcpClient C = L.AcceptTcpClient())
-                        using (NetworkStream S = C.GetStream())
-                        {
-                            StreamReader R = new StreamReader(S, Encoding.ASCII);
-                            string[] First = (R.ReadLine() ?? "").Split(' ');
-                            while (!string.IsNullOrEmpty(R.ReadLine())) { }
-                            string Path = First.Length > 1 ? First[1] : "";
-                            lock (Lines) Lines.Add(First[0] + " " + Path);
-                            string Body = null;
-                            lock (Pages)
-                                foreach (KeyValuePair<string, string> Page in Pages)
-                                    if (Path.EndsWith(Page.Key))
-                                        Body = Page.Value;
-                            byte[] Bytes = Encoding.UTF8.GetBytes(Body ?? "");
-                            byte[] Header = Encoding.ASCII.GetBytes((Body == null ? "HTTP/1.1 404 Not Found" : "HTTP/1.1 200 OK") +
-                                "\r\nContent-Type: text/html\r\nContent-Length: " + Bytes.Length + "\r\nConnection: close\r\n\r\n");
-                            S.Write(Header, 0, Header.Length);
-                            S.Write(Bytes, 0, Bytes.Length);
-                        }
-                    }
-                }
-                catch (Exception)
-                {
-                    // The listener was stopped.
-                }
-            }
-
-            public void Dispose()
-            {
-                WebRequest.DefaultWebProxy = OldProxy;
-                L.Stop();
-            }
-        }
-
-        /// <summary>
-        /// A fake xdg-open first on PATH that records the address the program opens; Mono's
-        /// error box, which names the address, is collected too.
-        /// </summary>
-        sealed class Opener : IDisposable
-        {
-            readonly string Dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            readonly string OldPath = Environment.GetEnvironmentVariable("PATH");
-
-            internal Opener()
-            {
-                Directory.CreateDirectory(Dir);
-                File.WriteAllText(Dir + "/xdg-open",
-                    "#!/bin/sh\nprintf '%s\\n' \"$1\" > \"" + Dir + "/url.tmp\" && mv \"" + Dir + "/url.tmp\" \"" + Dir + "/url.txt\"\n");
-                ProcessStartInfo Chmod = new ProcessStartInfo("chmod", "+x \"" + Dir + "/xdg-open\"");
-                Chmod.UseShellExecute = false;
-                Process.Start(Chmod).WaitForExit();
-                Environment.SetEnvironmentVariable("PATH", Dir + ":" + OldPath);
-            }
-
-            /// <summary>What Call opened; empty when it opened nothing within a second.</summary>
-            internal string Launched(Action Call)
-            {
-                string Log = Dir + "/url.txt";
-                File.Delete(Log);
-                List<string> Seen = Dialogs.Answer(Call);
-                Dialogs.PumpUntil(() => Seen.Count > 0 || File.Exists(Log), 1000);
-                return string.Join("\n", Seen) + (File.Exists(Log) ? File.ReadAllText(Log) : "");
-            }
-
-            public void Dispose()
-            {
-                Environment.SetEnvironmentVariable("PATH", OldPath);
-                Directory.Delete(Dir, true);
-            }
         }
 
         #endregion

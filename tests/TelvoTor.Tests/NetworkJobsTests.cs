@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Text;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -325,9 +322,7 @@ namespace TelvoTor.Tests
         /// </summary>
         sealed class NetworkServer : IDisposable
         {
-            readonly TcpListener Listener = new TcpListener(IPAddress.Loopback, 0);
-            readonly List<TcpClient> Clients = new List<TcpClient>();
-            readonly List<string> Received = new List<string>();
+            readonly LocalServer Server;
             readonly CFBEncrypt Cipher;
 
             /// <param name="UseCipher">The cipher of the message class that talks to it.</param>
@@ -340,32 +335,7 @@ namespace TelvoTor.Tests
                 for (int i = 0; i < NamesAndValues.Length; i += 2)
                     Reply.Append(NamesAndValues[i] + ": " + Cipher.EncryptString(NamesAndValues[i + 1]) + "\r\n");
                 Reply.Append("X-CysaNiaLast: Last\r\n\r\n");
-                byte[] Bytes = Encoding.ASCII.GetBytes(Reply.ToString());
-                Listener.Start();
-                Thread Accepting = new Thread(() =>
-                {
-                    try
-                    {
-                        for (;;)
-                        {
-                            TcpClient C = Listener.AcceptTcpClient();
-                            lock (Clients) Clients.Add(C);
-                            NetworkStream S = C.GetStream();
-                            StringBuilder Request = new StringBuilder();
-                            int B;
-                            while (!Request.ToString().EndsWith("\r\n\r\n") && (B = S.ReadByte()) >= 0)
-                                Request.Append((char)B);
-                            lock (Received) Received.Add(Request.ToString());
-                            S.Write(Bytes, 0, Bytes.Length);
-                        }
-                    }
-                    catch (Exception)
-                    {
-                        // Listener stopped.
-                    }
-                });
-                Accepting.IsBackground = true;
-                Accepting.Start();
+                Server = new LocalServer(0, LocalServer.ReadHeaders, R => Reply.ToString());
             }
 
             /// <summary>The worker info a message starter fills in, with this server's port.</summary>
@@ -373,7 +343,7 @@ namespace TelvoTor.Tests
             {
                 return new RNWorkerInfo
                 {
-                    ServerIP = "127.0.0.1", ServerPort = ((IPEndPoint)Listener.LocalEndpoint).Port,
+                    ServerIP = "127.0.0.1", ServerPort = Server.Port,
                     StationName = "Test Station", Password = Key20, MachineName = "Test Machine",
                     VersionNumber = 520, CysaNia1 = Data
                 };
@@ -381,7 +351,7 @@ namespace TelvoTor.Tests
 
             internal List<string> Requests
             {
-                get { lock (Received) return Received.ToList(); }
+                get { return Server.Requests; }
             }
 
             internal string Decrypt(string Value)
@@ -391,8 +361,7 @@ namespace TelvoTor.Tests
 
             public void Dispose()
             {
-                Listener.Stop();
-                lock (Clients) Clients.ForEach(c => c.Close());
+                Server.Dispose();
             }
         }
 

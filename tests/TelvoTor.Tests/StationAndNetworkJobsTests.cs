@@ -4,10 +4,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Text;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -173,7 +170,7 @@ namespace TelvoTor.Tests
         {
             // The program's own setting (on in every test) sends it to 127.0.0.1, port 2014.
             using (TestProgram P = new TestProgram())
-            using (LocalServer Server = new LocalServer("127.0.0.1", 2014, ReadHeaders, Refusal, false))
+            using (LocalServer Server = new LocalServer(2014, LocalServer.ReadHeaders, R => Refusal))
             {
                 // The one-time "no Internet" notice counts as shown, so the adapters of the machine don't matter.
                 Priv.Set(P.Form, "NetConnectionForRegistationShown", true);
@@ -213,16 +210,16 @@ namespace TelvoTor.Tests
         {
             string Body = "Primary Server: 127.0.0.1\r\n";
             using (TestProgram P = new TestProgram())
-            using (LocalServer Proxy = new LocalServer("127.0.0.1", 0, ReadHeaders, HttpReply(Body), true))
-            using (ProxyScope Scope = new ProxyScope(Proxy.Port))
+            using (FakeWeb Web = new FakeWeb())
             {
+                Web.Pages["/rnservers.txt"] = Body;
                 Dialogs.Answer(() =>
                 {
                     Priv.Click(P.Form, "IPCheckTimer_Tick");
                     Dialogs.PumpUntil(() => P.Props.GetServerIPOverride1() != "", 10000);
                 });
 
-                Assert.StartsWith("GET http://www.monitor-hub.example/rnservers.txt ", Proxy.Requests[0]);
+                Assert.Equal("GET http://www.monitor-hub.example/rnservers.txt", Web.Requests[0]);
                 Assert.Equal(Body, File.ReadAllText(TestProgram.DataDir + "ProgramDataOnly/RNServers.txt"));
                 Assert.Equal("127.0.0.1", P.Props.GetServerIPOverride1());
             }
@@ -234,9 +231,9 @@ namespace TelvoTor.Tests
         public void BadConnectionRotatesServerAndSnoozeSuppressesNotice()
         {
             using (TestProgram P = new TestProgram("ServerIPOverride1: 127.0.0.5"))
-            using (LocalServer Proxy = new LocalServer("127.0.0.1", 0, ReadHeaders, HttpReply("Primary Server: 127.0.0.5\r\n"), true))
-            using (ProxyScope Scope = new ProxyScope(Proxy.Port))
+            using (FakeWeb Web = new FakeWeb())
             {
+                Web.Pages["/rnservers.txt"] = "Primary Server: 127.0.0.5\r\n";
                 object First = Priv.Get(P.Form, "CurrentServerIPIndex");
 
                 Dialogs.Answer(() => P.Form.ShowBadConnectionScreen());
@@ -254,7 +251,7 @@ namespace TelvoTor.Tests
                 Assert.False(Notice.Visible);
                 // Let the server-list downloads the two calls started finish through the test's proxy.
                 BackgroundWorker Download = (BackgroundWorker)Priv.Get(Priv.Get(P.Form, "ServerIPForm"), "HttpBackgroundWorker");
-                Dialogs.Answer(() => Dialogs.PumpUntil(() => Proxy.Requests.Count >= 1 && !Download.IsBusy, 10000));
+                Dialogs.Answer(() => Dialogs.PumpUntil(() => Web.Requests.Count >= 1 && !Download.IsBusy, 10000));
             }
         }
 
@@ -267,7 +264,7 @@ namespace TelvoTor.Tests
             File.WriteAllText(Upload, "<html>station page</html>");
             try
             {
-                using (LocalServer Server = new LocalServer("127.0.0.1", 0, ReadWebFile, "X-CysaNiaStation: ok\r\nX-CysaNiaLast: Last\r\n", false))
+                using (LocalServer Server = new LocalServer(0, ReadWebFile, R => "X-CysaNiaStation: ok\r\nX-CysaNiaLast: Last\r\n"))
                 {
                     RNWorkerInfo Info = new RNWorkerInfo
                     {
@@ -308,7 +305,7 @@ namespace TelvoTor.Tests
             string Reply = "X-CysaNiaStation: " + Cipher.EncryptString("1;Plain text.") + "\r\n" +
                 "X-CysaNiaDescript1: " + Cipher.EncryptString(Other) + "\r\nX-CysaNiaLast: Last\r\n\r\n";
             using (TestProgram P = new TestProgram())
-            using (LocalServer Server = new LocalServer("127.0.0.1", 0, ReadHeaders, Reply, false))
+            using (LocalServer Server = new LocalServer(0, LocalServer.ReadHeaders, R => Reply))
             {
                 CysaNiaMessageForm Net = (CysaNiaMessageForm)Priv.Get(P.Form, "RNMessageForm");
                 BackgroundWorker Worker = (BackgroundWorker)Priv.Get(Net, "HttpDescriptBackgroundWorker");
@@ -342,25 +339,6 @@ namespace TelvoTor.Tests
             Assert.Equal(Interval, T.Interval);
         }
 
-        static string HttpReply(string Body)
-        {
-            return "HTTP/1.1 200 OK\r\nContent-Type: text/plain\r\nContent-Length: " + Encoding.ASCII.GetByteCount(Body) +
-                "\r\nConnection: close\r\n\r\n" + Body;
-        }
-
-        /// <summary>Reads header lines up to the blank line.</summary>
-        static string ReadHeaders(Stream S)
-        {
-            StringBuilder B = new StringBuilder();
-            while (!B.ToString().EndsWith("\r\n\r\n"))
-            {
-                int C = S.ReadByte();
-                if (C < 0) break;
-                B.Append((char)C);
-            }
-            return B.ToString();
-        }
-
         /// <summary>Reads a ":name;length@" header and then that many bytes.</summary>
         static string ReadWebFile(Stream S)
         {
@@ -377,91 +355,6 @@ namespace TelvoTor.Tests
             while (Got < Length && (N = S.Read(Buffer, Got, Length - Got)) > 0)
                 Got += N;
             return Header + " received " + Got;
-        }
-
-        /// <summary>
-        /// A TCP server on 127.0.0.1: for each connection it reads one request with Read, keeps it,
-        /// and writes Reply. The connection stays open until Dispose unless CloseAfterReply.
-        /// </summary>
-        sealed class LocalServer : IDisposable
-        {
-            readonly TcpListener Listener;
-            readonly List<TcpClient> Clients = new List<TcpClient>();
-            readonly List<string> Received = new List<string>();
-
-            internal LocalServer(string Address, int Port, Func<Stream, string> Read, string Reply, bool CloseAfterReply)
-            {
-                // A fixed port (the program's 2014) may still be held by another test run for a moment.
-                DateTime Until = DateTime.Now.AddSeconds(20);
-                for (;;)
-                {
-                    try
-                    {
-                        Listener = new TcpListener(IPAddress.Parse(Address), Port);
-                        Listener.Start();
-                        break;
-                    }
-                    catch (SocketException) when (DateTime.Now < Until)
-                    {
-                        Thread.Sleep(200);
-                    }
-                }
-                Thread Accepting = new Thread(() =>
-                {
-                    try
-                    {
-                        for (;;)
-                        {
-                            TcpClient C = Listener.AcceptTcpClient();
-                            lock (Clients) Clients.Add(C);
-                            NetworkStream S = C.GetStream();
-                            string Request = Read(S);
-                            lock (Received) Received.Add(Request);
-                            byte[] Bytes = Encoding.ASCII.GetBytes(Reply);
-                            S.Write(Bytes, 0, Bytes.Length);
-                            if (CloseAfterReply) C.Close();
-                        }
-                    }
-                    catch (Exception)
-                    {
-                        // Listener stopped.
-                    }
-                });
-                Accepting.IsBackground = true;
-                Accepting.Start();
-            }
-
-            internal int Port
-            {
-                get { return ((IPEndPoint)Listener.LocalEndpoint).Port; }
-            }
-
-            internal List<string> Requests
-            {
-                get { lock (Received) return Received.ToList(); }
-            }
-
-            public void Dispose()
-            {
-                Listener.Stop();
-                lock (Clients) Clients.ForEach(c => c.Close());
-            }
-        }
-
-        /// <summary>Sends web requests through the test's HTTP listener, as the program's proxy.</summary>
-        sealed class ProxyScope : IDisposable
-        {
-            readonly IWebProxy Old = WebRequest.DefaultWebProxy;
-
-            internal ProxyScope(int Port)
-            {
-                WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + Port);
-            }
-
-            public void Dispose()
-            {
-                WebRequest.DefaultWebProxy = Old;
-            }
         }
 
         #endregion
