@@ -60,14 +60,11 @@ namespace TelvoTor
         private SolidBrush YellowBrush;
         private SolidBrush WhiteBrush;
         private SolidBrush RedBrush;
-        private SolidBrush GreenBrush;
-        private SolidBrush BlueBrush;
         private Font TitleFont;
         private Font MainTextFont;
         private Font AxisTextFont;
         private Pen LinePen;
         private Pen DashPen;
-        private Pen WhitePen;
 
         private CysaNiaGraph()
         {
@@ -100,8 +97,6 @@ namespace TelvoTor
             YellowBrush = new SolidBrush(Color.Yellow);
             WhiteBrush = new SolidBrush(Color.White);
             RedBrush = new SolidBrush(Color.Red);
-            GreenBrush = new SolidBrush(Color.Green);
-            BlueBrush = new SolidBrush(Color.Blue);
             TitleFont = new Font("Times New Roman", 20, FontStyle.Bold, GraphicsUnit.Pixel);
             MainTextFont = new Font(FontFamily.GenericSansSerif, 12, FontStyle.Regular, GraphicsUnit.Pixel);
             AxisTextFont = new Font(FontFamily.GenericSansSerif, 12, FontStyle.Bold, GraphicsUnit.Pixel);
@@ -109,8 +104,6 @@ namespace TelvoTor
             LinePen.DashStyle = DashStyle.Solid;
             DashPen = new Pen(BlackBrush, 1);
             DashPen.DashStyle = DashStyle.Dash;
-            WhitePen = new Pen(WhiteBrush, 1);
-            WhitePen.DashStyle = DashStyle.Solid;
 
             // The legend shows these titles, and the colours fill its swatches.
             StartupSeries = new GraphSeries(MForm, "Start", Color.Red);
@@ -143,14 +136,11 @@ namespace TelvoTor
             if (YellowBrush != null) { YellowBrush.Dispose(); YellowBrush = null; }
             if (WhiteBrush != null) { WhiteBrush.Dispose(); WhiteBrush = null; }
             if (RedBrush != null) { RedBrush.Dispose(); RedBrush = null; }
-            if (GreenBrush != null) { GreenBrush.Dispose(); GreenBrush = null; }
-            if (BlueBrush != null) { BlueBrush.Dispose(); BlueBrush = null; }
             if (TitleFont != null) { TitleFont.Dispose(); TitleFont = null; }
             if (MainTextFont != null) { MainTextFont.Dispose(); MainTextFont = null; }
             if (AxisTextFont != null) { AxisTextFont.Dispose(); AxisTextFont = null; }
             if (LinePen != null) { LinePen.Dispose(); LinePen = null; }
             if (DashPen != null) { DashPen.Dispose(); DashPen = null; }
-            if (WhitePen != null) { WhitePen.Dispose(); WhitePen = null; }
 
             StartupSeries.FreeGraphDataArray();
             CPMSeries.FreeGraphDataArray();
