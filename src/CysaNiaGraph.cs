@@ -114,11 +114,7 @@ namespace TelvoTor
             AlertLineSeries = new GraphSeries(MForm, "Alert", Color.Orange);
 
             // Startup state; MainForm.SetupGraph sets the same flags again.
-            StartupSeries.SetEnabled(true);
-            CPMSeries.SetEnabled(false);
-            Avg10Series.SetEnabled(false);
-            Avg1HrSeries.SetEnabled(false);
-            AlertLevelSeries.SetEnabled(false);
+            ResetToStartup();
 
             IsEnabled = true;
         }
