@@ -668,23 +668,21 @@ namespace TelvoTor
 
         //--------------------------------------------------------
         /// <summary>
-        /// Local time of a time index with AM/PM shortened to one letter, so labels stay narrow.
+        /// Local time, with AM/PM shortened to one letter so labels stay narrow, on LineY1 and the
+        /// short local date on LineY2, both centred on XCentre.
         /// </summary>
-        private string GetShortTimeText(ECTime UseTime)
+        private void DrawTimeLabels(ECTime UseTime, double XCentre, float LineY1, float LineY2,
+            Graphics UseGraphics, SolidBrush BlackBrush, Font MainTextFont)
         {
-            string OutS = UseTime.ToLocalTimeString();
-            if (OutS == null) return "";
-            OutS = OutS.Replace(" PM", "P");
-            OutS = OutS.Replace(" AM", "A");
-            return OutS;
-        }
+            string OutS = UseTime.ToLocalTimeString().Replace(" PM", "P").Replace(" AM", "A");
+            SizeF TextSize = UseGraphics.MeasureString(OutS, MainTextFont);
+            UseGraphics.DrawString(OutS, MainTextFont, BlackBrush,
+                (float)(XCentre - (TextSize.Width / 2)), LineY1);
 
-        //--------------------------------------------------------
-        private string GetShortDateText(ECTime UseTime)
-        {
-            string OutS = UseTime.ToLocalDateStringShort();
-            if (OutS == null) return "";
-            return OutS;
+            OutS = UseTime.ToLocalDateStringShort();
+            TextSize = UseGraphics.MeasureString(OutS, MainTextFont);
+            UseGraphics.DrawString(OutS, MainTextFont, BlackBrush,
+                (float)(XCentre - (TextSize.Width / 2)), LineY2);
         }
 
         //---------------------------------------------------------
@@ -759,32 +757,12 @@ namespace TelvoTor
             if (NumPoints == 0) return;
 
             ECTime UseTime = new ECTime(TimeSeries.GetFirstTimeIndex());
-            double XPosit = FrontBottomLeft2D.X;
-
-            OutS = GetShortTimeText(UseTime);
-            TextSize = UseGraphics.MeasureString(OutS, MainTextFont);
-            UseGraphics.DrawString(OutS, MainTextFont, BlackBrush,
-                (float)(XPosit - (TextSize.Width / 2)), LineY1);
-
-            OutS = GetShortDateText(UseTime);
-            TextSize = UseGraphics.MeasureString(OutS, MainTextFont);
-            UseGraphics.DrawString(OutS, MainTextFont, BlackBrush,
-                (float)(XPosit - (TextSize.Width / 2)), LineY2);
+            DrawTimeLabels(UseTime, FrontBottomLeft2D.X, LineY1, LineY2, UseGraphics, BlackBrush, MainTextFont);
 
             if (NumPoints < 2) return;
 
-            XPosit = FrontBottomRight2D.X;
             UseTime = new ECTime(TimeSeries.GetLastTimeIndex());
-
-            OutS = GetShortTimeText(UseTime);
-            TextSize = UseGraphics.MeasureString(OutS, MainTextFont);
-            UseGraphics.DrawString(OutS, MainTextFont, BlackBrush,
-                (float)(XPosit - (TextSize.Width / 2)), LineY1);
-
-            OutS = GetShortDateText(UseTime);
-            TextSize = UseGraphics.MeasureString(OutS, MainTextFont);
-            UseGraphics.DrawString(OutS, MainTextFont, BlackBrush,
-                (float)(XPosit - (TextSize.Width / 2)), LineY2);
+            DrawTimeLabels(UseTime, FrontBottomRight2D.X, LineY1, LineY2, UseGraphics, BlackBrush, MainTextFont);
 
             // Two inner labels with vertical grid lines, at the points one third and two thirds
             // along the series, placed by their own times. The startup series is too short-lived
@@ -812,16 +790,7 @@ namespace TelvoTor
 
                 // The label sits under the front edge, which is shifted by the projection.
                 double XLabel = XLine + (FrontBottomLeft2D.X - BottomLeft2D.X);
-
-                OutS = GetShortTimeText(UseTime);
-                TextSize = UseGraphics.MeasureString(OutS, MainTextFont);
-                UseGraphics.DrawString(OutS, MainTextFont, BlackBrush,
-                    (float)(XLabel - (TextSize.Width / 2)), LineY1);
-
-                OutS = GetShortDateText(UseTime);
-                TextSize = UseGraphics.MeasureString(OutS, MainTextFont);
-                UseGraphics.DrawString(OutS, MainTextFont, BlackBrush,
-                    (float)(XLabel - (TextSize.Width / 2)), LineY2);
+                DrawTimeLabels(UseTime, XLabel, LineY1, LineY2, UseGraphics, BlackBrush, MainTextFont);
             }
         }
 
