@@ -13,7 +13,10 @@ namespace TelvoTor
     /// </summary>
     public partial class CountySearchForm : Form
     {
-        private static readonly string[] StateAbbreviations = new string[]
+        /// <summary>
+        /// The States listed for picking, in list order; DownloadStreetsForm lists them too.
+        /// </summary>
+        internal static readonly string[] StateAbbreviations = new string[]
         {
             "AL", "AK", "AZ", "AR", "CA", "CO", "CT", "DE", "DC", "FL", "GA", "HI", "ID", "IL",
             "IN", "IA", "KS", "KY", "LA", "ME", "MD", "MA", "MI", "MN", "MS", "MO", "MT", "NE",

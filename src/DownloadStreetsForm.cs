@@ -17,14 +17,6 @@ namespace TelvoTor
     /// </summary>
     public partial class DownloadStreetsForm : Form
     {
-        private static readonly string[] StateAbbreviations = new string[]
-        {
-            "AL", "AK", "AZ", "AR", "CA", "CO", "CT", "DE", "DC", "FL", "GA", "HI", "ID", "IL",
-            "IN", "IA", "KS", "KY", "LA", "ME", "MD", "MA", "MI", "MN", "MS", "MO", "MT", "NE",
-            "NV", "NH", "NJ", "NM", "NY", "NC", "ND", "OH", "OK", "OR", "PA", "PR", "RI", "SC",
-            "SD", "TN", "TX", "UT", "VA", "VI", "VT", "WA", "WI", "WV", "WY"
-        };
-
         private MainForm MForm;
         private StreetsIndex StreetsIdx;
         /// <summary>
@@ -126,7 +118,7 @@ namespace TelvoTor
         {
             StateComboBox.Items.Clear();
             StateComboBox.BeginUpdate();
-            foreach (string Abbrev in StateAbbreviations)
+            foreach (string Abbrev in CountySearchForm.StateAbbreviations)
                 StateComboBox.Items.Add(Abbrev);
             StateComboBox.EndUpdate();
         }
