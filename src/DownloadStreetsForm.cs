@@ -256,7 +256,7 @@ namespace TelvoTor
                 return;
             }
 
-            HttpWorkerInfo WorkInfo = new HttpWorkerInfo();
+            GetHttpForm.HttpWorkerInfo WorkInfo = new GetHttpForm.HttpWorkerInfo();
             WorkInfo.URLToGet = URL;
             WorkInfo.FileName = DownloadFileName;
 
@@ -299,7 +299,7 @@ namespace TelvoTor
         private void HttpBackgroundWorker_DoWork(object sender, DoWorkEventArgs e)
         {
             BackgroundWorker Worker = (BackgroundWorker)sender;
-            HttpWorkerInfo WorkInfo = (HttpWorkerInfo)e.Argument;
+            GetHttpForm.HttpWorkerInfo WorkInfo = (GetHttpForm.HttpWorkerInfo)e.Argument;
             e.Result = false;
 
             if (Worker.CancellationPending)
@@ -459,15 +459,6 @@ namespace TelvoTor
         private void CloseButton_Click(object sender, EventArgs e)
         {
             Close();
-        }
-        ///===============================================================
-        /// <summary>
-        /// Passed boxed through e.Argument and unboxed on the worker thread.
-        /// </summary>
-        public struct HttpWorkerInfo
-        {
-            public string URLToGet;
-            public string FileName;        // Output file name to store downloaded file from URLToGet
         }
     }
 }
