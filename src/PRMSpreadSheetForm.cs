@@ -92,71 +92,25 @@ namespace TelvoTor
 
         // ------------------------------------------------------------
         /// <summary>
-        /// Writes the details, a header line and one tab-separated line per grid row (each
-        /// ending with a tab), replacing the file. ShowError shows a message when writing fails.
+        /// Writes the details and the grid rows through SpreadsheetForm.SaveGridToFile, replacing
+        /// the file. ShowError shows a message when writing fails.
         /// </summary>
         internal bool SaveToFile(string FileName, bool ShowError)
         {
-            try
+            return SpreadsheetForm.SaveGridToFile(FileName, ShowError, new string[]
             {
-                using (System.IO.StreamWriter sw = new System.IO.StreamWriter(FileName))
-                {
-                    sw.WriteLine("Person Logging: " + PersonLoggingTextBox.Text);
-                    sw.WriteLine("Location: " + LocationTextBox.Text);
-                    sw.WriteLine("Altitude: " + AltitudeTextBox.Text);
-                    sw.WriteLine("Other Criteria: " + OtherCriteriaTextBox.Text);
-                    sw.WriteLine(" ");
-
-                    sw.WriteLine("Date\tTime\tCPM\tAvg 10 Min\tAvg 1 Hr");
-                    for (int y = 0; y < MainDataGridView.RowCount; y++)
-                    {
-                        string Line = "";
-                        for (int x = 0; x < MainDataGridView.ColumnCount; x++)
-                        {
-                            Line += SpreadsheetForm.NotNull((string)MainDataGridView.Rows[y].Cells[x].Value) + "\t";
-                        }
-                        sw.WriteLine(Line);
-                    }
-                }
-
-                return true;
-            }
-            catch (Exception ex)
-            {
-                if (ShowError)
-                {
-                    MessageBox.Show("Error: Could not write the data to the file.\r\n" + ex.Message,
-                        MainForm.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Stop);
-                }
-                return false;
-            }
+                "Person Logging: " + PersonLoggingTextBox.Text,
+                "Location: " + LocationTextBox.Text,
+                "Altitude: " + AltitudeTextBox.Text,
+                "Other Criteria: " + OtherCriteriaTextBox.Text
+            }, "Date\tTime\tCPM\tAvg 10 Min\tAvg 1 Hr", MainDataGridView);
         }
 
         // ------------------------------------------------------------
         private void SaveToFileButton_Click(object sender, EventArgs e)
         {
-            SaveFileDialog1.Filter = "Text Files (*.txt)|*.txt";
-            SaveFileDialog1.RestoreDirectory = false;
-            SaveFileDialog1.InitialDirectory = MForm.GetMainDataDirectoryFixed() + "MyData\\" + SaveFolder + "\\SpreadSheetData";
-            SaveFileDialog1.AddExtension = true;
-            SaveFileDialog1.Title = MainForm.MessageBoxTitle;
-            ECTime ecTime = new ECTime();
-            ecTime.SetToNow();
-            SaveFileDialog1.FileName = SaveFilePrefix +
-                ecTime.GetLocalYear().ToString() + "_" +
-                ecTime.GetLocalMonth().ToString() + "_" +
-                ecTime.GetLocalDay().ToString() + ".txt";
-            if (DialogResult.OK != SaveFileDialog1.ShowDialog())
-            {
-                return;
-            }
-
-            string FileName = SaveFileDialog1.FileName;
-            if (SaveToFile(FileName, true))
-            {
-                MessageBox.Show("The file has been saved to:\r\n" + FileName,
-                    MainForm.MessageBoxTitle, MessageBoxButtons.OK);
-            }
+            SpreadsheetForm.SaveWithDialog(SaveFileDialog1,
+                MForm.GetMainDataDirectoryFixed() + "MyData\\" + SaveFolder + "\\SpreadSheetData", SaveFilePrefix, SaveToFile);
         }
 
         // ------------------------------------------------------------

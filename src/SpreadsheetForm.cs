@@ -306,34 +306,51 @@ namespace TelvoTor
 
         // ------------------------------------------------------------
         /// <summary>
-        /// Writes the details, a header line and one tab-separated line per grid row (each
-        /// ending with a tab), replacing the file. ShowError shows a message when writing fails.
+        /// Writes the details and the grid rows through SaveGridToFile, replacing
+        /// the file. ShowError shows a message when writing fails.
         /// </summary>
         internal bool SaveToFile(string FileName, bool ShowError)
+        {
+            return SaveGridToFile(FileName, ShowError, new string[]
+            {
+                "Person Monitoring: " + PersonMonitoringTextBox.Text,
+                "Altitude: " + AltitudeTextBox.Text,
+                "Location: " + LocationTextBox.Text,
+                "Geiger Model: " + GeigerModelTextBox.Text,
+                "Environment: " + EnvironmentTextBox.Text,
+                "Other Criteria: " + OtherCriteriaTextBox.Text,
+                "Average Since Start: " + AverageTextBox.Text,
+                "Minimum CPM: " + MinCPMTextBox.Text,
+                "Maximum CPM: " + MaxCPMTextBox.Text
+            }, "Date\tTime\tCPM\tAvg 10 Min\tAvg 1 Hr\tLatitude\tLongitude\tAltitude", MainDataGridView);
+        }
+
+        // ------------------------------------------------------------
+        /// <summary>
+        /// Writes the TopLines, a line holding one space, the Header and one tab-separated line
+        /// per row of Grid (each ending with a tab), replacing the file. ShowError shows a message
+        /// when writing fails. The PRM and Wi-Gi sheets save through it too.
+        /// </summary>
+        internal static bool SaveGridToFile(string FileName, bool ShowError, string[] TopLines, string Header,
+            DataGridView Grid)
         {
             try
             {
                 using (System.IO.StreamWriter sw = new System.IO.StreamWriter(FileName))
                 {
-                    // Write out the Top Info:
-                    sw.WriteLine("Person Monitoring: " + PersonMonitoringTextBox.Text);
-                    sw.WriteLine("Altitude: " + AltitudeTextBox.Text);
-                    sw.WriteLine("Location: " + LocationTextBox.Text);
-                    sw.WriteLine("Geiger Model: " + GeigerModelTextBox.Text);
-                    sw.WriteLine("Environment: " + EnvironmentTextBox.Text);
-                    sw.WriteLine("Other Criteria: " + OtherCriteriaTextBox.Text);
-                    sw.WriteLine("Average Since Start: " + AverageTextBox.Text);
-                    sw.WriteLine("Minimum CPM: " + MinCPMTextBox.Text);
-                    sw.WriteLine("Maximum CPM: " + MaxCPMTextBox.Text);
+                    foreach (string TopLine in TopLines)
+                    {
+                        sw.WriteLine(TopLine);
+                    }
                     sw.WriteLine(" ");
 
-                    sw.WriteLine("Date\tTime\tCPM\tAvg 10 Min\tAvg 1 Hr\tLatitude\tLongitude\tAltitude");
-                    for (int y = 0; y < MainDataGridView.RowCount; y++)
+                    sw.WriteLine(Header);
+                    for (int y = 0; y < Grid.RowCount; y++)
                     {
                         string Line = "";
-                        for (int x = 0; x < MainDataGridView.ColumnCount; x++)
+                        for (int x = 0; x < Grid.ColumnCount; x++)
                         {
-                            Line += NotNull((string)MainDataGridView.Rows[y].Cells[x].Value) + "\t";
+                            Line += NotNull((string)Grid.Rows[y].Cells[x].Value) + "\t";
                         }
                         sw.WriteLine(Line);
                     }
@@ -353,33 +370,46 @@ namespace TelvoTor
         }
 
         // ------------------------------------------------------------
+        /// <summary>
+        /// Offers FilePrefix followed by today's Y_M_D.txt in Folder with the save dialog, saves
+        /// the file chosen through Save and tells where it went. The PRM and Wi-Gi sheets' Save to
+        /// File buttons use it too.
+        /// </summary>
+        internal static void SaveWithDialog(SaveFileDialog Dialog, string Folder, string FilePrefix,
+            Func<string, bool, bool> Save)
+        {
+            Dialog.Filter = "Text Files (*.txt)|*.txt";
+            Dialog.RestoreDirectory = false;
+            Dialog.InitialDirectory = Folder;
+            Dialog.AddExtension = true;
+            Dialog.Title = MainForm.MessageBoxTitle;
+            ECTime ecTime = new ECTime();
+            ecTime.SetToNow();
+            Dialog.FileName = FilePrefix +
+                ecTime.GetLocalYear().ToString() + "_" +
+                ecTime.GetLocalMonth().ToString() + "_" +
+                ecTime.GetLocalDay().ToString() + ".txt";
+            if (DialogResult.OK != Dialog.ShowDialog())
+            {
+                return;
+            }
+
+            string FileName = Dialog.FileName;
+            if (Save(FileName, true))
+            {
+                MessageBox.Show("The file has been saved to:\r\n" + FileName,
+                    MainForm.MessageBoxTitle, MessageBoxButtons.OK);
+            }
+        }
+
+        // ------------------------------------------------------------
         private void SaveToFileButton_Click(object sender, EventArgs e)
         {
             FillRows();
             UpdateTopLabels();
 
-            SaveFileDialog1.Filter = "Text Files (*.txt)|*.txt";
-            SaveFileDialog1.RestoreDirectory = false;
-            SaveFileDialog1.InitialDirectory = MForm.GetMainDataDirectoryFixed() + "MyData\\SpreadSheets";
-            SaveFileDialog1.AddExtension = true;
-            SaveFileDialog1.Title = MainForm.MessageBoxTitle;
-            ECTime ecTime = new ECTime();
-            ecTime.SetToNow();
-            SaveFileDialog1.FileName = "SpreadSheet_" +
-                ecTime.GetLocalYear().ToString() + "_" +
-                ecTime.GetLocalMonth().ToString() + "_" +
-                ecTime.GetLocalDay().ToString() + ".txt";
-            if (DialogResult.OK != SaveFileDialog1.ShowDialog())
-            {
-                return;
-            }
-
-            string FileName = SaveFileDialog1.FileName;
-            if (SaveToFile(FileName, true))
-            {
-                MessageBox.Show("The file has been saved to:\r\n" + FileName,
-                    MainForm.MessageBoxTitle, MessageBoxButtons.OK);
-            }
+            SaveWithDialog(SaveFileDialog1, MForm.GetMainDataDirectoryFixed() + "MyData\\SpreadSheets", "SpreadSheet_",
+                SaveToFile);
         }
 
         // ------------------------------------------------------------
