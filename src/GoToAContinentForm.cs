@@ -34,8 +34,8 @@ namespace TelvoTor
         }
         ///===============================================================
         /// <summary>
-        /// Place is what is picked ("State"), for the title and the label; Names are listed in
-        /// the order given.
+        /// Place is what is picked ("State"), for the title and the label; every non-empty name
+        /// of Names is listed once, in alphabetical order.
         /// </summary>
         protected GoToAContinentForm(string Place, IEnumerable<string> Names)
         {
@@ -44,8 +44,23 @@ namespace TelvoTor
             Text = "Go to a " + Place;
             PickLabel.Text = "Pick a " + Place + ", then choose OK:";
 
-            NamesListBox.BeginUpdate();
+            List<string> Listed = new List<string>();
             foreach (string Name in Names)
+            {
+                if (Name == null)
+                    continue;
+
+                if (Name.Trim().Length == 0)
+                    continue;
+
+                if (!Listed.Contains(Name))
+                    Listed.Add(Name);
+            }
+
+            Listed.Sort(StringComparer.CurrentCultureIgnoreCase);
+
+            NamesListBox.BeginUpdate();
+            foreach (string Name in Listed)
                 NamesListBox.Items.Add(Name);
             NamesListBox.EndUpdate();
         }

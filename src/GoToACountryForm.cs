@@ -21,8 +21,8 @@ namespace TelvoTor
         }
         ///===============================================================
         /// <summary>
-        /// Every country name once, in alphabetical order, leaving out empty names and the
-        /// placeholder record.
+        /// The country names in table order, leaving out the placeholder record; the picker lists
+        /// each non-empty one once, sorted.
         /// </summary>
         private static List<string> GetNames(MainForm UseForm)
         {
@@ -39,20 +39,12 @@ namespace TelvoTor
             {
                 CountryNameRec Rec = CNames.NamesArray[i];
 
-                if (Rec.Name == null)
-                    continue;
-
-                if (Rec.Name.Trim().Length == 0)
-                    continue;
-
                 if (Rec.ISOCode2 == PlaceholderISOCode2)
                     continue;
 
-                if (!Names.Contains(Rec.Name))
-                    Names.Add(Rec.Name);
+                Names.Add(Rec.Name);
             }
 
-            Names.Sort(StringComparer.CurrentCultureIgnoreCase);
             return Names;
         }
     }

@@ -15,29 +15,14 @@ namespace TelvoTor
         }
         ///===============================================================
         /// <summary>
-        /// Every non-empty state name once, in alphabetical order.
+        /// The state names in table order; the picker lists each non-empty one once, sorted.
         /// </summary>
         private static List<string> GetNames(MainForm UseForm)
         {
-            List<string> Names = new List<string>();
-
             if (UseForm.MapData == null || UseForm.MapData.SNames == null)
-                return Names;
+                return new List<string>();
 
-            foreach (string Name in UseForm.MapData.SNames.GetNamesList())
-            {
-                if (Name == null)
-                    continue;
-
-                if (Name.Trim().Length == 0)
-                    continue;
-
-                if (!Names.Contains(Name))
-                    Names.Add(Name);
-            }
-
-            Names.Sort(StringComparer.CurrentCultureIgnoreCase);
-            return Names;
+            return UseForm.MapData.SNames.GetNamesList();
         }
     }
 }
