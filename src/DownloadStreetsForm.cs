@@ -17,14 +17,6 @@ namespace TelvoTor
     /// </summary>
     public partial class DownloadStreetsForm : Form
     {
-        private static readonly string[] StateAbbreviations = new string[]
-        {
-            "AL", "AK", "AZ", "AR", "CA", "CO", "CT", "DE", "DC", "FL", "GA", "HI", "ID", "IL",
-            "IN", "IA", "KS", "KY", "LA", "ME", "MD", "MA", "MI", "MN", "MS", "MO", "MT", "NE",
-            "NV", "NH", "NJ", "NM", "NY", "NC", "ND", "OH", "OK", "OR", "PA", "PR", "RI", "SC",
-            "SD", "TN", "TX", "UT", "VA", "VI", "VT", "WA", "WI", "WV", "WY"
-        };
-
         private MainForm MForm;
         private StreetsIndex StreetsIdx;
         /// <summary>
@@ -126,7 +118,7 @@ namespace TelvoTor
         {
             StateComboBox.Items.Clear();
             StateComboBox.BeginUpdate();
-            foreach (string Abbrev in StateAbbreviations)
+            foreach (string Abbrev in CountySearchForm.StateAbbreviations)
                 StateComboBox.Items.Add(Abbrev);
             StateComboBox.EndUpdate();
         }
@@ -264,7 +256,7 @@ namespace TelvoTor
                 return;
             }
 
-            HttpWorkerInfo WorkInfo = new HttpWorkerInfo();
+            GetHttpForm.HttpWorkerInfo WorkInfo = new GetHttpForm.HttpWorkerInfo();
             WorkInfo.URLToGet = URL;
             WorkInfo.FileName = DownloadFileName;
 
@@ -307,7 +299,7 @@ namespace TelvoTor
         private void HttpBackgroundWorker_DoWork(object sender, DoWorkEventArgs e)
         {
             BackgroundWorker Worker = (BackgroundWorker)sender;
-            HttpWorkerInfo WorkInfo = (HttpWorkerInfo)e.Argument;
+            GetHttpForm.HttpWorkerInfo WorkInfo = (GetHttpForm.HttpWorkerInfo)e.Argument;
             e.Result = false;
 
             if (Worker.CancellationPending)
@@ -467,15 +459,6 @@ namespace TelvoTor
         private void CloseButton_Click(object sender, EventArgs e)
         {
             Close();
-        }
-        ///===============================================================
-        /// <summary>
-        /// Passed boxed through e.Argument and unboxed on the worker thread.
-        /// </summary>
-        public struct HttpWorkerInfo
-        {
-            public string URLToGet;
-            public string FileName;        // Output file name to store downloaded file from URLToGet
         }
     }
 }
