@@ -51,14 +51,14 @@ namespace TelvoTor
 
             sb.Append("Radiation Network Options\r\n");
             sb.Append("------------------------------------------\r\n");
-            AddLine(sb, "Show Station Names", YesNo(GP.GetShowStationNames()));
-            AddLine(sb, "Show Simulated Stations", YesNo(GP.GetShowSimulatedStations()));
+            AddLine(sb, "Show Station Names", Utility.BooleToString(GP.GetShowStationNames()));
+            AddLine(sb, "Show Simulated Stations", Utility.BooleToString(GP.GetShowSimulatedStations()));
             AddLine(sb, "Show Max Hours on Graph", GP.GetMaxHoursOnGraph().ToString());
             AddLine(sb, "Number of Trending Graphs Shown", GP.GetTrendingGraphsShown().ToString());
             AddLine(sb, "CPM Averaging Period for Map", GP.GetCPMAveragePeriod().ToString());
-            AddLine(sb, "Show Main Map Automatically", YesNo(GP.GetShowMainMapAutomatically()));
-            AddLine(sb, "Check for new Messages on RN", YesNo(GP.GetCheckMessagesPage()));
-            AddLine(sb, "Show Bad Network Connections Warning", YesNo(GP.GetShowBadServerConnection()));
+            AddLine(sb, "Show Main Map Automatically", Utility.BooleToString(GP.GetShowMainMapAutomatically()));
+            AddLine(sb, "Check for new Messages on RN", Utility.BooleToString(GP.GetCheckMessagesPage()));
+            AddLine(sb, "Show Bad Network Connections Warning", Utility.BooleToString(GP.GetShowBadServerConnection()));
             sb.Append("\r\n");
 
             sb.Append("Alert Level (for Remote Stations)\r\n");
@@ -66,15 +66,15 @@ namespace TelvoTor
             AddLine(sb, "Set CPM Level", GP.GetRemoteAlertLevel().ToString());
             AddLine(sb, "Multiple of Base", GP.GetRemoteAlertMultLevel().ToString("N2"));
             AddLine(sb, "Consecutive Minutes to Alert", GP.GetRemoteConsecutiveAlertHowMany().ToString());
-            AddLine(sb, "Play Alert Sound", YesNo(GP.GetPlayRemoteAlertSound()));
-            AddLine(sb, "Enable Alert Pop Up", YesNo(GP.GetEnableRemoteAlertPopup()));
+            AddLine(sb, "Play Alert Sound", Utility.BooleToString(GP.GetPlayRemoteAlertSound()));
+            AddLine(sb, "Enable Alert Pop Up", Utility.BooleToString(GP.GetEnableRemoteAlertPopup()));
             sb.Append("\r\n");
 
             sb.Append("Chat\r\n");
             sb.Append("------------------------------------------\r\n");
-            AddLine(sb, "Enable All Chat", YesNo(GP.GetEnableAllChat()));
-            AddLine(sb, "Show Chat Popup", YesNo(GP.GetChatPopupIsEnabled()));
-            AddLine(sb, "Play Chat Sounds", YesNo(GP.GetChatSoundIsEnabled()));
+            AddLine(sb, "Enable All Chat", Utility.BooleToString(GP.GetEnableAllChat()));
+            AddLine(sb, "Show Chat Popup", Utility.BooleToString(GP.GetChatPopupIsEnabled()));
+            AddLine(sb, "Play Chat Sounds", Utility.BooleToString(GP.GetChatSoundIsEnabled()));
             sb.Append("\r\n");
 
             sb.Append("Map Display\r\n");
@@ -94,16 +94,16 @@ namespace TelvoTor
                 MapRecords MR = MForm.MapRecs;
                 sb.Append("Map Layers shown on any Map\r\n");
                 sb.Append("------------------------------------------\r\n");
-                AddLine(sb, "City Streets", YesNo(MR.IsStreetsDataNeeded()));
-                AddLine(sb, "US Counties", YesNo(MR.IsCountiesDataNeeded()));
-                AddLine(sb, "Interstates", YesNo(MR.IsInterstateDataNeeded()));
-                AddLine(sb, "Secondary Roads", YesNo(MR.IsSecondaryRoadsDataNeeded()));
-                AddLine(sb, "Railroads", YesNo(MR.IsRailroadsDataNeeded()));
-                AddLine(sb, "Airports", YesNo(MR.IsAirportsDataNeeded()));
-                AddLine(sb, "Nuclear Sites", YesNo(MR.IsNuclearDataNeeded()));
-                AddLine(sb, "Lakes", YesNo(MR.IsLakesDataNeeded()));
-                AddLine(sb, "Rivers", YesNo(MR.IsRiversDataNeeded()));
-                AddLine(sb, "Secondary Rivers", YesNo(MR.IsRivers2DataNeeded()));
+                AddLine(sb, "City Streets", Utility.BooleToString(MR.IsStreetsDataNeeded()));
+                AddLine(sb, "US Counties", Utility.BooleToString(MR.IsCountiesDataNeeded()));
+                AddLine(sb, "Interstates", Utility.BooleToString(MR.IsInterstateDataNeeded()));
+                AddLine(sb, "Secondary Roads", Utility.BooleToString(MR.IsSecondaryRoadsDataNeeded()));
+                AddLine(sb, "Railroads", Utility.BooleToString(MR.IsRailroadsDataNeeded()));
+                AddLine(sb, "Airports", Utility.BooleToString(MR.IsAirportsDataNeeded()));
+                AddLine(sb, "Nuclear Sites", Utility.BooleToString(MR.IsNuclearDataNeeded()));
+                AddLine(sb, "Lakes", Utility.BooleToString(MR.IsLakesDataNeeded()));
+                AddLine(sb, "Rivers", Utility.BooleToString(MR.IsRiversDataNeeded()));
+                AddLine(sb, "Secondary Rivers", Utility.BooleToString(MR.IsRivers2DataNeeded()));
             }
 
             return sb.ToString();
@@ -112,14 +112,6 @@ namespace TelvoTor
         private static void AddLine(StringBuilder sb, string Label, string Value)
         {
             sb.Append(Label + ": " + Value + "\r\n");
-        }
-        ///===============================================================
-        private static string YesNo(bool Value)
-        {
-            if (Value)
-                return "Yes";
-
-            return "No";
         }
         ///===============================================================
         private void CloseButton_Click(object sender, EventArgs e)
