@@ -49,8 +49,6 @@ namespace TelvoTor
         /// </summary>
         private void OKButton_Click(object sender, EventArgs e)
         {
-            // These setters are not yet members of GlobalProperties (only their getters are), so
-            // they are called by name until they are added there.
             MForm.GlobalProps.SetDetectFailMinutes((int)DetectFailNumericUpDown.Value);
             MForm.GlobalProps.SetShowNotifyIcon(ShowNotifyIconCheckBox.Checked);
             MForm.GlobalProps.SetWarnOnProgramClose(WarnOnCloseCheckBox.Checked);

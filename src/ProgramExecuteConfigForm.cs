@@ -90,8 +90,6 @@ namespace TelvoTor
         /// </summary>
         private void OKButton_Click(object sender, EventArgs e)
         {
-            // These setters are not yet members of GlobalProperties (only their getters are), so
-            // they are called by name until they are added there.
             MForm.GlobalProps.SetExecuteAlertIsEnabled(EnableCheckBox.Checked);
             MForm.GlobalProps.SetExecuteAlertFile(FileTextBox.Text.Trim());
             MForm.GlobalProps.SetExecuteAlertCPM((int)CPMNumericUpDown.Value);
