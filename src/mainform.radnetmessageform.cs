@@ -2132,7 +2132,8 @@ namespace TelvoTor
                     Worker.WorkerReportsProgress = true;
                     Worker.WorkerSupportsCancellation = true;
                     Worker.DoWork += DoWork;
-                    Worker.ProgressChanged += this.MessageWorker_ProgressChanged;
+                    // Their progress lines are only logged, as the daily file worker's are.
+                    Worker.ProgressChanged += this.DailyFileBackgroundWorker_ProgressChanged;
                     Worker.RunWorkerCompleted += this.MessageWorker_RunWorkerCompleted;
                 }
 
@@ -2209,20 +2210,6 @@ namespace TelvoTor
             finally
             {
                 Free();
-            }
-        }
-
-        private void MessageWorker_ProgressChanged(object sender, ProgressChangedEventArgs e)
-        {
-            if (this.IsDisposed || ShuttingDown)
-            {
-                return;
-            }
-
-            string theInfo = e.UserState as string;
-            if (theInfo != null && theInfo.Length > 0)
-            {
-                this.ShowStatus(theInfo);
             }
         }
 
