@@ -54,17 +54,29 @@ namespace TelvoTor
 
         private void SetAlertText(int CPM, int AlertLevel)
         {
-            ECTime Now = new ECTime();
-            Now.SetToNow();
-
             SetNotice(
                 "RADIATION ALERT\r\n\r\n" +
                 "The radiation level has reached the alert level.\r\n\r\n" +
                 "Counts per minute (CPM): " + CPM.ToString("N0") + "\r\n" +
                 "Alert level: " + AlertLevel.ToString("N0") + " CPM\r\n" +
-                "Time: " + Now.ToLocalDateString() + " " + Now.ToLocalTimeString() + "\r\n\r\n" +
+                "Time: " + NowText() + "\r\n\r\n" +
                 "To stop the pop-up, sound and e-mail alerts for a while, choose a time below " +
                 "and click OK.");
+        }
+
+        /// <summary>
+        /// The local date and time as the notices show them, e.g. "8/4/2014 3:05:09 PM".
+        /// </summary>
+        internal static string TimeText(ECTime Time)
+        {
+            return Time.ToLocalDateString() + " " + Time.ToLocalTimeString();
+        }
+
+        protected static string NowText()
+        {
+            ECTime Now = new ECTime();
+            Now.SetToNow();
+            return TimeText(Now);
         }
 
         protected void SetNotice(string Notice)

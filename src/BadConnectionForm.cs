@@ -25,9 +25,6 @@ namespace TelvoTor
             BottomPanel.Height = 76;
             BottomPanel.Controls.Add(StatusButton);
 
-            ECTime Now = new ECTime();
-            Now.SetToNow();
-
             SetNotice(
                 "BAD SERVER CONNECTION\r\n\r\n" +
                 "The program could not connect to the Radiation Network server. It keeps " +
@@ -35,7 +32,7 @@ namespace TelvoTor
                 "Please check that this computer is connected to the Internet and that a " +
                 "firewall does not block the program. Network Status shows the messages " +
                 "exchanged with the server.\r\n\r\n" +
-                "Time: " + Now.ToLocalDateString() + " " + Now.ToLocalTimeString());
+                "Time: " + NowText());
         }
 
         /// <summary>

@@ -14,8 +14,6 @@ namespace TelvoTor
             ClientSize = new System.Drawing.Size(460, 280);
 
             int FailMinutes = MForm.GlobalProps.GetDetectFailMinutes();
-            ECTime Now = new ECTime();
-            Now.SetToNow();
 
             SetNotice(
                 "DETECTOR FAILURE\r\n\r\n" +
@@ -25,7 +23,7 @@ namespace TelvoTor
                 "that the right Geiger model and port are selected under User Setup.\r\n\r\n" +
                 "This window closes by itself when counts arrive again. The time without counts " +
                 "is set under User Setup > Other Options.\r\n\r\n" +
-                "Time: " + Now.ToLocalDateString() + " " + Now.ToLocalTimeString());
+                "Time: " + NowText());
         }
 
         /// <summary>

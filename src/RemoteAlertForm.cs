@@ -54,7 +54,7 @@ namespace TelvoTor
         {
             ECTime AlertTime = new ECTime(TimeIndex);
             if (AlertTime.GetYear() <= 2000) return "N/A";
-            return AlertTime.ToLocalDateString() + " " + AlertTime.ToLocalTimeString();
+            return TimeText(AlertTime);
         }
 
         /// <summary>
