@@ -3,15 +3,14 @@
 (User Setup > Upload Graph, FTPConfigFileSendForm / FTPManagerForm).
 
 Debian's python3-pyftpdlib (apt-get install python3-pyftpdlib), run by the
-system interpreter /usr/bin/python3.  Listens on 127.0.0.1 only, one user with
-full rights in one upload folder; passive mode (the program uses passive FTP)
-with data ports in a small range on 127.0.0.1.
+system interpreter /usr/bin/python3.  Listens on 127.0.0.1 only, one user
+("telvotor", password "telvotor-ftp") with full rights in one upload folder;
+passive mode (the program uses passive FTP).
 
 Defaults: port 21 (the program's FTP server field is usually a bare host name, so the
-standard port; needs root; "127.0.0.1:PORT" also works there), user "telvotor",
-password "telvotor-ftp", folder stubs/ftp-upload/.
+standard port; needs root; "127.0.0.1:PORT" also works there), folder stubs/ftp-upload/.
 
-Usage: ftpserver.py [--port 21] [--user U] [--password P] [--dir DIR] [--log FILE]
+Usage: ftpserver.py [--port 21] [--dir DIR] [--log FILE]
 """
 import argparse
 import logging
@@ -27,11 +26,7 @@ HERE = os.path.dirname(os.path.abspath(__file__))
 def main():
     ap = argparse.ArgumentParser(description=__doc__.splitlines()[0])
     ap.add_argument("--port", type=int, default=21)
-    ap.add_argument("--user", default="telvotor")
-    ap.add_argument("--password", default="telvotor-ftp")
     ap.add_argument("--dir", default=os.path.join(HERE, "ftp-upload"))
-    ap.add_argument("--passive-ports", default="60100-60199",
-                    help="range for passive data connections (default 60100-60199)")
     ap.add_argument("--log", help="log file (default: standard error)")
     args = ap.parse_args()
 
@@ -42,17 +37,14 @@ def main():
 
     authorizer = DummyAuthorizer()
     # e l r a d f m w: cd, list, read, append, delete, rename, mkdir, write
-    authorizer.add_user(args.user, args.password, folder, perm="elradfmw")
+    authorizer.add_user("telvotor", "telvotor-ftp", folder, perm="elradfmw")
 
     handler = FTPHandler
     handler.authorizer = authorizer
     handler.banner = "FTP stand-in for the graph upload ready."
-    lo, hi = (int(x) for x in args.passive_ports.split("-"))
-    handler.passive_ports = range(lo, hi + 1)
-    handler.permit_foreign_addresses = False
 
     server = FTPServer(("127.0.0.1", args.port), handler)
-    logging.info("FTP stand-in on 127.0.0.1:%d, user %r, folder %s", args.port, args.user, folder)
+    logging.info("FTP stand-in on 127.0.0.1:%d, folder %s", args.port, folder)
     server.serve_forever()
 
 

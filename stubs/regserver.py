@@ -1,5 +1,5 @@
 #!/usr/bin/env python3
-"""Stand-in for the registration (licence) server of the Radiation Network.
+"""Stand-in for the network's registration (licence) server.
 
 The real server answers the program's "X-CysaNia" line protocol on TCP port 2014
 (or 80 when the program's "Use Port 80" setting is on).  This stand-in listens on
@@ -27,16 +27,14 @@ The program decrypts the station value with the user's key, does not find the
 marker and reports "Please enter a new registration key." (or an error from its
 decrypt), i.e. the registration ends refused.  The socket stays open until the
 program closes it (or 60 s pass), so the program never sees a half-closed stream
-before it has read the reply.
+before it has read the reply.  Every exchange is logged to standard error.
 
-Usage: regserver.py [--port 2014] [--port 80] [--log FILE]   (Python 3 standard library)
+Usage: regserver.py [--port 2014]   (Python 3 standard library)
 """
 import argparse
+import logging
 import socket
 import socketserver
-import sys
-import threading
-import time
 
 HOST = "127.0.0.1"
 MAX_REQUEST = 64 * 1024
@@ -46,35 +44,15 @@ LINGER_TIMEOUT = 60.0    # seconds to keep the socket open after the reply
 # The value carries no ':' (the client keeps only the text between the 1st and 2nd
 # colon) and is valid both as hex and as base64, so a decrypt routine can parse it;
 # it never contains the ";Plain text." marker.
-REFUSAL_STATION = "5265667573656421"
-REFUSAL_TEXT = "Registration refused by the local stand-in"
-
-_log_lock = threading.Lock()
-_log_file = None
-
-
-def log(msg):
-    line = time.strftime("%Y-%m-%d %H:%M:%S ") + msg
-    with _log_lock:
-        print(line, file=sys.stderr, flush=True)
-        if _log_file is not None:
-            _log_file.write(line + "\n")
-            _log_file.flush()
-
-
-def build_refusal(http_wrapped):
-    body = ("X-CysaNiaStation: " + REFUSAL_STATION + "\r\n"
-            "X-CysaNiaRefused: " + REFUSAL_TEXT + "\r\n"
-            "X-CysaNiaLast: Last\r\n"
-            "\r\n")
-    if not http_wrapped:
-        return body.encode("ascii")
-    # Port 80 requests come with an HTTP request line; answer with a status line too.
-    # The client ignores every line without "X-CysaNia" in it.
-    head = ("HTTP/1.1 200 OK\r\n"
-            "Content-Type: text/plain\r\n"
-            "Cache-Control: no-cache\r\n")
-    return (head + body).encode("ascii")
+REFUSAL = ("X-CysaNiaStation: 5265667573656421\r\n"
+           "X-CysaNiaRefused: Registration refused by the local stand-in\r\n"
+           "X-CysaNiaLast: Last\r\n"
+           "\r\n")
+# Port 80 requests come with an HTTP request line; they are answered with a status line
+# too.  The client ignores every line without "X-CysaNia" in it.
+HTTP_HEAD = ("HTTP/1.1 200 OK\r\n"
+             "Content-Type: text/plain\r\n"
+             "Cache-Control: no-cache\r\n")
 
 
 def request_complete(data):
@@ -88,7 +66,6 @@ class Handler(socketserver.BaseRequestHandler):
     def handle(self):
         sock = self.request
         peer = "%s:%d" % self.client_address[:2]
-        port = sock.getsockname()[1]
         sock.settimeout(READ_TIMEOUT)
         data = b""
         try:
@@ -98,37 +75,35 @@ class Handler(socketserver.BaseRequestHandler):
                     break
                 data += chunk
         except socket.timeout:
-            log("[%d] %s timed out waiting for the end of the request" % (port, peer))
+            logging.info("%s timed out waiting for the end of the request", peer)
         except OSError as e:
-            log("[%d] %s read error: %s" % (port, peer, e))
+            logging.info("%s read error: %s", peer, e)
             return
         if not data:
-            log("[%d] %s connected and closed without a request" % (port, peer))
+            logging.info("%s connected and closed without a request", peer)
             return
 
-        text = data.decode("utf-8", "replace")
-        lines = [l for l in text.replace("\r\n", "\n").split("\n")]
+        lines = data.decode("utf-8", "replace").replace("\r\n", "\n").split("\n")
         command = ""
         for l in lines:
             if l.lower().startswith("x-cysaniacommand:"):
                 command = l.split(":", 1)[1].strip()
-        first = lines[0] if lines else ""
-        http_wrapped = first.startswith("GET ") or first.startswith("POST ")
-        log("[%d] %s request (%d bytes), command %r:" % (port, peer, len(data), command))
+        http_wrapped = lines[0].startswith("GET ") or lines[0].startswith("POST ")
+        logging.info("%s request (%d bytes), command %r:", peer, len(data), command)
         for l in lines:
             if l:
-                log("    > " + l)
+                logging.info("    > %s", l)
 
-        reply = build_refusal(http_wrapped)
+        reply = (HTTP_HEAD + REFUSAL) if http_wrapped else REFUSAL
         try:
-            sock.sendall(reply)
+            sock.sendall(reply.encode("ascii"))
         except OSError as e:
-            log("[%d] %s could not send the refusal: %s" % (port, peer, e))
+            logging.info("%s could not send the refusal: %s", peer, e)
             return
-        for l in reply.decode("ascii").split("\r\n"):
+        for l in reply.split("\r\n"):
             if l:
-                log("    < " + l)
-        log("[%d] %s refused (command %r)" % (port, peer, command))
+                logging.info("    < %s", l)
+        logging.info("%s refused (command %r)", peer, command)
 
         # Wait for the program to close its side; ignore anything else it sends.
         sock.settimeout(LINGER_TIMEOUT)
@@ -145,31 +120,17 @@ class Server(socketserver.ThreadingMixIn, socketserver.TCPServer):
 
 
 def main():
-    global _log_file
     ap = argparse.ArgumentParser(description=__doc__.splitlines()[0])
-    ap.add_argument("--port", type=int, action="append",
-                    help="port to listen on (repeatable; default 2014)")
-    ap.add_argument("--log", help="also append the log to this file")
+    ap.add_argument("--port", type=int, default=2014)
     args = ap.parse_args()
-    ports = args.port or [2014]
-    if args.log:
-        _log_file = open(args.log, "a", encoding="utf-8")
-
-    servers = []
-    for p in ports:
-        srv = Server((HOST, p), Handler)
-        servers.append(srv)
-        threading.Thread(target=srv.serve_forever, daemon=True).start()
-        log("registration stand-in (always refuses) listening on %s:%d" % (HOST, p))
-    try:
-        while True:
-            time.sleep(3600)
-    except KeyboardInterrupt:
-        pass
-    finally:
-        for srv in servers:
-            srv.shutdown()
-            srv.server_close()
+    logging.basicConfig(level=logging.INFO, format="%(asctime)s %(message)s",
+                        datefmt="%Y-%m-%d %H:%M:%S")
+    with Server((HOST, args.port), Handler) as srv:
+        logging.info("registration stand-in (always refuses) listening on %s:%d", HOST, args.port)
+        try:
+            srv.serve_forever()
+        except KeyboardInterrupt:
+            pass
 
 
 if __name__ == "__main__":
