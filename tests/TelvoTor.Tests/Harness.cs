@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -9,6 +10,7 @@ using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using Xunit;
 
 namespace TelvoTor.Tests
 {
@@ -328,6 +330,88 @@ namespace TelvoTor.Tests
         public void Dispose()
         {
             WebRequest.DefaultWebProxy = OldProxy;
+            Server.Dispose();
+        }
+    }
+
+    /// <summary>
+    /// The network server on 127.0.0.1: it keeps each request's header lines and answers
+    /// with the station marker and the given header values, each encrypted with the station
+    /// key in the message's cipher, then "X-CysaNiaLast: Last". The connection stays open until Dispose.
+    /// </summary>
+    sealed class NetworkServer : IDisposable
+    {
+        internal const string Key20 = "ABCDEFGHIJ0123456789";
+
+        readonly LocalServer Server;
+        readonly CFBEncrypt Cipher;
+
+        /// <param name="UseCipher">The cipher of the message class that talks to it.</param>
+        /// <param name="NamesAndValues">Header name, value, name, value, ...</param>
+        internal NetworkServer(CFBEncrypt UseCipher, params string[] NamesAndValues)
+        {
+            Cipher = UseCipher;
+            Cipher.SetKey(Key20);
+            StringBuilder Reply = new StringBuilder("X-CysaNiaStation: " + Cipher.EncryptString("1;Plain text.;Server") + "\r\n");
+            for (int i = 0; i < NamesAndValues.Length; i += 2)
+                Reply.Append(NamesAndValues[i] + ": " + Cipher.EncryptString(NamesAndValues[i + 1]) + "\r\n");
+            Reply.Append("X-CysaNiaLast: Last\r\n\r\n");
+            Server = new LocalServer(0, LocalServer.ReadHeaders, R => Reply.ToString());
+        }
+
+        /// <summary>The worker info a message starter fills in, with this server's port.</summary>
+        internal RNWorkerInfo Info(string Data)
+        {
+            return new RNWorkerInfo
+            {
+                ServerIP = "127.0.0.1", ServerPort = Server.Port,
+                StationName = "Test Station", Password = Key20, MachineName = "Test Machine",
+                VersionNumber = 520, CysaNia1 = Data
+            };
+        }
+
+        internal List<string> Requests
+        {
+            get { return Server.Requests; }
+        }
+
+        internal string Decrypt(string Value)
+        {
+            return Cipher.DecryptString(Value);
+        }
+
+        /// <summary>The value of one header line of a request.</summary>
+        internal static string Header(string Request, string Name)
+        {
+            return Request.Split(new[] { "\r\n" }, StringSplitOptions.None)
+                .Single(l => l.StartsWith(Name + ":")).Substring(Name.Length + 1).Trim();
+        }
+
+        /// <summary>
+        /// Runs one message class in a background worker as the message form's workers do:
+        /// Connect, ExchangeMessages, FreeEverything; then reads its result.
+        /// </summary>
+        internal static TResult Exchange<TMessage, TResult>(Func<BackgroundWorker, TMessage> Make, Func<TMessage, TResult> Result)
+        {
+            BackgroundWorker Worker = new BackgroundWorker { WorkerReportsProgress = true };
+            TMessage Message = default(TMessage);
+            bool Done = false;
+            List<string> Progress = new List<string>();
+            Worker.ProgressChanged += (s, e) => Progress.Add((string)e.UserState);
+            Worker.DoWork += delegate
+            {
+                Message = Make(Worker);
+                try { Done = (bool)Priv.Call(Message, "Connect") && (bool)Priv.Call(Message, "ExchangeMessages"); }
+                finally { Priv.Call(Message, "FreeEverything"); }
+            };
+            Worker.RunWorkerAsync();
+            Dialogs.PumpUntil(() => !Worker.IsBusy, 10000);
+            Assert.True(Done, string.Join("\n", Progress));
+            return Result(Message);
+        }
+
+        public void Dispose()
+        {
             Server.Dispose();
         }
     }

@@ -21,8 +21,6 @@ namespace TelvoTor.Tests
     /// </summary>
     public class NetworkJobsTests
     {
-        const string Key20 = "ABCDEFGHIJ0123456789";
-
         // Job 49: NMEA sentences handed to the GPS reader (as the Wi-Gi forwards them) set the
         // latitude, longitude, altitude and speed the CPM messages read.
         [Fact]
@@ -57,14 +55,14 @@ namespace TelvoTor.Tests
             using (TestProgram P = new TestProgram("StationName: Test Station"))
             using (NetworkServer Server = new NetworkServer(new AESEncryption(), "X-CysaNiaCPM1", CpmLine("Far Station", 42, 0)))
             {
-                List<string> Reply = Exchange(W => new SendCPM3Message(W, Server.Info(Line)), M => M.GetCPMList());
+                List<string> Reply = NetworkServer.Exchange(W => new SendCPM3Message(W, Server.Info(Line)), M => M.GetCPMList());
                 P.Form.Stations.UpdateFromCPM2Messages(Reply);
                 P.Form.Stations.SaveToFile("");
 
                 string Request = Server.Requests.Single();
                 Assert.StartsWith("X-CysaNiaStation: Test Station;520;", Request);
                 Assert.Contains("X-CysaNiaCommand: CPM3\r\n", Request);
-                Assert.Equal(Line, Server.Decrypt(Header(Request, "X-CysaNiaCPM")));
+                Assert.Equal(Line, Server.Decrypt(NetworkServer.Header(Request, "X-CysaNiaCPM")));
                 Assert.Equal(42, P.Form.Stations.FindMaximumCPM().GetLatestCPM());
                 Assert.StartsWith("Far Station\t45.500000\t-122.600000\t50.000\t",
                     File.ReadAllLines(TestProgram.DataDir + "ProgramDataOnly/Stations.txt").Single());
@@ -109,7 +107,7 @@ namespace TelvoTor.Tests
                 P.Form.Stations.AddStation(Near);
 
                 // The 19-second chat check (StartSendingChat's "Check" line) and its reply.
-                List<string> Lines = Exchange(W => new SendCysaNiaChatMessage(W, Server.Info("0\tDoing Chat Check\tCheck\tPlain text.|")), M => M.GetChatList());
+                List<string> Lines = NetworkServer.Exchange(W => new SendCysaNiaChatMessage(W, Server.Info("0\tDoing Chat Check\tCheck\tPlain text.|")), M => M.GetChatList());
                 Dialogs.Answer(() => P.Form.ChatRecords.UpdateFromChatMessages(Lines));
                 string Shown;
                 using (ChatForm Chat = new ChatForm(P.Form))
@@ -121,7 +119,7 @@ namespace TelvoTor.Tests
                 Assert.NotNull(Private);
                 Priv.Click(Private, "LinesTimer_Tick");
 
-                Assert.Equal("0\tDoing Chat Check\tCheck\tPlain text.", Server.Decrypt(Header(Server.Requests.Single(), "X-CysaNiaChat1")));
+                Assert.Equal("0\tDoing Chat Check\tCheck\tPlain text.", Server.Decrypt(NetworkServer.Header(Server.Requests.Single(), "X-CysaNiaChat1")));
                 Assert.Equal(2, P.Form.ChatRecords.GetChatArrayLast());
                 Assert.Contains("Far Station: ", Shown);
                 Assert.Contains("Hello everyone", Shown);
@@ -177,10 +175,10 @@ namespace TelvoTor.Tests
 
                 using (NetworkServer Server = new NetworkServer(new AESEncryption(), "X-CysaNiaHistory", "Far Station$" + Minutes))
                     P.Form.Stations.UpdateFromCurrentHistoryMessages(
-                        Exchange(W => new SendCPMHistoryMessage(W, Server.Info("Far Station")), M => M.GetHistoryLine()));
+                        NetworkServer.Exchange(W => new SendCPMHistoryMessage(W, Server.Info("Far Station")), M => M.GetHistoryLine()));
                 string HourlyLine;
                 using (NetworkServer Server = new NetworkServer(new CFBEncrypt(), "X-CysaNiaHistory", "Far Station$" + Hours))
-                    HourlyLine = Exchange(W => new SendCPMHourlyHistoryMessage(W, Server.Info("Far Station")), M => M.GetHistoryLine());
+                    HourlyLine = NetworkServer.Exchange(W => new SendCPMHourlyHistoryMessage(W, Server.Info("Far Station")), M => M.GetHistoryLine());
                 List<string> Seen = Dialogs.Answer(() =>
                 {
                     P.Form.Stations.UpdateFromHourlyHistoryMessages(HourlyLine);
@@ -209,7 +207,7 @@ namespace TelvoTor.Tests
             using (NetworkServer Server = new NetworkServer(new AESEncryption(), "X-CysaNiaAvgGraph",
                 "12\t25.0\t150!" + (MinutesAgo(120) >> 22) + "\t40\t44$"))
             {
-                string Line = Exchange(W => new SendAverageGraphMessage(W, Server.Info("Nada")), M => M.GetAvgGraphLine());
+                string Line = NetworkServer.Exchange(W => new SendAverageGraphMessage(W, Server.Info("Nada")), M => M.GetAvgGraphLine());
                 P.Form.AvgGraphData.AddFromServerLine(Line); // as UpdateFromAverageGraphMessages does
                 P.Form.ShowAvgGraphForm();
 
@@ -284,85 +282,6 @@ namespace TelvoTor.Tests
         {
             GraphPoint[] All = (GraphPoint[])Priv.Get(Series, "GPointArray");
             return All.Take(Series.GetGPointArrayLast()).Select(p => p.CPM).ToArray();
-        }
-
-        static string Header(string Request, string Name)
-        {
-            return Request.Split(new[] { "\r\n" }, StringSplitOptions.None)
-                .Single(l => l.StartsWith(Name + ":")).Substring(Name.Length + 1).Trim();
-        }
-
-        /// <summary>
-        /// Runs one message class in a background worker as the message form's workers do:
-        /// Connect, ExchangeMessages, FreeEverything; then reads its result.
-        /// </summary>
-        static TResult Exchange<TMessage, TResult>(Func<BackgroundWorker, TMessage> Make, Func<TMessage, TResult> Result)
-        {
-            BackgroundWorker Worker = new BackgroundWorker { WorkerReportsProgress = true };
-            TMessage Message = default(TMessage);
-            bool Done = false;
-            List<string> Progress = new List<string>();
-            Worker.ProgressChanged += (s, e) => Progress.Add((string)e.UserState);
-            Worker.DoWork += delegate
-            {
-                Message = Make(Worker);
-                try { Done = (bool)Priv.Call(Message, "Connect") && (bool)Priv.Call(Message, "ExchangeMessages"); }
-                finally { Priv.Call(Message, "FreeEverything"); }
-            };
-            Worker.RunWorkerAsync();
-            Dialogs.PumpUntil(() => !Worker.IsBusy, 10000);
-            Assert.True(Done, string.Join("\n", Progress));
-            return Result(Message);
-        }
-
-        /// <summary>
-        /// The network server on 127.0.0.1: it keeps each request's header lines and answers
-        /// with the station marker and the given header values, each encrypted with the station
-        /// key in the message's cipher, then "X-CysaNiaLast: Last". The connection stays open until Dispose.
-        /// </summary>
-        sealed class NetworkServer : IDisposable
-        {
-            readonly LocalServer Server;
-            readonly CFBEncrypt Cipher;
-
-            /// <param name="UseCipher">The cipher of the message class that talks to it.</param>
-            /// <param name="NamesAndValues">Header name, value, name, value, ...</param>
-            internal NetworkServer(CFBEncrypt UseCipher, params string[] NamesAndValues)
-            {
-                Cipher = UseCipher;
-                Cipher.SetKey(Key20);
-                StringBuilder Reply = new StringBuilder("X-CysaNiaStation: " + Cipher.EncryptString("1;Plain text.;Server") + "\r\n");
-                for (int i = 0; i < NamesAndValues.Length; i += 2)
-                    Reply.Append(NamesAndValues[i] + ": " + Cipher.EncryptString(NamesAndValues[i + 1]) + "\r\n");
-                Reply.Append("X-CysaNiaLast: Last\r\n\r\n");
-                Server = new LocalServer(0, LocalServer.ReadHeaders, R => Reply.ToString());
-            }
-
-            /// <summary>The worker info a message starter fills in, with this server's port.</summary>
-            internal RNWorkerInfo Info(string Data)
-            {
-                return new RNWorkerInfo
-                {
-                    ServerIP = "127.0.0.1", ServerPort = Server.Port,
-                    StationName = "Test Station", Password = Key20, MachineName = "Test Machine",
-                    VersionNumber = 520, CysaNia1 = Data
-                };
-            }
-
-            internal List<string> Requests
-            {
-                get { return Server.Requests; }
-            }
-
-            internal string Decrypt(string Value)
-            {
-                return Cipher.DecryptString(Value);
-            }
-
-            public void Dispose()
-            {
-                Server.Dispose();
-            }
         }
 
         #endregion

@@ -16,8 +16,6 @@ namespace TelvoTor.Tests
     /// </summary>
     public class StationAndNetworkJobsTests
     {
-        const string Key20 = "ABCDEFGHIJ0123456789";
-
         // The stand-in registration server's refusal: no ";Plain text." marker in the station value.
         const string Refusal = "X-CysaNiaStation: 5265667573656421\r\n" +
             "X-CysaNiaRefused: Registration refused by the test\r\nX-CysaNiaLast: Last\r\n\r\n";
@@ -185,7 +183,7 @@ namespace TelvoTor.Tests
                 {
                     if (!(F is RegisterStartForm)) return;
                     Text(F, "StationNameTextBox", "Test Station");
-                    Text(F, "RegistrationTextBox", Key20);
+                    Text(F, "RegistrationTextBox", NetworkServer.Key20);
                     Priv.Click(F, "OKButton_Click");
                 });
 
@@ -195,7 +193,7 @@ namespace TelvoTor.Tests
                 Assert.Contains("Please enter a new registration key.", Log.Text);
                 Assert.True(P.Form.GetIsInDemoModeNoMessage());
                 Assert.False(P.Form.RegRN.CopyProtectKeyIsGood());
-                Assert.Equal(Key20, P.Props.GetRegistration());
+                Assert.Equal(NetworkServer.Key20, P.Props.GetRegistration());
                 AssertTimer(P, "RegistrationTimer", 10000);
 
                 Net.Hide();
@@ -269,20 +267,11 @@ namespace TelvoTor.Tests
                     RNWorkerInfo Info = new RNWorkerInfo
                     {
                         ServerIP = "127.0.0.1", ServerPort = Server.Port, StationName = "Test Station",
-                        Password = Key20, CysaNia1 = "Page.htm", CysaNia2 = Upload, VersionNumber = 520
+                        Password = NetworkServer.Key20, CysaNia1 = "Page.htm", CysaNia2 = Upload, VersionNumber = 520
                     };
-                    BackgroundWorker Worker = new BackgroundWorker { WorkerReportsProgress = true };
-                    bool Sent = false;
-                    Worker.DoWork += delegate
-                    {
-                        SendWebFile Message = new SendWebFile(Worker, Info);
-                        try { Sent = Message.Connect() && Message.ExchangeMessages(); }
-                        finally { Message.FreeEverything(); }
-                    };
-                    Worker.RunWorkerAsync();
-                    Dialogs.PumpUntil(() => !Worker.IsBusy, 10000);
 
-                    Assert.True(Sent);
+                    NetworkServer.Exchange(W => new SendWebFile(W, Info), M => M); // asserts it was sent
+
                     Assert.Matches(@"^:Test Station;(\d+)@ received \1$", Server.Requests.Single());
                 }
             }
@@ -300,27 +289,18 @@ namespace TelvoTor.Tests
         {
             string Fields = "20\tSpringfield\tIL\tUSA\tJ. Tester\tRoof\tOutdoors\tRadalert\tUnix\tPlain text.\t5.20\tj@example.org\t555-0100";
             string Other = "Other Station\tDenver\tCO\tUSA";
-            AESEncryption Cipher = new AESEncryption();
-            Cipher.SetKey(Key20);
-            string Reply = "X-CysaNiaStation: " + Cipher.EncryptString("1;Plain text.") + "\r\n" +
-                "X-CysaNiaDescript1: " + Cipher.EncryptString(Other) + "\r\nX-CysaNiaLast: Last\r\n\r\n";
             using (TestProgram P = new TestProgram())
-            using (LocalServer Server = new LocalServer(0, LocalServer.ReadHeaders, R => Reply))
+            using (NetworkServer Server = new NetworkServer(new AESEncryption(), "X-CysaNiaDescript1", Other))
             {
                 CysaNiaMessageForm Net = (CysaNiaMessageForm)Priv.Get(P.Form, "RNMessageForm");
                 BackgroundWorker Worker = (BackgroundWorker)Priv.Get(Net, "HttpDescriptBackgroundWorker");
-                Worker.RunWorkerAsync(new RNWorkerInfo
-                {
-                    ServerIP = "127.0.0.1", ServerPort = Server.Port, StationName = "Test Station",
-                    Password = Key20, VersionNumber = 520, CysaNia1 = Fields
-                });
+                Worker.RunWorkerAsync(Server.Info(Fields));
                 Dialogs.PumpUntil(() => !Worker.IsBusy, 10000);
 
                 string Request = Server.Requests.Single();
-                string Sent = Request.Split(new[] { "\r\n" }, StringSplitOptions.None).Single(l => l.StartsWith("X-CysaNiaDescript: "));
                 Assert.Contains("X-CysaNiaStation: Test Station;520;", Request);
                 Assert.Contains("X-CysaNiaCommand: Descript2\r\n", Request);
-                Assert.Equal(Fields, Cipher.DecryptString(Sent.Substring("X-CysaNiaDescript: ".Length)));
+                Assert.Equal(Fields, Server.Decrypt(NetworkServer.Header(Request, "X-CysaNiaDescript")));
                 Assert.Equal(new[] { Other }, (List<string>)Priv.Get(Net, "DescriptList"));
             }
         }
