@@ -41,17 +41,6 @@ namespace TelvoTor.Tests
             Field<ECTime>(G, "StartTime").AddMinutes(-Minutes);
         }
 
-        /// <summary>Counts pulses, then closes the minute as the next tick after its end does.</summary>
-        static void CloseMinute(GeigerCounterForm G, int Counts)
-        {
-            if (Counts > 0)
-                G.UpdateFromPulse(Counts);
-            ECTime End = Field<ECTime>(G, "EndOfMinute");
-            End.SetToNow();
-            End.AddSeconds(-1);
-            Priv.Call(G, "UpdateCPMChanges");
-        }
-
         static void MakeExecutable(string FileName)
         {
             using (Process Chmod = Process.Start("chmod", "+x \"" + FileName + "\""))
@@ -90,8 +79,8 @@ namespace TelvoTor.Tests
                 Assert.Equal("7", Text(P, "CurrentCPMValLabel"));
                 Assert.Equal("N/A", Text(P, "LastCPMValLabel"));
 
-                CloseMinute(G, 0);
-                CloseMinute(G, 12);
+                P.CloseMinute(0);
+                P.CloseMinute(12);
 
                 Assert.Equal("0", Text(P, "CurrentCPMValLabel"));
                 Assert.Equal("12", Text(P, "LastCPMValLabel"));
@@ -173,7 +162,7 @@ namespace TelvoTor.Tests
                 Assert.False(ShowOnGraph.Enabled);
 
                 StartedMinutesAgo(G, 2);
-                CloseMinute(G, 10);
+                P.CloseMinute(10);
 
                 Assert.False(Graph.StartupSeries.GetEnabled());
                 Assert.True(Graph.CPMSeries.GetEnabled());
@@ -196,7 +185,7 @@ namespace TelvoTor.Tests
                 GeigerCounterForm G = P.Form.GCounterForm;
                 Control Inset = Field<Control>(P.Form, "ActiveGraphPanel");
                 StartedMinutesAgo(G, 3);
-                CloseMinute(G, 20);
+                P.CloseMinute(20);
                 Assert.True(Inset.Visible);
 
                 for (int i = 0; i < 5; i++)
@@ -260,7 +249,7 @@ namespace TelvoTor.Tests
                 CysaNiaGraph Graph = Field<CysaNiaGraph>(P.Form, "RNGraph");
                 StartedMinutesAgo(G, 3);
 
-                CloseMinute(G, 70);                      // baseline 20 x 3 = 60 is lower than 100
+                P.CloseMinute(70);                      // baseline 20 x 3 = 60 is lower than 100
                 Assert.Equal(1, G.GetMinutesOverAlertLevel());
 
                 Field<NumericUpDown>(P.Form, "AlertNumericUpDown").Value = 50;
@@ -268,12 +257,12 @@ namespace TelvoTor.Tests
                 // The alert line: average 70 / 3 minutes = 23 x 3 = 69, so the level 50 is shown.
                 Assert.Equal(50, Graph.AlertLevelSeries.GetMaximumCPM());
 
-                CloseMinute(G, 55);                      // the level 50 is now lower than 60
+                P.CloseMinute(55);                      // the level 50 is now lower than 60
                 Assert.Equal(2, G.GetMinutesOverAlertLevel());
 
                 Field<NumericUpDown>(P.Form, "AlertMultNumericUpDown").Value = 1.5m;
                 Assert.Equal(1.5, P.Props.GetAlertMultipleLevel());
-                CloseMinute(G, 40);                      // 20 x 1.5 = 30 is lower than 50
+                P.CloseMinute(40);                      // 20 x 1.5 = 30 is lower than 50
                 Assert.Equal(3, G.GetMinutesOverAlertLevel());
             }
         }
@@ -333,7 +322,7 @@ namespace TelvoTor.Tests
                 Priv.Set(G, "Hardware", GeigerHardware.SimulationAlert);
                 StartedMinutesAgo(G, 3);
 
-                Dialogs.Answer(() => { CloseMinute(G, 150); CloseMinute(G, 150); });
+                Dialogs.Answer(() => { P.CloseMinute(150); P.CloseMinute(150); });
 
                 Assert.True(G.GetCurrentlyOnAlert());
                 AlertForm Popup = Field<AlertForm>(P.Form, "AlertF");
@@ -350,7 +339,7 @@ namespace TelvoTor.Tests
 
                     Field<ComboBox>(Popup, "SnoozeComboBox").SelectedIndex = 1;   // 10 minutes
                     Priv.Click(Popup, "OKButton_Click");
-                    Dialogs.Answer(() => CloseMinute(G, 160));
+                    Dialogs.Answer(() => P.CloseMinute(160));
 
                     Assert.Equal(2, Log.GetAlerts(true).Length);
                     Assert.Same(Popup, Priv.Get(P.Form, "AlertF"));
@@ -382,7 +371,7 @@ namespace TelvoTor.Tests
                 {
                     for (int i = 0; i < Minutes.Length; i++)
                     {
-                        CloseMinute(G, Minutes[i]);
+                        P.CloseMinute(Minutes[i]);
                         OnAlert[i] = G.GetCurrentlyOnAlert();
                     }
                 });
@@ -412,10 +401,9 @@ namespace TelvoTor.Tests
                 Assert.True(P.Props.GetExecuteAlertIsEnabled());
                 Assert.Equal(Program, P.Props.GetExecuteAlertFile());
                 Assert.Equal(50, P.Props.GetExecuteAlertCPM());
-                GeigerCounterForm G = P.Form.GCounterForm;
 
-                CloseMinute(G, 49);
-                CloseMinute(G, 50);
+                P.CloseMinute(49);
+                P.CloseMinute(50);
                 Dialogs.PumpUntil(() => File.Exists(Marker), 5000);
                 Thread.Sleep(300);
 
@@ -436,7 +424,7 @@ namespace TelvoTor.Tests
                 GeigerCounterForm G = P.Form.GCounterForm;
                 Dialogs.Answer(() =>
                 {
-                    CloseMinute(G, 25);
+                    P.CloseMinute(25);
                     Dialogs.PumpUntil(() => File.Exists(Saved) && new FileInfo(Saved).Length > 0, 10000);
                 });
                 Field<Form>(G, "HttpForm1").Dispose();
@@ -459,7 +447,7 @@ namespace TelvoTor.Tests
                 Priv.Set(G, "ConnectEnabled", true);
                 Field<ECTime>(G, "LastRealPulseTime").AddMinutes(-10);
 
-                Dialogs.Answer(() => CloseMinute(G, 0));
+                Dialogs.Answer(() => P.CloseMinute(0));
                 DetectorFailureForm Window = Field<DetectorFailureForm>(P.Form, "DetectorFailForm");
                 Assert.True(Window.Visible);
                 Assert.Contains("for 5 minute(s)", Field<TextBox>(Window, "MainTextBox").Text);
@@ -467,14 +455,14 @@ namespace TelvoTor.Tests
                 Field<ComboBox>(Window, "SnoozeComboBox").SelectedIndex = 2;   // 30 minutes
                 Priv.Click(Window, "OKButton_Click");
                 Field<ECTime>(G, "LastDetectFailTime").SetToYear1900();
-                Dialogs.Answer(() => CloseMinute(G, 0));
+                Dialogs.Answer(() => P.CloseMinute(0));
                 Assert.Same(Window, Priv.Get(P.Form, "DetectorFailForm"));
                 Assert.False(Window.Visible);
                 Window.Dispose();
 
                 Field<ECTime>(P.Form, "DetectorFailUseTime").SetToYear1900();
                 Field<ECTime>(G, "LastDetectFailTime").SetToYear1900();
-                Dialogs.Answer(() => CloseMinute(G, 0));
+                Dialogs.Answer(() => P.CloseMinute(0));
                 DetectorFailureForm Second = Field<DetectorFailureForm>(P.Form, "DetectorFailForm");
                 Assert.True(Second.Visible);
 
@@ -495,8 +483,8 @@ namespace TelvoTor.Tests
                 GeigerCounterForm G = P.Form.GCounterForm;
                 CysaNiaGraph Graph = Field<CysaNiaGraph>(P.Form, "RNGraph");
                 StartedMinutesAgo(G, 3);
-                CloseMinute(G, 30);
-                CloseMinute(G, 31);
+                P.CloseMinute(30);
+                P.CloseMinute(31);
                 Assert.Equal(2, Graph.CPMSeries.GetGPointArrayLast());
 
                 List<string> Asked = Dialogs.Answer(() => Priv.Click(P.Form, "clearDataToolStripMenuItem_Click"), DialogResult.No);
@@ -528,7 +516,7 @@ namespace TelvoTor.Tests
                 GeigerCounterForm G = P.Form.GCounterForm;
                 CysaNiaGraph Graph = Field<CysaNiaGraph>(P.Form, "RNGraph");
                 StartedMinutesAgo(G, 3);
-                CloseMinute(G, 30);                      // past the start-up graph
+                P.CloseMinute(30);                      // past the start-up graph
 
                 SetGraphOptions(P, false, true, false);
                 Assert.False(P.Props.GetGraphShow1Minute());

@@ -50,17 +50,6 @@ namespace TelvoTor.Tests
             ((PictureBox)Priv.Get(Form, "GraphPictureBox1")).Image = B;
         }
 
-        /// <summary>Closes one counter minute with the given count, as the minute timer does.</summary>
-        static void CloseMinute(MainForm Form, int CPM)
-        {
-            GeigerCounterForm G = Form.GCounterForm;
-            ECTime End = (ECTime)Priv.Get(G, "EndOfMinute");
-            End.SetToNow();
-            End.AddSeconds(-1);
-            Priv.Set(G, "CurrentCPM", CPM);
-            Priv.Call(G, "UpdateCPMChanges");
-        }
-
         static bool IsJpeg(string File)
         {
             byte[] B = System.IO.File.ReadAllBytes(File);
@@ -293,16 +282,16 @@ namespace TelvoTor.Tests
             // Job 32: the current spreadsheet has one row per recorded minute; each minute close then saves SpreadSheet.txt.
             using (TestProgram P = new TestProgram("PersonMonitoring: Jane Tester"))
             {
-                CloseMinute(P.Form, 11);
-                CloseMinute(P.Form, 12);
-                CloseMinute(P.Form, 13);
+                P.CloseMinute(11);
+                P.CloseMinute(12);
+                P.CloseMinute(13);
 
                 Priv.Click(P.Form, "spreadsheetToolStripMenuItem_Click");
                 Form Sheet = (Form)Priv.Get(P.Form, "SSheetForm");
                 DataGridView Grid = (DataGridView)Priv.Get(Sheet, "MainDataGridView");
                 string[] Shown = Enumerable.Range(0, Grid.RowCount).Select(r => Cell(Grid, r, 2)).ToArray();
 
-                CloseMinute(P.Form, 14);
+                P.CloseMinute(14);
                 string[] Saved = File.ReadAllLines(TestProgram.DataDir + "MyData/SpreadSheets/SpreadSheet.txt");
                 int Header = Array.IndexOf(Saved, "Date\tTime\tCPM\tAvg 10 Min\tAvg 1 Hr\tLatitude\tLongitude\tAltitude");
 

@@ -50,6 +50,18 @@ namespace TelvoTor.Tests
             get { return Form.GlobalProps; }
         }
 
+        /// <summary>Counts pulses, then closes the minute as the next tick after its end does.</summary>
+        internal void CloseMinute(int Counts)
+        {
+            GeigerCounterForm G = Form.GCounterForm;
+            if (Counts > 0)
+                G.UpdateFromPulse(Counts);
+            ECTime End = (ECTime)Priv.Get(G, "EndOfMinute");
+            End.SetToNow();
+            End.AddSeconds(-1);
+            Priv.Call(G, "UpdateCPMChanges");
+        }
+
         public void Dispose()
         {
             Mutex Single = (Mutex)Priv.Get(Form, "SingleInstanceMutex");
