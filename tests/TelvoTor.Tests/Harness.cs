@@ -172,6 +172,23 @@ namespace TelvoTor.Tests
             return Seen;
         }
 
+        /// <summary>
+        /// Runs Call and lets Fill work on the modal T it opens (Fill normally clicks its OK).
+        /// Any other modal window is answered OK.
+        /// </summary>
+        internal static List<string> AnswerWith<T>(Action Call, Action<T> Fill) where T : Form
+        {
+            bool Shown = false;
+            List<string> Seen = Answer(Call, F =>
+            {
+                if (!(F is T)) return;
+                Shown = true;
+                Fill((T)F);
+            });
+            Assert.True(Shown, typeof(T).Name + " was shown");
+            return Seen;
+        }
+
         /// <summary>Runs the message loop for a while, so timers and workers can finish.</summary>
         internal static void Pump(int Milliseconds)
         {

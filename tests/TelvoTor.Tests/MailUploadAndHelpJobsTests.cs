@@ -28,7 +28,7 @@ namespace TelvoTor.Tests
         {
             using (TestProgram P = new TestProgram())
             {
-                AnswerWith<EMailConfigForm>(() => Priv.Click(P.Form, "sendAlertsByEMailToolStripMenuItem_Click"), F =>
+                Dialogs.AnswerWith<EMailConfigForm>(() => Priv.Click(P.Form, "sendAlertsByEMailToolStripMenuItem_Click"), F =>
                 {
                     Box(F, "MailServerTextBox").Text = "smtp.mail.test";
                     Box(F, "PasswordTextBox").Text = "secret";
@@ -149,7 +149,7 @@ namespace TelvoTor.Tests
         {
             using (TestProgram P = new TestProgram())
             {
-                AnswerWith<FTPConfigFileSendForm>(() => Priv.Click(P.Form, "configureGraphUploadingToolStripMenuItem_Click"), F =>
+                Dialogs.AnswerWith<FTPConfigFileSendForm>(() => Priv.Click(P.Form, "configureGraphUploadingToolStripMenuItem_Click"), F =>
                 {
                     Box(F, "ServerTextBox").Text = "127.0.0.1:2121";
                     Box(F, "LoginNameTextBox").Text = "telvotor";
@@ -463,22 +463,6 @@ namespace TelvoTor.Tests
             R.Frequency = 5;
             R.Enabled = true;
             return R;
-        }
-
-        /// <summary>
-        /// Runs Call and lets Fill work on the modal T it opens (Fill normally clicks its OK).
-        /// Any other modal window is answered OK.
-        /// </summary>
-        static void AnswerWith<T>(Action Call, Action<T> Fill) where T : Form
-        {
-            bool Shown = false;
-            Dialogs.Answer(Call, F =>
-            {
-                if (!(F is T)) return;
-                Shown = true;
-                Fill((T)F);
-            });
-            Assert.True(Shown, typeof(T).Name + " was shown");
         }
 
         static string NewTempDir()

@@ -26,10 +26,9 @@ namespace TelvoTor.Tests
         {
             using (TestProgram P = new TestProgram("StationName: Old Station", "GeigerModel: Radalert"))
             {
-                List<string> Seen = Dialogs.Answer(() => Priv.Click(P.Form, "identifyMonitoringStationToolStripMenuItem_Click"),
+                List<string> Seen = Dialogs.AnswerWith<IdentifyStationStandardForm>(() => Priv.Click(P.Form, "identifyMonitoringStationToolStripMenuItem_Click"),
                     F =>
                     {
-                        if (!(F is IdentifyStationStandardForm)) return;
                         Text(F, "StationNameTextBox", "New Station");
                         Text(F, "PersonMonitoringTextBox", "J. Tester");
                         Text(F, "CityTextBox", "Springfield");
@@ -175,13 +174,12 @@ namespace TelvoTor.Tests
                 CysaNiaMessageForm Net = (CysaNiaMessageForm)Priv.Get(P.Form, "RNMessageForm");
                 TextBox Log = (TextBox)Priv.Get(Net, "MainTextBox");
 
-                Dialogs.Answer(() =>
+                Dialogs.AnswerWith<RegisterStartForm>(() =>
                 {
                     Priv.Click(P.Form, "registerGeigerGraphToolStripMenuItem_Click");
                     Dialogs.PumpUntil(() => Log.Text.Contains("Please enter a new registration key.") && Net.Visible);
                 }, F =>
                 {
-                    if (!(F is RegisterStartForm)) return;
                     Text(F, "StationNameTextBox", "Test Station");
                     Text(F, "RegistrationTextBox", NetworkServer.Key20);
                     Priv.Click(F, "OKButton_Click");
