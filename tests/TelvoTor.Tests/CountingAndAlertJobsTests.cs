@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -39,12 +38,6 @@ namespace TelvoTor.Tests
         static void StartedMinutesAgo(GeigerCounterForm G, int Minutes)
         {
             Field<ECTime>(G, "StartTime").AddMinutes(-Minutes);
-        }
-
-        static void MakeExecutable(string FileName)
-        {
-            using (Process Chmod = Process.Start("chmod", "+x \"" + FileName + "\""))
-                Chmod.WaitForExit();
         }
 
         static int RedPixels(Bitmap B)
@@ -389,8 +382,7 @@ namespace TelvoTor.Tests
             {
                 string Marker = TestProgram.DataDir + "ran.txt";
                 string Program = TestProgram.DataDir + "onalert.sh";
-                File.WriteAllText(Program, "#!/bin/sh\necho ran >> \"" + Marker + "\"\n");
-                MakeExecutable(Program);
+                ShellScript.Write(Program, "echo ran >> \"" + Marker + "\"");
                 using (ProgramExecuteConfigForm F = new ProgramExecuteConfigForm(P.Form))
                 {
                     Field<CheckBox>(F, "EnableCheckBox").Checked = true;

@@ -445,6 +445,18 @@ namespace TelvoTor.Tests
         }
     }
 
+    /// <summary>A program the test writes: a shell script, made executable.</summary>
+    static class ShellScript
+    {
+        internal static void Write(string FileName, string Commands)
+        {
+            File.WriteAllText(FileName, "#!/bin/sh\n" + Commands + "\n");
+            ProcessStartInfo Chmod = new ProcessStartInfo("chmod", "+x \"" + FileName + "\"");
+            Chmod.UseShellExecute = false;
+            Process.Start(Chmod).WaitForExit();
+        }
+    }
+
     /// <summary>
     /// A fake xdg-open first on PATH that records what the program opens. Mono may instead fail
     /// to start any handler; the program then shows an error box that names it, which Launched
@@ -458,11 +470,8 @@ namespace TelvoTor.Tests
         internal FakeOpener()
         {
             Directory.CreateDirectory(Dir);
-            File.WriteAllText(Dir + "/xdg-open",
-                "#!/bin/sh\nprintf '%s\\n' \"$1\" > \"" + Dir + "/url.tmp\" && mv \"" + Dir + "/url.tmp\" \"" + Dir + "/url.txt\"\n");
-            ProcessStartInfo Chmod = new ProcessStartInfo("chmod", "+x \"" + Dir + "/xdg-open\"");
-            Chmod.UseShellExecute = false;
-            Process.Start(Chmod).WaitForExit();
+            ShellScript.Write(Dir + "/xdg-open",
+                "printf '%s\\n' \"$1\" > \"" + Dir + "/url.tmp\" && mv \"" + Dir + "/url.tmp\" \"" + Dir + "/url.txt\"");
             Environment.SetEnvironmentVariable("PATH", Dir + ":" + OldPath);
         }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -119,10 +118,9 @@ namespace TelvoTor.Tests
         {
             string Installer = Path.Combine(Application.StartupPath, "CDM20830_Setup.exe");
             string Out = Path.Combine(Path.GetTempPath(), "ftdi-" + Guid.NewGuid().ToString("N") + ".txt");
-            File.WriteAllText(Installer, "#!/bin/sh\necho \"$0\" > '" + Out + "'\n");
             try
             {
-                Process.Start("chmod", "+x \"" + Installer + "\"").WaitForExit();
+                ShellScript.Write(Installer, "echo \"$0\" > '" + Out + "'");
                 using (TestProgram P = new TestProgram())
                 {
                     List<string> Seen = Dialogs.Answer(() => Priv.Click(P.Form, "instalFTDIDriverToolStripMenuItem_Click"), DialogResult.Yes);
