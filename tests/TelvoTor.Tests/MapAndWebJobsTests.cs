@@ -206,6 +206,33 @@ namespace TelvoTor.Tests
             }
         }
 
+        // Job 63 (map Search › US Counties): the county seats of the counties whose names match
+        // are listed, and the one clicked is returned.
+        [Fact]
+        public void Job63_CountySearchReturnsThePickedCountySeatRecord()
+        {
+            using (TestProgram P = new TestProgram())
+            {
+                Cities All = P.Form.MapData.AllCities;
+                All.AddCityRec(new CityRec { Name = "Phoenix", State = "AZ", County = "Maricopa", CountySeat = 'T', Latitude = 33.45f, Longitude = -112.07f });
+                All.AddCityRec(new CityRec { Name = "Mesa", State = "AZ", County = "Maricopa", CountySeat = 'F', Latitude = 33.42f, Longitude = -111.83f });
+                All.AddCityRec(new CityRec { Name = "El Portal", State = "CA", County = "Mariposa", CountySeat = 'F', Latitude = 37.68f, Longitude = -119.78f });
+                All.AddCityRec(new CityRec { Name = "Salem", State = "OR", County = "Marion", CountySeat = 'T', Latitude = 44.94f, Longitude = -123.03f });
+                All.AddCityRec(new CityRec { Name = "Tucson", State = "AZ", County = "Pima", CountySeat = 'T', Latitude = 32.22f, Longitude = -110.97f });
+
+                using (CountySearchForm Frm = new CountySearchForm(P.Form))
+                {
+                    Assert.Equal(2, SearchAndPick(Frm, "CountySearchForm_Shown", "CountyNameTextBox", "mari", 1, "ShowCountyButton_Click"));
+                    CityRec Picked = Frm.GetShowCityRec();
+                    Assert.True(Frm.GetClosedWithValidSearch());
+                    Assert.Equal("Marion", Picked.County);
+                    Assert.Equal("OR", Picked.State);
+                    Assert.Equal("Salem", Picked.Name);
+                    Assert.Equal(44.94f, Picked.Latitude);
+                }
+            }
+        }
+
         // Job 64: Configure Map › Configure Uploading Map stores the map's upload record (named
         // after the map, with the map's JPEG in MyData), and the map upload of the FTP timer
         // opens that map, saves it to the record's file and starts its upload.

@@ -261,37 +261,6 @@ namespace TelvoTor.Tests
         }
 
         [Fact]
-        public void CountySearch_ReturnsPickedCountySeatRecord()
-        {
-            // Job 63 (map search › US Counties): the county seat record picked in the list.
-            using (TestProgram P = new TestProgram())
-            {
-                Cities All = P.Form.MapData.AllCities;
-                All.AddCityRec(new CityRec { Name = "Phoenix", State = "AZ", County = "Maricopa", CountySeat = 'T', Latitude = 33.45f, Longitude = -112.07f });
-                All.AddCityRec(new CityRec { Name = "Mesa", State = "AZ", County = "Maricopa", CountySeat = 'F', Latitude = 33.42f, Longitude = -111.83f });
-                All.AddCityRec(new CityRec { Name = "El Portal", State = "CA", County = "Mariposa", CountySeat = 'F', Latitude = 37.68f, Longitude = -119.78f });
-                All.AddCityRec(new CityRec { Name = "Salem", State = "OR", County = "Marion", CountySeat = 'T', Latitude = 44.94f, Longitude = -123.03f });
-                All.AddCityRec(new CityRec { Name = "Tucson", State = "AZ", County = "Pima", CountySeat = 'T', Latitude = 32.22f, Longitude = -110.97f });
-
-                using (CountySearchForm Frm = new CountySearchForm(P.Form))
-                {
-                    ((TextBox)Priv.Get(Frm, "CountyNameTextBox")).Text = "mari";
-                    Assert.Equal(2, ((DataGridView)Priv.Get(Frm, "MainDataGridView")).RowCount);
-
-                    Priv.Call(Frm, "MainDataGridView_CellClick", null, new DataGridViewCellEventArgs(0, 1));
-                    Priv.Click(Frm, "ShowCountyButton_Click");
-
-                    CityRec Picked = Frm.GetShowCityRec();
-                    Assert.True(Frm.GetClosedWithValidSearch());
-                    Assert.Equal("Marion", Picked.County);
-                    Assert.Equal("OR", Picked.State);
-                    Assert.Equal("Salem", Picked.Name);
-                    Assert.Equal(44.94f, Picked.Latitude);
-                }
-            }
-        }
-
-        [Fact]
         public void FindCoordinates_ParsesGoodEntriesAndFallsBackOnBadOnes()
         {
             // Job 63 (map search › Find Coordinates): the OK handler's parse that centres the map.
