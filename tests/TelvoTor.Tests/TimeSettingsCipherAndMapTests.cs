@@ -75,7 +75,7 @@ namespace TelvoTor.Tests
         public void GlobalProperties_SettingSurvivesNewInstanceAndDefaultsApply()
         {
             // Job 5 (saved alert level) and every setting: the settings file round trip.
-            using (TestProgram P = new TestProgram("UseLocalLoopBack: Yes"))
+            using (TestProgram P = new TestProgram())
             {
                 P.Props.SetAlertLevel(250);
                 P.Props.SetAlternateDataPath("C:\\Data\\New: 1\\");
@@ -86,7 +86,7 @@ namespace TelvoTor.Tests
                 Assert.Equal(250, Again.GetAlertLevel());
                 Assert.Equal("C:\\Data\\New: 1\\", Again.GetAlternateDataPath());
                 Assert.Equal("Line one\r\nLine\ttwo", Again.GetStationName());
-                Assert.True(Again.GetUseLocalLoopBack());
+                Assert.True(Again.GetUseLocalLoopBack()); // written by TestProgram
                 // Absent settings give the callers' defaults.
                 Assert.Equal("587", Again.GetEMailPort());
                 Assert.Equal(2.5, Again.GetAlertMultipleLevel());
@@ -242,7 +242,7 @@ namespace TelvoTor.Tests
         {
             // Job 81 (text-message validation): both senders return at the demo check.
             using (TestProgram P = new TestProgram("StationName: Test Station",
-                "Registration: ABCDEFGHIJ0123456789", "TextPhonePr: 5551234567", "UseLocalLoopBack: Yes"))
+                "Registration: ABCDEFGHIJ0123456789", "TextPhonePr: 5551234567"))
             {
                 object MessageForm = Priv.Get(P.Form, "RNMessageForm");
                 Assert.NotNull(MessageForm);
