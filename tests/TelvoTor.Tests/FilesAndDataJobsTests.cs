@@ -239,10 +239,10 @@ namespace TelvoTor.Tests
         public void Job24_ImportOldGG4Data_WritesOneDailyFilePerDay()
         {
             // Job 24: ConvertGGArchiveForm reads old GG4 .txt logs and writes RawData/HistoricalData/GGData_Y_M_D.txt per local day.
-            string OldDir = Path.Combine(Path.GetTempPath(), "gg4_" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(OldDir);
-            try
+            using (TestProgram P = new TestProgram())
             {
+                string OldDir = TestProgram.DataDir + "OldGG4";
+                Directory.CreateDirectory(OldDir);
                 // Fields: 0 minute, 1 time, 2 date, 7 CPM, 10 latitude, 11 longitude, 12 altitude.
                 File.WriteAllLines(Path.Combine(OldDir, "old.txt"), new[]
                 {
@@ -254,25 +254,18 @@ namespace TelvoTor.Tests
                     "4\t11:00:00 PM\t6/17/2011\t\t\t\t\t33\t\t\t45.5\t-75.25\t1,234.5",
                 });
 
-                using (TestProgram P = new TestProgram())
-                {
-                    ConvertGGArchiveForm Conv = new ConvertGGArchiveForm(P.Form, OldDir);
-                    Priv.Set(P.Form, "ConvertGGArcForm", Conv);
-                    using (FakeOpener Opener = new FakeOpener())
-                        Opener.Launched(() => Priv.Call(Conv, "StartConversion"));
+                ConvertGGArchiveForm Conv = new ConvertGGArchiveForm(P.Form, OldDir);
+                Priv.Set(P.Form, "ConvertGGArcForm", Conv);
+                using (FakeOpener Opener = new FakeOpener())
+                    Opener.Launched(() => Priv.Call(Conv, "StartConversion"));
 
-                    string[] Day1 = File.ReadAllLines(HistDir + "GGData_2011_6_15.txt");
-                    string[] Day3 = File.ReadAllLines(HistDir + "GGData_2011_6_17.txt");
-                    Assert.False(File.Exists(HistDir + "GGData_2011_6_16.txt"));
-                    Assert.Equal(new[] { "21", "22" }, Day1.Select(l => l.Split('\t')[1]).ToArray());
-                    Assert.Equal(Index(2011, 6, 15, 10, 5).ToString(), Day1[0].Split('\t')[9]);
-                    Assert.Equal("33", Day3.Single().Split('\t')[1]);
-                    Assert.True(File.Exists(TestProgram.DataDir + "MyData/GGConvertStatus.txt"));
-                }
-            }
-            finally
-            {
-                Directory.Delete(OldDir, true);
+                string[] Day1 = File.ReadAllLines(HistDir + "GGData_2011_6_15.txt");
+                string[] Day3 = File.ReadAllLines(HistDir + "GGData_2011_6_17.txt");
+                Assert.False(File.Exists(HistDir + "GGData_2011_6_16.txt"));
+                Assert.Equal(new[] { "21", "22" }, Day1.Select(l => l.Split('\t')[1]).ToArray());
+                Assert.Equal(Index(2011, 6, 15, 10, 5).ToString(), Day1[0].Split('\t')[9]);
+                Assert.Equal("33", Day3.Single().Split('\t')[1]);
+                Assert.True(File.Exists(TestProgram.DataDir + "MyData/GGConvertStatus.txt"));
             }
         }
 
