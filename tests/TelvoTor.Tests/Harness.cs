@@ -108,25 +108,22 @@ namespace TelvoTor.Tests
 
         internal static object Get(object Target, string Name)
         {
-            for (Type T = Target.GetType(); T != null; T = T.BaseType)
-            {
-                FieldInfo F = T.GetField(Name, All);
-                if (F != null)
-                    return F.GetValue(Target);
-            }
-            throw new MissingFieldException(Target.GetType().Name, Name);
+            return Field(Target, Name).GetValue(Target);
         }
 
         internal static void Set(object Target, string Name, object Value)
+        {
+            Field(Target, Name).SetValue(Target, Value);
+        }
+
+        /// <summary>The field of that name on the target's type or on one of its base types.</summary>
+        static FieldInfo Field(object Target, string Name)
         {
             for (Type T = Target.GetType(); T != null; T = T.BaseType)
             {
                 FieldInfo F = T.GetField(Name, All);
                 if (F != null)
-                {
-                    F.SetValue(Target, Value);
-                    return;
-                }
+                    return F;
             }
             throw new MissingFieldException(Target.GetType().Name, Name);
         }
@@ -189,17 +186,7 @@ namespace TelvoTor.Tests
             return Seen;
         }
 
-        /// <summary>Runs the message loop for a while, so timers and workers can finish.</summary>
-        internal static void Pump(int Milliseconds)
-        {
-            DateTime End = DateTime.Now.AddMilliseconds(Milliseconds);
-            while (DateTime.Now < End)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-        }
-
+        /// <summary>Runs the message loop until Done or until Milliseconds have passed, so timers and workers can finish.</summary>
         internal static void PumpUntil(Func<bool> Done, int Milliseconds = 20000)
         {
             DateTime End = DateTime.Now.AddMilliseconds(Milliseconds);
