@@ -50,12 +50,6 @@ namespace TelvoTor.Tests
             ((PictureBox)Priv.Get(Form, "GraphPictureBox1")).Image = B;
         }
 
-        static bool IsJpeg(string File)
-        {
-            byte[] B = System.IO.File.ReadAllBytes(File);
-            return B.Length > 100 && B[0] == 0xFF && B[1] == 0xD8;
-        }
-
         static int GridRowsWithData(DataGridView Grid)
         {
             int N = 0;
@@ -121,7 +115,7 @@ namespace TelvoTor.Tests
 
                 Assert.False(Before);
                 Assert.True(After);
-                Assert.True(IsJpeg(File1));
+                Assert.True(TestProgram.IsJpeg(File1));
                 Size Box = ((PictureBox)Priv.Get(P.Form, "GraphPictureBox1")).Size;
                 using (Image I = Image.FromFile(File1))
                     Assert.Equal(Box, I.Size);
@@ -142,7 +136,7 @@ namespace TelvoTor.Tests
                 List<string> Shown = Dialogs.Answer(() => BadSaved = P.Form.SaveScreenToFile(Bad, true));
 
                 Assert.True(Saved);
-                Assert.True(IsJpeg(Good));
+                Assert.True(TestProgram.IsJpeg(Good));
                 using (Image I = Image.FromFile(Good))
                     Assert.Equal(P.Form.Size, I.Size);
                 Assert.False(BadSaved);

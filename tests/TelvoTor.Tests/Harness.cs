@@ -45,6 +45,13 @@ namespace TelvoTor.Tests
             ((System.Windows.Forms.Timer)Priv.Get(Form, "IPCheckTimer")).Stop();
         }
 
+        /// <summary>Whether the file holds a JPEG image (its first bytes are the JPEG start marker).</summary>
+        internal static bool IsJpeg(string FileName)
+        {
+            byte[] B = File.ReadAllBytes(FileName);
+            return B.Length > 100 && B[0] == 0xFF && B[1] == 0xD8;
+        }
+
         internal GlobalProperties Props
         {
             get { return Form.GlobalProps; }

@@ -199,10 +199,10 @@ namespace TelvoTor.Tests
                         Assert.NotNull(S);
                         Dialogs.PumpUntil(() => !S.ThreadIsBusy(), 30000);
 
-                        byte[] Saved = File.ReadAllBytes(TestProgram.DataDir + "ProgramDataOnly/GGGraph.jpg");
-                        Assert.True(Saved.Length > 100 && Saved[0] == 0xFF && Saved[1] == 0xD8, "GGGraph.jpg is a JPEG");
+                        string Saved = TestProgram.DataDir + "ProgramDataOnly/GGGraph.jpg";
+                        Assert.True(TestProgram.IsJpeg(Saved), "GGGraph.jpg is a JPEG");
                         Assert.True(File.Exists(Folder + "/GGGraph.jpg"), Box(P.Form.FTPMgrForm, "MainTextBox").Text);
-                        Assert.Equal(Saved, File.ReadAllBytes(Folder + "/GGGraph.jpg"));
+                        Assert.Equal(File.ReadAllBytes(Saved), File.ReadAllBytes(Folder + "/GGGraph.jpg"));
                     }
                 }
                 finally

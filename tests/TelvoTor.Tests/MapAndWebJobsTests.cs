@@ -266,8 +266,7 @@ namespace TelvoTor.Tests
                 FTPSendForm Sender = P.Form.FTPMgrForm.GetFTPRecordByName("Map2").SendForm;
                 Assert.NotNull(Sender);
                 Dialogs.PumpUntil(() => !Sender.ThreadIsBusy(), 20000);
-                byte[] Saved = File.ReadAllBytes(TestProgram.DataDir + "MyData/Map2.jpg");
-                Assert.True(Saved.Length > 100 && Saved[0] == 0xFF && Saved[1] == 0xD8, "Map2.jpg is a JPEG");
+                Assert.True(TestProgram.IsJpeg(TestProgram.DataDir + "MyData/Map2.jpg"), "Map2.jpg is a JPEG");
                 Assert.Contains("Starting the upload of Map2.", ((TextBox)Priv.Get(P.Form.FTPMgrForm, "MainTextBox")).Text);
             }
         }
