@@ -50,23 +50,6 @@ namespace TelvoTor.Tests
             ((PictureBox)Priv.Get(Form, "GraphPictureBox1")).Image = B;
         }
 
-        /// <summary>Closes one counter minute with the given count, as the minute timer does.</summary>
-        static void CloseMinute(MainForm Form, int CPM)
-        {
-            GeigerCounterForm G = Form.GCounterForm;
-            ECTime End = (ECTime)Priv.Get(G, "EndOfMinute");
-            End.SetToNow();
-            End.AddSeconds(-1);
-            Priv.Set(G, "CurrentCPM", CPM);
-            Priv.Call(G, "UpdateCPMChanges");
-        }
-
-        static bool IsJpeg(string File)
-        {
-            byte[] B = System.IO.File.ReadAllBytes(File);
-            return B.Length > 100 && B[0] == 0xFF && B[1] == 0xD8;
-        }
-
         static int GridRowsWithData(DataGridView Grid)
         {
             int N = 0;
@@ -132,7 +115,7 @@ namespace TelvoTor.Tests
 
                 Assert.False(Before);
                 Assert.True(After);
-                Assert.True(IsJpeg(File1));
+                Assert.True(TestProgram.IsJpeg(File1));
                 Size Box = ((PictureBox)Priv.Get(P.Form, "GraphPictureBox1")).Size;
                 using (Image I = Image.FromFile(File1))
                     Assert.Equal(Box, I.Size);
@@ -153,7 +136,7 @@ namespace TelvoTor.Tests
                 List<string> Shown = Dialogs.Answer(() => BadSaved = P.Form.SaveScreenToFile(Bad, true));
 
                 Assert.True(Saved);
-                Assert.True(IsJpeg(Good));
+                Assert.True(TestProgram.IsJpeg(Good));
                 using (Image I = Image.FromFile(Good))
                     Assert.Equal(P.Form.Size, I.Size);
                 Assert.False(BadSaved);
@@ -250,10 +233,10 @@ namespace TelvoTor.Tests
         public void Job24_ImportOldGG4Data_WritesOneDailyFilePerDay()
         {
             // Job 24: ConvertGGArchiveForm reads old GG4 .txt logs and writes RawData/HistoricalData/GGData_Y_M_D.txt per local day.
-            string OldDir = Path.Combine(Path.GetTempPath(), "gg4_" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(OldDir);
-            try
+            using (TestProgram P = new TestProgram())
             {
+                string OldDir = TestProgram.DataDir + "OldGG4";
+                Directory.CreateDirectory(OldDir);
                 // Fields: 0 minute, 1 time, 2 date, 7 CPM, 10 latitude, 11 longitude, 12 altitude.
                 File.WriteAllLines(Path.Combine(OldDir, "old.txt"), new[]
                 {
@@ -265,25 +248,18 @@ namespace TelvoTor.Tests
                     "4\t11:00:00 PM\t6/17/2011\t\t\t\t\t33\t\t\t45.5\t-75.25\t1,234.5",
                 });
 
-                using (TestProgram P = new TestProgram())
-                {
-                    ConvertGGArchiveForm Conv = new ConvertGGArchiveForm(P.Form, OldDir);
-                    Priv.Set(P.Form, "ConvertGGArcForm", Conv);
-                    using (FakeOpener Opener = new FakeOpener())
-                        Opener.Launched(() => Priv.Call(Conv, "StartConversion"));
+                ConvertGGArchiveForm Conv = new ConvertGGArchiveForm(P.Form, OldDir);
+                Priv.Set(P.Form, "ConvertGGArcForm", Conv);
+                using (FakeOpener Opener = new FakeOpener())
+                    Opener.Launched(() => Priv.Call(Conv, "StartConversion"));
 
-                    string[] Day1 = File.ReadAllLines(HistDir + "GGData_2011_6_15.txt");
-                    string[] Day3 = File.ReadAllLines(HistDir + "GGData_2011_6_17.txt");
-                    Assert.False(File.Exists(HistDir + "GGData_2011_6_16.txt"));
-                    Assert.Equal(new[] { "21", "22" }, Day1.Select(l => l.Split('\t')[1]).ToArray());
-                    Assert.Equal(Index(2011, 6, 15, 10, 5).ToString(), Day1[0].Split('\t')[9]);
-                    Assert.Equal("33", Day3.Single().Split('\t')[1]);
-                    Assert.True(File.Exists(TestProgram.DataDir + "MyData/GGConvertStatus.txt"));
-                }
-            }
-            finally
-            {
-                Directory.Delete(OldDir, true);
+                string[] Day1 = File.ReadAllLines(HistDir + "GGData_2011_6_15.txt");
+                string[] Day3 = File.ReadAllLines(HistDir + "GGData_2011_6_17.txt");
+                Assert.False(File.Exists(HistDir + "GGData_2011_6_16.txt"));
+                Assert.Equal(new[] { "21", "22" }, Day1.Select(l => l.Split('\t')[1]).ToArray());
+                Assert.Equal(Index(2011, 6, 15, 10, 5).ToString(), Day1[0].Split('\t')[9]);
+                Assert.Equal("33", Day3.Single().Split('\t')[1]);
+                Assert.True(File.Exists(TestProgram.DataDir + "MyData/GGConvertStatus.txt"));
             }
         }
 
@@ -293,16 +269,16 @@ namespace TelvoTor.Tests
             // Job 32: the current spreadsheet has one row per recorded minute; each minute close then saves SpreadSheet.txt.
             using (TestProgram P = new TestProgram("PersonMonitoring: Jane Tester"))
             {
-                CloseMinute(P.Form, 11);
-                CloseMinute(P.Form, 12);
-                CloseMinute(P.Form, 13);
+                P.CloseMinute(11);
+                P.CloseMinute(12);
+                P.CloseMinute(13);
 
                 Priv.Click(P.Form, "spreadsheetToolStripMenuItem_Click");
                 Form Sheet = (Form)Priv.Get(P.Form, "SSheetForm");
                 DataGridView Grid = (DataGridView)Priv.Get(Sheet, "MainDataGridView");
                 string[] Shown = Enumerable.Range(0, Grid.RowCount).Select(r => Cell(Grid, r, 2)).ToArray();
 
-                CloseMinute(P.Form, 14);
+                P.CloseMinute(14);
                 string[] Saved = File.ReadAllLines(TestProgram.DataDir + "MyData/SpreadSheets/SpreadSheet.txt");
                 int Header = Array.IndexOf(Saved, "Date\tTime\tCPM\tAvg 10 Min\tAvg 1 Hr\tLatitude\tLongitude\tAltitude");
 

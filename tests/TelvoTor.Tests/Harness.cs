@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -9,6 +10,7 @@ using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using Xunit;
 
 namespace TelvoTor.Tests
 {
@@ -43,9 +45,28 @@ namespace TelvoTor.Tests
             ((System.Windows.Forms.Timer)Priv.Get(Form, "IPCheckTimer")).Stop();
         }
 
+        /// <summary>Whether the file holds a JPEG image (its first bytes are the JPEG start marker).</summary>
+        internal static bool IsJpeg(string FileName)
+        {
+            byte[] B = File.ReadAllBytes(FileName);
+            return B.Length > 100 && B[0] == 0xFF && B[1] == 0xD8;
+        }
+
         internal GlobalProperties Props
         {
             get { return Form.GlobalProps; }
+        }
+
+        /// <summary>Counts pulses, then closes the minute as the next tick after its end does.</summary>
+        internal void CloseMinute(int Counts)
+        {
+            GeigerCounterForm G = Form.GCounterForm;
+            if (Counts > 0)
+                G.UpdateFromPulse(Counts);
+            ECTime End = (ECTime)Priv.Get(G, "EndOfMinute");
+            End.SetToNow();
+            End.AddSeconds(-1);
+            Priv.Call(G, "UpdateCPMChanges");
         }
 
         public void Dispose()
@@ -94,25 +115,22 @@ namespace TelvoTor.Tests
 
         internal static object Get(object Target, string Name)
         {
-            for (Type T = Target.GetType(); T != null; T = T.BaseType)
-            {
-                FieldInfo F = T.GetField(Name, All);
-                if (F != null)
-                    return F.GetValue(Target);
-            }
-            throw new MissingFieldException(Target.GetType().Name, Name);
+            return Field(Target, Name).GetValue(Target);
         }
 
         internal static void Set(object Target, string Name, object Value)
+        {
+            Field(Target, Name).SetValue(Target, Value);
+        }
+
+        /// <summary>The field of that name on the target's type or on one of its base types.</summary>
+        static FieldInfo Field(object Target, string Name)
         {
             for (Type T = Target.GetType(); T != null; T = T.BaseType)
             {
                 FieldInfo F = T.GetField(Name, All);
                 if (F != null)
-                {
-                    F.SetValue(Target, Value);
-                    return;
-                }
+                    return F;
             }
             throw new MissingFieldException(Target.GetType().Name, Name);
         }
@@ -158,17 +176,24 @@ namespace TelvoTor.Tests
             return Seen;
         }
 
-        /// <summary>Runs the message loop for a while, so timers and workers can finish.</summary>
-        internal static void Pump(int Milliseconds)
+        /// <summary>
+        /// Runs Call and lets Fill work on the modal T it opens (Fill normally clicks its OK).
+        /// Any other modal window is answered OK.
+        /// </summary>
+        internal static List<string> AnswerWith<T>(Action Call, Action<T> Fill) where T : Form
         {
-            DateTime End = DateTime.Now.AddMilliseconds(Milliseconds);
-            while (DateTime.Now < End)
+            bool Shown = false;
+            List<string> Seen = Answer(Call, F =>
             {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
+                if (!(F is T)) return;
+                Shown = true;
+                Fill((T)F);
+            });
+            Assert.True(Shown, typeof(T).Name + " was shown");
+            return Seen;
         }
 
+        /// <summary>Runs the message loop until Done or until Milliseconds have passed, so timers and workers can finish.</summary>
         internal static void PumpUntil(Func<bool> Done, int Milliseconds = 20000)
         {
             DateTime End = DateTime.Now.AddMilliseconds(Milliseconds);
@@ -333,6 +358,100 @@ namespace TelvoTor.Tests
     }
 
     /// <summary>
+    /// The network server on 127.0.0.1: it keeps each request's header lines and answers
+    /// with the station marker and the given header values, each encrypted with the station
+    /// key in the message's cipher, then "X-CysaNiaLast: Last". The connection stays open until Dispose.
+    /// </summary>
+    sealed class NetworkServer : IDisposable
+    {
+        internal const string Key20 = "ABCDEFGHIJ0123456789";
+
+        readonly LocalServer Server;
+        readonly CFBEncrypt Cipher;
+
+        /// <param name="UseCipher">The cipher of the message class that talks to it.</param>
+        /// <param name="NamesAndValues">Header name, value, name, value, ...</param>
+        internal NetworkServer(CFBEncrypt UseCipher, params string[] NamesAndValues)
+        {
+            Cipher = UseCipher;
+            Cipher.SetKey(Key20);
+            StringBuilder Reply = new StringBuilder("X-CysaNiaStation: " + Cipher.EncryptString("1;Plain text.;Server") + "\r\n");
+            for (int i = 0; i < NamesAndValues.Length; i += 2)
+                Reply.Append(NamesAndValues[i] + ": " + Cipher.EncryptString(NamesAndValues[i + 1]) + "\r\n");
+            Reply.Append("X-CysaNiaLast: Last\r\n\r\n");
+            Server = new LocalServer(0, LocalServer.ReadHeaders, R => Reply.ToString());
+        }
+
+        /// <summary>The worker info a message starter fills in, with this server's port.</summary>
+        internal RNWorkerInfo Info(string Data)
+        {
+            return new RNWorkerInfo
+            {
+                ServerIP = "127.0.0.1", ServerPort = Server.Port,
+                StationName = "Test Station", Password = Key20, MachineName = "Test Machine",
+                VersionNumber = 520, CysaNia1 = Data
+            };
+        }
+
+        internal List<string> Requests
+        {
+            get { return Server.Requests; }
+        }
+
+        internal string Decrypt(string Value)
+        {
+            return Cipher.DecryptString(Value);
+        }
+
+        /// <summary>The value of one header line of a request.</summary>
+        internal static string Header(string Request, string Name)
+        {
+            return Request.Split(new[] { "\r\n" }, StringSplitOptions.None)
+                .Single(l => l.StartsWith(Name + ":")).Substring(Name.Length + 1).Trim();
+        }
+
+        /// <summary>
+        /// Runs one message class in a background worker as the message form's workers do:
+        /// Connect, ExchangeMessages, FreeEverything; then reads its result.
+        /// </summary>
+        internal static TResult Exchange<TMessage, TResult>(Func<BackgroundWorker, TMessage> Make, Func<TMessage, TResult> Result)
+        {
+            BackgroundWorker Worker = new BackgroundWorker { WorkerReportsProgress = true };
+            TMessage Message = default(TMessage);
+            bool Done = false;
+            List<string> Progress = new List<string>();
+            Worker.ProgressChanged += (s, e) => Progress.Add((string)e.UserState);
+            Worker.DoWork += delegate
+            {
+                Message = Make(Worker);
+                try { Done = (bool)Priv.Call(Message, "Connect") && (bool)Priv.Call(Message, "ExchangeMessages"); }
+                finally { Priv.Call(Message, "FreeEverything"); }
+            };
+            Worker.RunWorkerAsync();
+            Dialogs.PumpUntil(() => !Worker.IsBusy, 10000);
+            Assert.True(Done, string.Join("\n", Progress));
+            return Result(Message);
+        }
+
+        public void Dispose()
+        {
+            Server.Dispose();
+        }
+    }
+
+    /// <summary>A program the test writes: a shell script, made executable.</summary>
+    static class ShellScript
+    {
+        internal static void Write(string FileName, string Commands)
+        {
+            File.WriteAllText(FileName, "#!/bin/sh\n" + Commands + "\n");
+            ProcessStartInfo Chmod = new ProcessStartInfo("chmod", "+x \"" + FileName + "\"");
+            Chmod.UseShellExecute = false;
+            Process.Start(Chmod).WaitForExit();
+        }
+    }
+
+    /// <summary>
     /// A fake xdg-open first on PATH that records what the program opens. Mono may instead fail
     /// to start any handler; the program then shows an error box that names it, which Launched
     /// collects too.
@@ -345,11 +464,8 @@ namespace TelvoTor.Tests
         internal FakeOpener()
         {
             Directory.CreateDirectory(Dir);
-            File.WriteAllText(Dir + "/xdg-open",
-                "#!/bin/sh\nprintf '%s\\n' \"$1\" > \"" + Dir + "/url.tmp\" && mv \"" + Dir + "/url.tmp\" \"" + Dir + "/url.txt\"\n");
-            ProcessStartInfo Chmod = new ProcessStartInfo("chmod", "+x \"" + Dir + "/xdg-open\"");
-            Chmod.UseShellExecute = false;
-            Process.Start(Chmod).WaitForExit();
+            ShellScript.Write(Dir + "/xdg-open",
+                "printf '%s\\n' \"$1\" > \"" + Dir + "/url.tmp\" && mv \"" + Dir + "/url.tmp\" \"" + Dir + "/url.txt\"");
             Environment.SetEnvironmentVariable("PATH", Dir + ":" + OldPath);
         }
 

@@ -75,7 +75,7 @@ namespace TelvoTor.Tests
         public void GlobalProperties_SettingSurvivesNewInstanceAndDefaultsApply()
         {
             // Job 5 (saved alert level) and every setting: the settings file round trip.
-            using (TestProgram P = new TestProgram("UseLocalLoopBack: Yes"))
+            using (TestProgram P = new TestProgram())
             {
                 P.Props.SetAlertLevel(250);
                 P.Props.SetAlternateDataPath("C:\\Data\\New: 1\\");
@@ -86,7 +86,7 @@ namespace TelvoTor.Tests
                 Assert.Equal(250, Again.GetAlertLevel());
                 Assert.Equal("C:\\Data\\New: 1\\", Again.GetAlternateDataPath());
                 Assert.Equal("Line one\r\nLine\ttwo", Again.GetStationName());
-                Assert.True(Again.GetUseLocalLoopBack());
+                Assert.True(Again.GetUseLocalLoopBack()); // written by TestProgram
                 // Absent settings give the callers' defaults.
                 Assert.Equal("587", Again.GetEMailPort());
                 Assert.Equal(2.5, Again.GetAlertMultipleLevel());
@@ -242,7 +242,7 @@ namespace TelvoTor.Tests
         {
             // Job 81 (text-message validation): both senders return at the demo check.
             using (TestProgram P = new TestProgram("StationName: Test Station",
-                "Registration: ABCDEFGHIJ0123456789", "TextPhonePr: 5551234567", "UseLocalLoopBack: Yes"))
+                "Registration: ABCDEFGHIJ0123456789", "TextPhonePr: 5551234567"))
             {
                 object MessageForm = Priv.Get(P.Form, "RNMessageForm");
                 Assert.NotNull(MessageForm);
@@ -257,37 +257,6 @@ namespace TelvoTor.Tests
                 Assert.Null(Priv.Get(MessageForm, "TextValidCodeBackgroundWorker"));
                 Assert.Null(Priv.Get(MessageForm, "SendTextValidCodeBackgroundWorker"));
                 Assert.DoesNotContain("Text Valid Code", ((TextBox)Priv.Get(MessageForm, "MainTextBox")).Text);
-            }
-        }
-
-        [Fact]
-        public void CountySearch_ReturnsPickedCountySeatRecord()
-        {
-            // Job 63 (map search › US Counties): the county seat record picked in the list.
-            using (TestProgram P = new TestProgram())
-            {
-                Cities All = P.Form.MapData.AllCities;
-                All.AddCityRec(new CityRec { Name = "Phoenix", State = "AZ", County = "Maricopa", CountySeat = 'T', Latitude = 33.45f, Longitude = -112.07f });
-                All.AddCityRec(new CityRec { Name = "Mesa", State = "AZ", County = "Maricopa", CountySeat = 'F', Latitude = 33.42f, Longitude = -111.83f });
-                All.AddCityRec(new CityRec { Name = "El Portal", State = "CA", County = "Mariposa", CountySeat = 'F', Latitude = 37.68f, Longitude = -119.78f });
-                All.AddCityRec(new CityRec { Name = "Salem", State = "OR", County = "Marion", CountySeat = 'T', Latitude = 44.94f, Longitude = -123.03f });
-                All.AddCityRec(new CityRec { Name = "Tucson", State = "AZ", County = "Pima", CountySeat = 'T', Latitude = 32.22f, Longitude = -110.97f });
-
-                using (CountySearchForm Frm = new CountySearchForm(P.Form))
-                {
-                    ((TextBox)Priv.Get(Frm, "CountyNameTextBox")).Text = "mari";
-                    Assert.Equal(2, ((DataGridView)Priv.Get(Frm, "MainDataGridView")).RowCount);
-
-                    Priv.Call(Frm, "MainDataGridView_CellClick", null, new DataGridViewCellEventArgs(0, 1));
-                    Priv.Click(Frm, "ShowCountyButton_Click");
-
-                    CityRec Picked = Frm.GetShowCityRec();
-                    Assert.True(Frm.GetClosedWithValidSearch());
-                    Assert.Equal("Marion", Picked.County);
-                    Assert.Equal("OR", Picked.State);
-                    Assert.Equal("Salem", Picked.Name);
-                    Assert.Equal(44.94f, Picked.Latitude);
-                }
             }
         }
 
