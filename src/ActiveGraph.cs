@@ -646,10 +646,9 @@ namespace TelvoTor
 
                 // Converts the gap between the two sample times into a per-minute scale, then
                 // multiplies by the five summed CPM values. Example: TPer = 30000 ms gives 2, and
-                // a sum of 40 gives 80. The int cast truncates before the multiply, so any gap
-                // over 60000 ms gives a factor of 0 and the point plots as zero.
-                int GraphNetCountsM = (int)(60000.0 / TPer);
-                GraphNetCountsM *= CumCountsDuringAll;
+                // a sum of 40 gives 80. The product is formed in double and limited to Max before
+                // the int cast, so fractional factors are kept.
+                int GraphNetCountsM = (int)Math.Min((60000.0 / TPer) * CumCountsDuringAll, (double)Max);
                 // For the first two elapsed minutes every point is capped at 80, so the few early
                 // samples cannot spike the vertical scale. After that the cap is Max
                 // (1,000,000,000), which keeps the value inside int range for the axis arithmetic.
