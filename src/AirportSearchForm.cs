@@ -474,6 +474,9 @@ namespace TelvoTor
     //===========================================================
     private void MainDataGridView_CellDoubleClick( object sender, DataGridViewCellEventArgs e )
       {
+      if ( e.RowIndex < 0 || e.RowIndex >= AirportList.Count )
+        return;
+
       // Relies on the CellClick from the same clicks having already set ShowAirportRec.
       ClosedWithValidSearch = true;
       Close();
