@@ -862,7 +862,7 @@ namespace TelvoTor
 
                         string[] items = line.Split('\t');
 
-                        if (items.Length >= 9)
+                        if (items.Length >= 6)
                         {
                             e.Graphics.DrawString(items[0], printFont, Brushes.Black, xPosition, yPosition);
                             xPosition += 100;
