@@ -543,7 +543,7 @@ namespace TelvoTor
             {
                 // Local Variables:
                 Int32 mm = data[y].MaxCPM;
-                if (0 <= mm)
+                if (0 < mm)
                 {
                     if (mm > mCPM)
                     {
@@ -579,10 +579,10 @@ namespace TelvoTor
             for (Int32 y = 0; y < Count; y++)
             {
                 Int32 mm = data[y].MinCPM;
-                if (0 <= mm)
+                if (0 < data[y].MaxCPM)
                 {
                     // Strict < keeps the first row with the lowest MinCPM when several share it.
-                    if (mm < MinCPMValue)
+                    if ((0 < mm) && (mm < MinCPMValue))
                     {
                         MinCPMValue = mm;
                         Min = I;
