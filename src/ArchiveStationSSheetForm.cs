@@ -371,7 +371,7 @@ namespace TelvoTor
                 LatS = "n/a";
                 LongS = "n/a";
             }
-            if (MForm.GlobalProps.GetLatLongIsDecimal() == false)
+            else if (MForm.GlobalProps.GetLatLongIsDecimal() == false)
             {
                 LatS = Utility.ShowLatitudeInDegreeMinSec(Lat);
                 LongS = Utility.ShowLongitudeInDegreeMinSec(Long);
