@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Windows.Forms;
 
 namespace TelvoTor
@@ -140,8 +141,8 @@ namespace TelvoTor
         try
         {
           HowManyStations = int.Parse(SubParts[0]);
-          PercentPancake = double.Parse(SubParts[1]);
-          AverageAltitude = (int)double.Parse(SubParts[2]);
+          PercentPancake = double.Parse(SubParts[1], CultureInfo.InvariantCulture);
+          AverageAltitude = (int)double.Parse(SubParts[2], CultureInfo.InvariantCulture);
         }
         catch (Exception)
         {
