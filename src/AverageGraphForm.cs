@@ -268,7 +268,8 @@ namespace TelvoTor
             // This path must match the SourceFullPath set in uploadGraphToolStripMenuItem_Click,
             // because the sender reads the file from there. ShowError is false so an unattended
             // send never opens a dialog.
-            SaveGraphToFile(MForm.GetMainDataDirectoryFixed() + "ProgramDataOnly\\CysaNiaAvgGraph.jpg", false);
+            if (!SaveGraphToFile(MForm.GetMainDataDirectoryFixed() + "ProgramDataOnly\\CysaNiaAvgGraph.jpg", false))
+                return;
 
             MForm.FTPMgrForm.SendFTPByName(ftpRec.KeyName);
 
