@@ -538,7 +538,7 @@ namespace TelvoTor
 
                         XPos = LeftPos;
 
-                        String[] Fields = S.Split(new char[] { '\t' });
+                        String[] Fields = (S + "\t\t\t").Split(new char[] { '\t' });
 
                         if (Fields.Length < 8)
                         {
