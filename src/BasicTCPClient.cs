@@ -355,7 +355,7 @@ namespace TelvoTor
 
 			string SplitString = FirstPart;
 
-			SplitParts = SplitString.Split(':');
+			SplitParts = SplitString.Split(new char[] { ':' }, 2);
 			if (SplitParts.Length < 2) 
 				return true;
 				
