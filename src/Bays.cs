@@ -576,6 +576,13 @@ namespace TelvoTor
                             AddVertexIndex(i);
                         }
                     }  //end while
+                    //Store last rec, if any
+                    if (Rec.BeginVertex >= 0 && Rec.Name != "" && Rec.BeginVertex + 5 <= VertexIndexArrayLast)
+                    {
+                        Rec.EndVertex = VertexIndexArrayLast - 1;
+                        SForm.ShowStatus("Added LakeRec: " + Rec.Name);
+                        if (!AddLakeRec(Rec)) return false;
+                    }
                 }  //end using
             }  //end try
             catch (Exception ex)
