@@ -263,6 +263,7 @@ namespace TelvoTor
 
             if (Cities.Count < 1)
             {
+                CityArrayLast = 0;
                 ShowCityRec = new CityRec();
                 ShowCityButton.Text = "Close";
                 return;
