@@ -212,8 +212,8 @@ namespace TelvoTor
           string OutFileName = "";
           // For station "North Hill", "AllStations_X.txt" becomes "GGStation_North_Hill_X.txt"
           // once spaces are replaced. Any existing file with that name is overwritten.
-          OutFileName = FileName.Replace("AllStations_", "GGStation_" + OnePair.Key + "_");
-          OutFileName = OutFileName.Replace(" ", "_");
+          OutFileName = System.IO.Path.GetFileName(FileName).Replace("AllStations_", "GGStation_" + OnePair.Key + "_");
+          OutFileName = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(FileName), OutFileName.Replace(" ", "_"));
 
           // Write Output File
           using (StreamWriter sw = new StreamWriter(OutFileName))
