@@ -280,7 +280,7 @@ namespace TelvoTor
                                     // Removes thousands separators before parsing. For example,
                                     // "1,234.5" becomes "1234.5", which matches the N3 output
                                     // written by WriteToDailyFiles.
-                                    TempStb = TempStb.Replace(",", "");
+                                    TempStb = TempStb.Replace(System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberGroupSeparator, "");
                                     try
                                     {
                                         TempRec.Altitude = (Single)Double.Parse(TempStb);
@@ -424,8 +424,8 @@ namespace TelvoTor
 
             TempTime = new ECTime();
 
-            // A start before 2005 is moved forward by SetToYear2005.
-            if (TempECTime.GetLocalYear() < 2005)
+            // A start before 2003 is moved forward by SetToYear2005.
+            if (TempECTime.GetLocalYear() < 2003)
                 TempECTime.SetToYear2005();
 
             // Moves one day at a time from the start to MaxTimeIndex. A day with no records is
