@@ -462,8 +462,8 @@ namespace TelvoTor
 
             TempTime = new ECTime();
 
-            // A start before 2005 is moved forward by SetToYear2005.
-            if (TempECTime.GetLocalYear() < 2005)
+            // A start before 2003 is moved forward by SetToYear2005.
+            if (TempECTime.GetLocalYear() < 2003)
                 TempECTime.SetToYear2005();
 
             while (true)
