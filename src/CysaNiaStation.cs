@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.IO.Compression;
+using System.Globalization;
 
 namespace TelvoTor
 {
@@ -3488,7 +3489,7 @@ namespace TelvoTor
                     }
 
                     Stmp = E[3];
-                    Stmp = Stmp.Replace(",", "");
+                    Stmp = Stmp.Replace(CultureInfo.CurrentCulture.NumberFormat.NumberGroupSeparator, "");
                     try
                     {
                         Rec.Latitude = (float)Double.Parse(Stmp);
@@ -3499,7 +3500,7 @@ namespace TelvoTor
                     }
 
                     Stmp = E[4];
-                    Stmp = Stmp.Replace(",", "");
+                    Stmp = Stmp.Replace(CultureInfo.CurrentCulture.NumberFormat.NumberGroupSeparator, "");
                     try
                     {
                         Rec.Longitude = (float)Double.Parse(Stmp);
@@ -3510,7 +3511,7 @@ namespace TelvoTor
                     }
 
                     Stmp = E[5];
-                    Stmp = Stmp.Replace(",", "");
+                    Stmp = Stmp.Replace(CultureInfo.CurrentCulture.NumberFormat.NumberGroupSeparator, "");
                     try
                     {
                         Rec.Altitude = (float)Double.Parse(Stmp);
@@ -3521,7 +3522,7 @@ namespace TelvoTor
                     }
 
                     Stmp = E[6];
-                    Stmp = Stmp.Replace(",", "");
+                    Stmp = Stmp.Replace(CultureInfo.CurrentCulture.NumberFormat.NumberGroupSeparator, "");
                     try
                     {
                         Rec.Equalization = (float)Double.Parse(Stmp);
