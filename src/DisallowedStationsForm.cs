@@ -23,6 +23,7 @@ namespace TelvoTor
         {
             InitializeComponent();
             this.MForm = UseForm;
+            this.StationsListBox.SelectedIndexChanged += this.StationsListBox_Click;
 
             // Setup basic guide text and other static text
             string G = "Add some guide text...";
