@@ -240,7 +240,7 @@ namespace TelvoTor
                         Rec.Name = Utility.GetCleanUnicodeString(split[0], 100);
                         Rec.Address = Utility.GetCleanUnicodeString(split[1], 100);
                         Rec.Send = Utility.GetCleanUnicodeString(split[2], 100);
-                        Rec.Comments = Utility.GetCleanUnicodeString(split[3], 100);
+                        Rec.Comments = Utility.GetCleanUnicodeString(split[3], 1024);
                         // Records with an empty address are skipped without ending the read.
                         if (Rec.Address != "")
                         {
