@@ -1214,6 +1214,8 @@ namespace TelvoTor
             // Analyses and samples must be loaded before results. Each result is resolved through
             // AnalysisDictionary and then SampleDictionary, and if either is empty every result
             // line is dropped with a status message.
+            Cancelled = false;
+            NewResultArrayLast = 0;
             DoAnalysisConversion();
             DoSampleConversion();
 
@@ -3596,6 +3598,7 @@ namespace TelvoTor
         // ----------------------------------------------------------------
         private void doERMAnalysisConversionToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            Cancelled = false;
             DoAnalysisConversion();
         }
 
@@ -3940,6 +3943,7 @@ namespace TelvoTor
         // ----------------------------------------------------------------
         private void doERMSampleConversionToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            Cancelled = false;
             DoSampleConversion();
         }
 
