@@ -344,6 +344,14 @@ namespace TelvoTor
 			if (Series3.GetEnabled()) Count++;
 			return Count;
 		}
+		
+		private GraphSeries GetTimeAxisSeries()
+		{
+			if (Series1.GetEnabled()) return Series1;
+			if (Series2.GetEnabled()) return Series2;
+			if (Series3.GetEnabled()) return Series3;
+			return Series1;
+		}
 		/// <summary>
 		/// The box height grows with the number of enabled series: one line height plus 2 pixels
 		/// each, plus 6. The black rectangle offset by 3 pixels acts as a drop shadow behind the
@@ -374,6 +382,7 @@ namespace TelvoTor
 				// A new brush is created for each enabled series' colour swatch.
 				TempBrush = new SolidBrush(Series1.GetMainColor());
 				UseGraphics.FillRectangle(TempBrush, LeftX, TopY, SquareDim, SquareDim);
+				TempBrush.Dispose();
 				UseGraphics.DrawRectangle(LinePen, LeftX, TopY, SquareDim, SquareDim);
 				UseGraphics.DrawString(Series1.GetTitle(), MainTextFont, BlackBrush, LeftX + 10, TopY - 2);
 				TopY += (int)SZ.Height + 2;
@@ -382,6 +391,7 @@ namespace TelvoTor
 			{
 				TempBrush = new SolidBrush(Series2.GetMainColor());
 				UseGraphics.FillRectangle(TempBrush, LeftX, TopY, SquareDim, SquareDim);
+				TempBrush.Dispose();
 				UseGraphics.DrawRectangle(LinePen, LeftX, TopY, SquareDim, SquareDim);
 				UseGraphics.DrawString(Series2.GetTitle(), MainTextFont, BlackBrush, LeftX + 10, TopY - 2);
 				TopY += (int)SZ.Height + 2;
@@ -390,6 +400,7 @@ namespace TelvoTor
 			{
 				TempBrush = new SolidBrush(Series3.GetMainColor());
 				UseGraphics.FillRectangle(TempBrush, LeftX, TopY, SquareDim, SquareDim);
+				TempBrush.Dispose();
 				UseGraphics.DrawRectangle(LinePen, LeftX, TopY, SquareDim, SquareDim);
 				UseGraphics.DrawString(Series3.GetTitle(), MainTextFont, BlackBrush, LeftX + 10, TopY - 2);
 				TopY += (int)SZ.Height + 2;
@@ -586,7 +597,8 @@ namespace TelvoTor
 			}
 
 			// Now do the vertical stuff.
-			ECTime T = new ECTime(Series1.GetFirstTimeIndex());
+			GraphSeries TimeSeries = GetTimeAxisSeries();
+			ECTime T = new ECTime(TimeSeries.GetFirstTimeIndex());
 			int FirstTimeY = (int)(BottomLeft2D.Y + 16);
 			int FirstDateY = (int)(BottomLeft2D.Y + 30);
 			
@@ -601,7 +613,7 @@ namespace TelvoTor
 			SZ = UseGraphics.MeasureString(Str, MainTextFont);
 			UseGraphics.DrawString(Str, MainTextFont, BlackBrush, (float)(BottomLeft2D.X - SZ.Width / 2), FirstDateY);
 
-			T = new ECTime(Series1.GetLastTimeIndex());
+			T = new ECTime(TimeSeries.GetLastTimeIndex());
 			Str = T.ToLocalTimeString();
 			Str = Str.Replace(" PM", "P");
 			Str = Str.Replace(" AM", "A");
@@ -613,7 +625,7 @@ namespace TelvoTor
 
 			
 			double XRange = (TopRight2D.X - TopLeft2D.X);
-			int LastGPointValueIndex = Series1.GetGPointArrayLast();
+			int LastGPointValueIndex = TimeSeries.GetGPointArrayLast();
 			// With more than 8 points, the axis is split into 8 equal pixel divisions, and 7 inner
 			// labels are placed. Each label uses the point at k * (Last / 8). Example: Last 100
 			// gives steps of 12, at indices 12, 24, ... 84.
@@ -624,7 +636,7 @@ namespace TelvoTor
 				LastGPointValueIndex = ValuesPerDivision;
 				for (int Cnt0 = 1; Cnt0 < 8; Cnt0++)
 				{
-					T = new ECTime(Series1.GetTimeIndexAt(LastGPointValueIndex));
+					T = new ECTime(TimeSeries.GetTimeIndexAt(LastGPointValueIndex));
 					Str = T.ToLocalTimeString();
 					Str = Str.Replace(" AM", "A");
 					Str = Str.Replace(" PM", "P");
@@ -645,7 +657,7 @@ namespace TelvoTor
 			else if (LastGPointValueIndex > 3 & LastGPointValueIndex <= 8)
 			{
 				LastGPointValueIndex = LastGPointValueIndex / 3;
-				T = new ECTime(Series1.GetTimeIndexAt(LastGPointValueIndex));
+				T = new ECTime(TimeSeries.GetTimeIndexAt(LastGPointValueIndex));
 				Str = T.ToLocalTimeString();
 				Str = Str.Replace(" PM", "P");
 				Str = Str.Replace(" AM", "A");
@@ -658,7 +670,7 @@ namespace TelvoTor
 
 				
 				LastGPointValueIndex *= 2;
-				T = new ECTime(Series1.GetTimeIndexAt(LastGPointValueIndex));
+				T = new ECTime(TimeSeries.GetTimeIndexAt(LastGPointValueIndex));
 				Str = T.ToLocalTimeString();
 				Str = Str.Replace(" PM", "P");
 				Str = Str.Replace(" AM", "A");
