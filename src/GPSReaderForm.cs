@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Ports;
+using System.Globalization;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Drawing2D;
@@ -414,7 +415,7 @@ namespace TelvoTor
   private double GetLatitudeFromGPRMC(string LatS,string NorthSouth) {
    double Latitude=100;
    try {
-    Latitude=double.Parse(LatS);
+    Latitude=double.Parse(LatS,CultureInfo.InvariantCulture);
    }
    catch {return 100;}
    Latitude/=100;
@@ -433,7 +434,7 @@ namespace TelvoTor
   private double GetLongitudeFromGPRMC(string LonS,string EastWest) {
    double Longitude=1000;
    try {
-    Longitude=double.Parse(LonS);
+    Longitude=double.Parse(LonS,CultureInfo.InvariantCulture);
    }
    catch {return 1000;}
    Longitude/=100;
@@ -489,6 +490,10 @@ namespace TelvoTor
    if(ShuttingDown) return;
    if(IsSimulating) return;
    try {
+    if(Math.Abs(LastLatitude)>=90 || Math.Abs(LastLongitude)>=180) {
+     LastLongitude=Longitude; LastLatitude=Latitude;
+     return;
+    }
     double DiffLongDeg=Longitude-LastLongitude;
     double DiffLatDeg=Latitude-LastLatitude;
     double EarthRadius=6378137;                   //In meters.
