@@ -1774,6 +1774,10 @@ namespace TelvoTor
         //==================================================================
         private void PulseCheckBackgroundWorker_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
+            if (ConnectEnabled == false)
+            {
+                return;  //StartListening restarts the cycle.
+            }
             if (this.SerialPulse != null)
             {
                 this.SerialPulse.DoPulseCheck();
