@@ -125,7 +125,7 @@ namespace TelvoTor
                                         Temp >>= 2;
 
                                         // 128 words per flash memory row.
-                                        if ((Temp > 124) && (HLine.Words.Length > 2))
+                                        if ((Temp + HLine.Words.Length) > 128)
                                         {
                                             // This line goes past the end of the flash memory row.
                                             // Increment Row without modifying the lower two bits.
