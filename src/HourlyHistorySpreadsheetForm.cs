@@ -381,7 +381,7 @@ namespace TelvoTor
                 Lat = "n/a";
                 Long = "n/a";
             }
-            if (!MForm.GlobalProps.GetLatLongIsDecimal())
+            else if (!MForm.GlobalProps.GetLatLongIsDecimal())
             {
                 Lat = Utility.ShowLatitudeInDegreeMinSec(TmpLat);
                 Long = Utility.ShowLongitudeInDegreeMinSec(TmpLong);
@@ -522,9 +522,9 @@ namespace TelvoTor
                 // The display sorts changes the  order of indices into the Non-empty Src records
                 int SortNum = DsIndexArray[i];
                 int CPM = SortedArray[SortNum].MinCPM;
-                if (CPM >= 1)
+                if (SortedArray[SortNum].MaxCPM >= 1)
                 {
-                    if (CPM < FoundCPM)
+                    if ((CPM >= 1) && (CPM < FoundCPM))
                     {
                         FoundCPM = CPM;
                         FoundGridRow = GridRow;
@@ -550,7 +550,7 @@ namespace TelvoTor
             BringToFront();
             Refresh();
             PrintListLine = 0;
-            PrintDocument1.DefaultPageSettings.Landscape = false;
+            PrintDocument1.DefaultPageSettings.Landscape = true;
             PrintDocument1.Print();
         }
 
