@@ -177,7 +177,7 @@ namespace TelvoTor
             // value.
             if (NewBaseline > 0)
             {
-                UserBaselineTextBox.Text = NewBaseline.ToString("N0");
+                UserBaselineTextBox.Text = NewBaseline.ToString();
             }
             else { UserBaselineTextBox.Text = ""; }
 
@@ -272,8 +272,8 @@ namespace TelvoTor
                 UserBaselineTextBox.Text = CalculatedCPMTextBox.Text;
             }
             // Int32.Parse with its default style rejects group separators and "N/A". Text such as
-            // "1,234", the N0 form of larger values, falls through to the suggested value. If that
-            // fails too, the baseline falls back to 100.
+            // "1,234" falls through to the suggested value. If that fails too, the baseline falls
+            // back to 100.
             int UserBaseline = 100;
             try { UserBaseline = Int32.Parse(UserBaselineTextBox.Text); }
             catch (Exception)
@@ -977,10 +977,10 @@ namespace TelvoTor
                 catch (Exception) { return (0); }
             }
 
-            // The formula works in feet. When the saved unit setting is metric, the typed number
+            // The formula works in feet. When the Distance box shows metric, the typed number
             // is treated as meters and multiplied by 3.2808, so 1,000 becomes 3,280.8. The unit
-            // comes from the stored setting, not from the Distance box's current text.
-            if (MForm.GlobalProps.GetDistanceIsMetric())
+            // comes from the Distance box's current text, not from the stored setting.
+            if (DistanceComboBox.Text.Trim() == "Metric")
             {
                 // alt is in meters; convert to ft
                 AltitudeValue = AltitudeValue * (100 / 30.48);  // convert meters to feet
