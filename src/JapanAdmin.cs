@@ -320,14 +320,14 @@ namespace TelvoTor
                                 }
                                 // The type key is paired with the current name so each distinct
                                 // name/type combination is listed once.
-                                EngType = EngType + ": " + Name;
+                                string EngTypeKey = EngType + ": " + Name;
 
-                                Status.ShowStatus("EngType: " + EngType);
-                                if (EngTypeDictionary.ContainsKey(EngType))
+                                Status.ShowStatus("EngType: " + EngTypeKey);
+                                if (EngTypeDictionary.ContainsKey(EngTypeKey))
                                 {
                                     continue;
                                 }
-                                EngTypeDictionary.Add(EngType, 0);
+                                EngTypeDictionary.Add(EngTypeKey, 0);
                                 continue;
                             }
                             else if (StringIn.Contains("NAME="))
