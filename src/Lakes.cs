@@ -803,6 +803,14 @@ namespace TelvoTor
                             AddVertexIndex(ArrayIndex);
                         }
                     } // end while more lines
+
+                    // THE LAST RECORD IS NOT FOLLOWED BY A DESCRIPTION= LINE, SO TIE IT UP HERE
+                    if (Rec.BeginVertex >= 0 && Rec.Name != "" && Rec.BeginVertex + 3 <= VertexIndexArrayLast)
+                    {
+                        Rec.EndVertex = VertexIndexArrayLast - 1;
+                        if (!AddLakeRec(Rec))
+                            return false;
+                    }
                 } // end using sr
             }
             catch (Exception ex)
