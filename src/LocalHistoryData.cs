@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
 
@@ -71,6 +72,10 @@ namespace TelvoTor
             GeigerCPMRec R1;
             string SS;
             UInt64 TI;
+            // A culture whose decimal mark is a dot reads its own N formats, such as 1'234.500;
+            // under any other culture the fields are read as dot decimals.
+            CultureInfo FileCulture = (CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator == ".")
+                ? CultureInfo.CurrentCulture : CultureInfo.InvariantCulture;
             try
             {
                 using (StreamReader SR = new StreamReader(FileName))
@@ -137,7 +142,7 @@ namespace TelvoTor
                                             SS = SS.Replace(",", "");
                                             try
                                             {
-                                                R1.Latitude = (float)Double.Parse(SS);
+                                                R1.Latitude = (float)Double.Parse(SS, FileCulture);
                                             }
                                             catch
                                             {
@@ -148,7 +153,7 @@ namespace TelvoTor
                                             SS = SS.Replace(",", "");
                                             try
                                             {
-                                                R1.Longitude = (float)Double.Parse(SS);
+                                                R1.Longitude = (float)Double.Parse(SS, FileCulture);
                                             }
                                             catch
                                             {
@@ -159,7 +164,7 @@ namespace TelvoTor
                                             SS = SS.Replace(",", "");
                                             try
                                             {
-                                                R1.Altitude = (float)Double.Parse(SS);
+                                                R1.Altitude = (float)Double.Parse(SS, FileCulture);
                                             }
                                             catch
                                             {
@@ -170,7 +175,7 @@ namespace TelvoTor
                                             SS = SS.Replace(",", "");
                                             try
                                             {
-                                                R1.Equalization = (float)Double.Parse(SS);
+                                                R1.Equalization = (float)Double.Parse(SS, FileCulture);
                                             }
                                             catch
                                             {
