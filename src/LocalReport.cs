@@ -65,7 +65,7 @@ namespace TelvoTor
                 {
                     file.WriteLine("<html><head>\r\n");
                     file.WriteLine("<meta http-equiv=\"Content-Language\" content=\"en-us\">");
-                    file.WriteLine("<meta http-equiv=\"Content-Type\" content=\"text/html; charset=windows-1252\">");
+                    file.WriteLine("<meta http-equiv=\"Content-Type\" content=\"text/html; charset=utf-8\">");
                     Text = "Radiation Network Report";
                     // The subscription level picks the title here. The same threshold of 10 also
                     // decides below whether the Station Name row is written, so the two checks
