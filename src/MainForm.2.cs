@@ -554,14 +554,16 @@ namespace TelvoTor
         }
 
         /// <summary>
-        /// Application.Exit also raises FormClosing, which saves files and calls FreeEverything
-        /// again on fields already nulled here.
+        /// Application.Exit raises FormClosing, which saves files and calls FreeEverything. The
+        /// call here runs only when the exit was not cancelled.
         /// </summary>
         internal void DoApplicationExit()
         {
             
-            FreeEverything();
-            Application.Exit();
+            var exitArgs = new System.ComponentModel.CancelEventArgs();
+            Application.Exit(exitArgs);
+            if (!exitArgs.Cancel)
+                FreeEverything();
         }
 
         private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
