@@ -932,14 +932,12 @@ namespace TelvoTor
             EPARNForm.BringToFront();
         }
         /// <summary>
-        /// This is a plain difference of hour-of-day values and is not wrapped. UTC 14 and local 9
-        /// give 5, but UTC 02 and local 21 give -19.
+        /// This is the whole hours of the local time-zone offset, negated. UTC 14 and local 9
+        /// give 5, and UTC 02 and local 21 of the previous day also give 5.
         /// </summary>
         internal int GetTimeDifferenceForLocalToUTC()
         {
-            ECTime TestDT = new ECTime();
-            TestDT.SetToNow();
-            return TestDT.GetUTCHour() - TestDT.GetLocalHour();
+            return -TimeZoneInfo.Local.GetUtcOffset(DateTime.Now).Hours;
         }
 
 
