@@ -189,8 +189,8 @@ namespace TelvoTor {
             // non-empty and fails double.Parse.
             xs = Utility.GetCleanUnicodeString(ZoomTextBox.Text, 100);
             if (xs.Length > 0) {
-                // Commas are stripped before parsing. For example, "1,234.5" parses as 1234.5.
-                xs = xs.Replace(",", "");
+                // Group separators of the current culture are stripped before parsing. For example, "1,234.5" parses as 1234.5 under en-US.
+                xs = xs.Replace(System.Globalization.NumberFormatInfo.CurrentInfo.NumberGroupSeparator, "");
                 try {
                     zoom_level = double.Parse(xs);
                 } catch (Exception) {
