@@ -535,7 +535,7 @@ namespace TelvoTor
         {
             // The displayed distance scales linearly with View.Scale. With Scale 1000, miles ≈
             // 2.523, so the label reads 100/2.523 ≈ 39.6 miles per inch. In metric that becomes
-            // 39.6 × 1.609344 ≈ 63.8.
+            // 39.6 × 1.609344 / 2.54 ≈ 25.1 per centimetre.
             double ScaleLongitude = 1.567855942887398e-07;
             double lon1CurrentToolKm = ScaleLongitude * 1000.0f; // km
             double SizeOfImageInMiles = lon1CurrentToolKm * 1.609344 * 10.0; // miles
@@ -547,7 +547,7 @@ namespace TelvoTor
                 // positive.
                 if (miles > 0)  // sanity check
                 {
-                    double km = (rim / miles) * 1.609344;
+                    double km = (rim / miles) * 1.609344 / 2.54;
                     MapScaleLabel.Text = "1 Cm ~= " + km.ToString("N1") + " kilos";
                 }
                 else
