@@ -579,8 +579,8 @@ namespace TelvoTor
             // The page rectangle is in hundredths of an inch, so the 100 and 200 below leave a
             // one-inch margin on each side. For a landscape letter page of 1100 by 850 the area
             // becomes 900 by 650.
-            Size SizeNow = PicturePanel.Size;
-            // The fallback ratio of 0.5 is used only when the panel is one pixel wide or less,
+            Size SizeNow = PrintImage.Size;
+            // The fallback ratio of 0.5 is used only when the image is one pixel wide or less,
             // which keeps the division below from using a zero width.
             double HeightOverWidth = 0.5f;
             if (SizeNow.Width > 1)
@@ -591,8 +591,8 @@ namespace TelvoTor
             PrintBounds.Y += 100;
             PrintBounds.Width -= 200;
             PrintBounds.Height -= 200;
-            // Only the height is reduced to match the panel's shape. With a 900-wide area and an
-            // 800 by 400 panel (ratio 0.5) the height becomes 450, so the image keeps its
+            // Only the height is reduced to match the image's shape. With a 900-wide area and an
+            // 800 by 400 image (ratio 0.5) the height becomes 450, so the image keeps its
             // proportions.
             if (PrintBounds.Height > (int)(PrintBounds.Width * HeightOverWidth))
             {
@@ -727,7 +727,7 @@ namespace TelvoTor
             this.BringToFront();
             this.Update();
             // This captures the whole form, including the title bar and borders, at the form's
-            // outer size. PrintPage still scales it using the ratio of the map panel.
+            // outer size. PrintPage scales it using the ratio of the captured image.
             using (System.Drawing.Graphics g = this.CreateGraphics())
             {
                 Size SizeNow = this.Size;
