@@ -70,8 +70,14 @@ namespace TelvoTor {
             // example, 160 becomes 144 and is rejected.
             sz.Width = (int)((double)sz.Width * 0.9);
             sz.Height = (int)((double)sz.Height * 0.9);
-            if (sz.Width > 150 && sz.Height > 150)
+            if (sz.Width > 150 && sz.Height > 150) {
+                if (PIPBitMap != null) {
+                    PIPBitMap.Dispose();
+                    PIPBitMap = null;
+                }
+                PIPBitMap = new Bitmap(sz.Width, sz.Height);
                 PIP1PicturePanel.Size = sz;
+            }
             Size tpsz = PIP1TopPanel.Size;
             pipSz = PIP1PanelLabel.Size;
             pipLoc = PIP1PanelLabel.Location;
