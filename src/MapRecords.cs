@@ -78,6 +78,7 @@ namespace TelvoTor {
         /// </summary>
         internal void CreateDefaultMaps() {
             this.NamesDictionary.Clear();
+            this.MapRecsLast = 0;
 
             MapPropertiesRec NewRec = new MapPropertiesRec();
 
@@ -593,8 +594,8 @@ namespace TelvoTor {
                         }
                     }
                 }
-                // Fewer than 12 loaded records means the file is incomplete, and the 12 default
-                // maps are added.
+                // Fewer than 12 loaded records means the file is incomplete, and the loaded
+                // records are replaced by the 12 default maps.
                 if (this.MapRecsLast < 12) {
                     this.CreateDefaultMaps();
                 }
