@@ -420,8 +420,8 @@ namespace TelvoTor
                 {
                 if (z4 > 0)
                     {
-                    // 1.609344 is kilometres per mile.
-                    z3 = (z2 / z4) * 1.609344;
+                    // 1.609344 is kilometres per mile, and 2.54 is centimetres per inch.
+                    z3 = (z2 / z4) * 1.609344 / 2.54;
                     MapScaleLabel.Text = "1 Cm ~= " + z3.ToString("N1") + " kilos";
                     }
                 else
@@ -895,6 +895,12 @@ namespace TelvoTor
             WMap.SetToLatLong(UseLat, UseLon, 240.0);
 
             DrawToGraphBitmap();
+            }
+
+        private void MeasureDistanceButton_Click(object sender, EventArgs e)
+            {
+            MouseGetDistanceCount = 1;
+            PicturePanel.Cursor = Cursors.Cross;
             }
 
         double GetMapDistance()
@@ -2446,6 +2452,7 @@ namespace TelvoTor
             this.MeasureDistanceButton.Size = new System.Drawing.Size(26, 21);
             this.MeasureDistanceButton.TabIndex = 3;
             this.MeasureDistanceButton.UseVisualStyleBackColor = true;
+            this.MeasureDistanceButton.Click += new System.EventHandler(this.MeasureDistanceButton_Click);
             // 
             // MapScaleLabel
             // 
