@@ -293,7 +293,11 @@ namespace TelvoTor
                     Rec = NuclearArray[i];
 
                     //check the longitude is opposite the spin longitude (within limits)
-                    dl = Math.Abs((-View.SpinLong) - Rec.Longitude);
+                    dl = Math.Abs((-View.SpinLong) - Rec.Longitude) % 360.0;
+                    if (dl > 180)
+                    {
+                        dl = 360.0 - dl;
+                    }
                     if (dl > 70)
                     {
                         continue;
