@@ -596,6 +596,11 @@ namespace TelvoTor
                 OutStr += RowStr + "\r\n";
             }
 
+            if (OutStr.Length == 0)
+            {
+                return;
+            }
+
             Clipboard.SetText(OutStr, TextDataFormat.UnicodeText);
         }
 
