@@ -14,6 +14,7 @@ namespace TelvoTor
 
         private MainForm MForm;
         private byte[] InBuffer;
+        private string CurrentLine = "";
         private DateTime LastReadTime;
         private DateTime LastTimerCheckTime;
         //
@@ -111,9 +112,8 @@ namespace TelvoTor
             CheckTimer.Stop();
             try
             {
-                // CurrentLine is local, so text after the last '}' of this read is dropped when
-                // the tick ends.
-                string CurrentLine = "";
+                // CurrentLine is a field, so text after the last '}' of this read is kept for the
+                // next tick.
                 string TrimLine = "";
 
 
