@@ -479,6 +479,14 @@ namespace TelvoTor
                         int Index = VertexIndexDictionary[VertexID];
                         AddVertexIndex(Index);
                     }
+                    // The last road has no DESCRIPTION= line after it, so save it here.
+                    if (NewRoad.BeginVertex >= 0 && NewRoad.BeginVertex != VertexIndexArrayLast)
+                    {
+                        NewRoad.Name = Utility.GetCleanAsciiString(NewRoad.Name, 100);
+                        NewRoad.EndVertex = VertexIndexArrayLast - 1;
+                        if (AddRoadRec(NewRoad) == false)
+                            return false;
+                    }
                 }
             }
             catch (Exception Ex)
