@@ -477,6 +477,7 @@ namespace TelvoTor
                                     }
                                 }
                                 NewRec = new RailRoadRec();
+                                NewRec.Name = "";
                                 // The new record starts at the next index slot. Its indexes run
                                 // from BeginVertex to EndVertex inclusive.
                                 NewRec.BeginVertex = VertexIndexArrayLast;
