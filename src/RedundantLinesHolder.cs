@@ -69,8 +69,9 @@ namespace TelvoTor
                                         // Every field is copied here, so later lines compare
                                         // against this line's real values.
                                         LastLine[qq] = XX[qq];
-                                        // Fields are joined with no separator: "5\t7" followed by
-                                        // "5\t8" stores "57" and then char 7 followed by "8".
+                                        // Fields are joined with a tab: "5\t7" followed by
+                                        // "5\t8" stores "5\t7" and then char 7, a tab and "8".
+                                        if (qq > 0) { NewSB.Append('\t'); }
                                         NewSB.Append(NewLine[qq]);
                                     }
                                     MForm.ShowRNMsgStatus( NewSB.ToString());
