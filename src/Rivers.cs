@@ -809,8 +809,8 @@ namespace TelvoTor
                             // since its BeginVertex.
                             if (S.Contains("DESCRIPTION=") == true)
                             {
-                                // Points after the last DESCRIPTION= line are never saved, because
-                                // a record is stored only when the next DESCRIPTION= arrives.
+                                // A record is stored when the next DESCRIPTION= arrives, and the
+                                // last open record is stored after the loop ends.
                                 if ((Rec.BeginVertex >= 0) && (Rec.Name != ""))
                                 {
                                     if (Rec.BeginVertex + 1 <= VertexIndexArrayLast)
@@ -964,6 +964,14 @@ namespace TelvoTor
                                 AddVertexIndex(Index);
                             }
                         }
+                    }
+                    if ((Rec.BeginVertex >= 0) && (Rec.Name != "") && (Rec.BeginVertex + 1 <= VertexIndexArrayLast))
+                    {
+                        Rec.Name = Rec.Name.Replace("River", "").Trim();
+                        Rec.EndVertex = VertexIndexArrayLast - 1;
+                        SForm.ShowStatus("Added RiverRec: " + Rec.Name);
+                        if (AddRiverRec(Rec) == false)
+                            return false;
                     }
                 }
             }
