@@ -634,8 +634,8 @@ namespace TelvoTor
 
                         if (S.Contains("="))
                         {
-                            // A block's record is closed only when the next DESCRIPTION= line
-                            // arrives. Records whose block added no index (BeginVertex equal to
+                            // A block's record is closed when the next DESCRIPTION= line
+                            // arrives or the file ends. Records whose block added no index (BeginVertex equal to
                             // the current count) are dropped as empty.
                             if (S.Contains("DESCRIPTION="))
                             {
@@ -740,6 +740,21 @@ namespace TelvoTor
                                     AddVertexIndex(Index);
                                 }
                             }
+                        }
+                    }
+
+                    if (Rec.BeginVertex >= 0 && Rec.BeginVertex != VertexIndexArrayLast)
+                    {
+                        Rec.Name = Rec.Name.Replace("Interstate Route ", "I-");
+                        Rec.Name = Rec.Name.Replace("State Route", "SR");
+                        Rec.Name = Rec.Name.Replace("US Route", "US Rt.");
+                        Rec.Name = Rec.Name.Replace("Alternate", "Alt.");
+                        Rec.Name = Rec.Name.Replace("Business", "Bus.");
+                        Rec.EndVertex = VertexIndexArrayLast - 1;
+                        SForm.ShowStatus("Added RoadRec: " + Rec.Name);
+                        if (!AddRoadRec(Rec))
+                        {
+                            return false;
                         }
                     }
                 }
