@@ -563,6 +563,18 @@ namespace TelvoTor
 							}
 						}
 					}
+
+					// The last road has no following DESCRIPTION line, so it is stored here.
+					if( Rec.BeginVertex >= 0 && Rec.BeginVertex != VertexIndexArrayLast )
+					{
+						Rec.Name = Rec.Name.Replace( "INTERSTATE ", "I-" );
+						Rec.Name = Rec.Name.Replace( "STATE ROUTE", "SR" );
+						Rec.Name = Rec.Name.Replace( "ROUTE", "Rt" );
+
+						Rec.EndVertex = VertexIndexArrayLast - 1;
+						SF.ShowStatus( "Added RoadRec: " + Rec.Name );
+						if( !AddRoadRec( Rec ) ) return false;
+					}
 				}
 			}
 			catch( Exception e )
