@@ -284,6 +284,7 @@ namespace TelvoTor {
       try {
 
         if (!USBBackgroundWorker.IsBusy) {
+          IsStarted = true;
           USBBackgroundWorker.RunWorkerAsync();
         }
       }
