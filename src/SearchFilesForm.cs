@@ -9,6 +9,7 @@ namespace TelvoTor {
     private bool Cancelled;
     private int HowManyFilesSearched;
     private int DirectoriesSearched;
+    private bool Searching;
 
 
     public SearchFilesForm() {
@@ -96,6 +97,11 @@ namespace TelvoTor {
     }
 
     private void SearchButton_Click(object sender, EventArgs e) {
+      if (Searching) {
+        return;
+      }
+      Searching = true;
+      try {
       DirectoriesSearched = 0;
       Cancelled = false;
       HowManyFilesSearched = 0;
@@ -103,6 +109,10 @@ namespace TelvoTor {
       ProcessOneDirectory(SearchInTextBox.Text.Trim());
       ShowStatus(" ");
       ShowStatus("Finished searching " + HowManyFilesSearched.ToString("N0") + " files.");
+      }
+      finally {
+        Searching = false;
+      }
     }
 
     private void SearchFilesForm_KeyDown(object sender, KeyEventArgs e) {
