@@ -50,7 +50,7 @@ namespace TelvoTor
 		{
 			ShowStatus("Checking on FTP.");
 
-			// Stays null when the directory listing threw before any successful Start.
+			// Null when the directory listing threw on the latest Start.
 			if (FileEntries == null)
 			{
 				SendTimer.Stop();
@@ -156,6 +156,7 @@ namespace TelvoTor
 			{
 				ShowStatus("Exception with GetSendingFileNames():");
 				ShowStatus(ex.Message);
+				FileEntries = null;
 			}
 		}
 		//************************************************************************************
