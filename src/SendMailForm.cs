@@ -111,9 +111,11 @@ namespace TelvoTor
 		private void MailBackgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
 			if (this.IsDisposed) return;
-			// Only a cancelled run shows the window. An exception thrown in DoWork arrives as
-			// e.Error with Cancelled false, and the window stays as it was.
-			if (e.Cancelled)
+			// A cancelled run shows the window. An exception thrown in DoWork arrives as
+			// e.Error with Cancelled false; it is logged and the window is shown too.
+			if (e.Error != null)
+				ShowStatus("Error in e-mail background process:\r\n" + e.Error.Message);
+			if (e.Cancelled || e.Error != null)
 			{
 				this.Show();
 				WindowState = FormWindowState.Normal;
