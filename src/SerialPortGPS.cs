@@ -272,6 +272,13 @@ namespace TelvoTor
             {
                 this.GPSReadForm.ShowStatus("Exception on GPS SerialPort.Read().");
                 this.GPSReadForm.ShowStatus(Ex.Message);
+                try
+                {
+                    this.SPort.Dispose();
+                }
+                catch
+                {
+                }
                 this.SPort = null;
                 return 0;
             }
@@ -300,6 +307,7 @@ namespace TelvoTor
                 if (this.InString.Length > 1024)
                 {
                     this.GPSReadForm.ProcessGPSString("<Not a GPS device.>");
+                    this.InString = "";
                     this.CloseThePort();
                     this.SPort.Dispose();
                     this.SPort = null;
