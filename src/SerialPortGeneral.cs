@@ -280,6 +280,13 @@ namespace TelvoTor
             }
             catch (Exception)
             {
+                try
+                {
+                    this.SPort.Dispose();
+                }
+                catch
+                {
+                }
                 this.SPort = null;
                 return 0;
             }
