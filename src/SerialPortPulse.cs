@@ -303,6 +303,7 @@ namespace TelvoTor
                 GCounterForm.ShowStatus("Exception on SerialPort.Read().");
                 GCounterForm.ShowStatus(e.Message);
                 //Er, mark the port as useless at this point.
+                try { SPort.Close(); SPort.Dispose(); } catch { }
                 SPort = null;
             }
             return 0;
