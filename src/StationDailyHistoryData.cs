@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Windows.Forms;
 
 namespace TelvoTor {
@@ -198,22 +199,22 @@ namespace TelvoTor {
                             // Latitude
                             Pf = CurFields[2];
                             Pf = Pf.Replace(",", "");
-                            try { CPMRec.Latitude = (float)Double.Parse(Pf); } catch { continue; }
+                            try { CPMRec.Latitude = (float)Double.Parse(Pf, CultureInfo.InvariantCulture); } catch { continue; }
 
                             // Longitude
                             Pf = CurFields[3];
                             Pf = Pf.Replace(",", "");
-                            try { CPMRec.Longitude = (float)Double.Parse(Pf); } catch { continue; }
+                            try { CPMRec.Longitude = (float)Double.Parse(Pf, CultureInfo.InvariantCulture); } catch { continue; }
 
                             // Altitude
                             Pf = CurFields[4];
                             Pf = Pf.Replace(",", "");
-                            try { CPMRec.Altitude = (float)Double.Parse(Pf); } catch { continue; }
+                            try { CPMRec.Altitude = (float)Double.Parse(Pf, CultureInfo.InvariantCulture); } catch { continue; }
 
                             // Tube Equalization
                             Pf = CurFields[5];
                             Pf = Pf.Replace(",", "");
-                            try { CPMRec.Equalization = (float)Double.Parse(Pf); } catch { continue; }
+                            try { CPMRec.Equalization = (float)Double.Parse(Pf, CultureInfo.InvariantCulture); } catch { continue; }
 
                             // HourOffset
                             Pf = CurFields[6];
