@@ -410,10 +410,13 @@ namespace TelvoTor {
 
         // ============================================
         private void ReportButton_Click( object sender, EventArgs e ) {
-            // Only spaces are replaced. Other characters in the station name go into the path
-            // unchanged.
+            // Spaces, backslashes and characters not allowed in a file name, such as path
+            // separators, are replaced with underscores.
             string FileName = Station.GetStationName() + "Report.htm";
-            FileName = FileName.Replace( " ", "_" );
+            FileName = FileName.Replace( " ", "_" ).Replace( "\\", "_" );
+            foreach( char BadChar in System.IO.Path.GetInvalidFileNameChars() ) {
+                FileName = FileName.Replace( BadChar, '_' );
+            }
             FileName = MForm.GetMainDataDirectoryFixed() + "MyData\\" + FileName;
 
             RemoteReport Report = new RemoteReport( MForm, Station );
