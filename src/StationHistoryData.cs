@@ -764,10 +764,9 @@ namespace TelvoTor
                     // first record, since local days start at 1.
                     if ( ( LastDay > 0 ) && ( ThisDay != LastDay ) )
                     {
-                        MidTime.Copy( NowTime );
-                        // The file is named for the day 24 hours before the first record of the
-                        // new day, which is normally the day just finished.
-                        MidTime.AddHours( -24 );
+                        // The file is named for the date of the last record of the day just
+                        // finished.
+                        MidTime.SetFromIndex( CPMDataArray[SortIndexArray[i - 1]].TimeIndex );
 
                         DailyFileName = DailyDir + "Daily_" + GoodStationName + "_" +
                             MidTime.GetLocalYear().ToString() + "_" + MidTime.GetLocalMonth().ToString() + "_" +
@@ -788,7 +787,6 @@ namespace TelvoTor
                 if ( HB.GetHistoryString().Length > 2 )
                 {
                     MidTime.Copy( NowTime );
-                    MidTime.AddHours( -24 );
 
                     DailyFileName = DailyDir + "Daily_" + GoodStationName + "_" +
                         MidTime.GetLocalYear().ToString() + "_" + MidTime.GetLocalMonth().ToString() + "_" +
