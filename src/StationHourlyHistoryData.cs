@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Windows.Forms;
 
 namespace TelvoTor
@@ -242,7 +243,7 @@ namespace TelvoTor
 
                     try
                     {
-                        Rec.Latitude = (float) (Double.Parse(Temp1));
+                        Rec.Latitude = (float) (Double.Parse(Temp1, CultureInfo.InvariantCulture));
                     }
                     catch
                     {
@@ -253,7 +254,7 @@ namespace TelvoTor
 
                     try
                     {
-                        Rec.Longitude = (float) (Double.Parse(Temp1));
+                        Rec.Longitude = (float) (Double.Parse(Temp1, CultureInfo.InvariantCulture));
                     }
                     catch
                     {
@@ -264,7 +265,7 @@ namespace TelvoTor
 
                     try
                     {
-                        Rec.Altitude = (float) (Double.Parse(Temp1));
+                        Rec.Altitude = (float) (Double.Parse(Temp1, CultureInfo.InvariantCulture));
                     }
                     catch
                     {
@@ -275,7 +276,7 @@ namespace TelvoTor
 
                     try
                     {
-                        Rec.Equalization = (float) (Double.Parse(Temp1));
+                        Rec.Equalization = (float) (Double.Parse(Temp1, CultureInfo.InvariantCulture));
                     }
                     catch
                     {
