@@ -254,6 +254,13 @@ namespace TelvoTor
 								}
 							}
 						}
+						if( sb.Length > 0 )
+						{
+							string ThisLine = sb.ToString();
+							ThisLine = ThisLine.Replace( "ε", "" );
+							sw.WriteLine( ThisLine, true );
+							sb.Length = 0;
+						}
 					}
 				}
 			}
