@@ -244,6 +244,13 @@ namespace TelvoTor
                             int NumBytesRead = SourceStream.Read(LineBytes, 0, LineBytes.Length);
                             if (NumBytesRead == 0)
                             {
+                                if (SB.Length > 0)
+                                {
+                                    string Str = SB.ToString();
+                                    Str = Str.Replace("ε", "");
+                                    SW.WriteLine(Str, true);
+                                    SB.Length = 0;
+                                }
                                 break; // end of file
                             }
 
