@@ -96,6 +96,7 @@ namespace TelvoTor
 		/////////////////////////////////////////////////////////////////////////
 		private void testToolStripMenuItem_Click( object sender, EventArgs e )
 		{
+			Cancelled = false;
 			TestRSACrypto();
 		}//testToolStripMenuItem_Click(
 		//
