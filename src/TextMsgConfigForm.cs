@@ -62,7 +62,7 @@ namespace TelvoTor
 			TxtConfFormComp.TextPhone2ndTextBox.Visible = false;
 			
 			// An empty stored number shows a placeholder in the text box. If the user leaves it
-			// untouched, the placeholder is saved when the form closes.
+			// untouched, an empty number is saved when the form closes.
 			if(TxtConfFormComp.TextPhonePrTextBox.Text == "")
 			{
 				TxtConfFormComp.TextPhonePrTextBox.Text = "123 456 7890";
@@ -228,6 +228,11 @@ namespace TelvoTor
 		private void SaveTextPhoneNumbers()
 		{
 		    string phone1 = CleanPhoneForUser(TxtConfFormComp.TextPhonePrTextBox.Text);
+			
+			if(phone1 == "123 456 7890")
+			{
+				phone1 = "";
+			}
 			
 			TxtConfFormComp.TextPhonePrTextBox.Text = phone1;
 			
