@@ -112,6 +112,9 @@ namespace TelvoTor
 
                             if (BytesRead == 0)
                                 {
+                                if (Sb.Length > 0)
+                                    SWriter.WriteLine(CleanAsciiTextField(Sb.ToString(), true));
+
                                 MessageBox.Show("Done with converting file.", "GeigerGraph", MessageBoxButtons.OK);
                                 return true;
                                 }
