@@ -201,8 +201,8 @@ namespace TelvoTor
                 return;
                 }
 
-            // Only links containing "http:" are opened. An "https:" address does not contain it.
-            if (!Link.Contains("http:"))
+            // Only links containing "http:" or "https:" are opened.
+            if (!Link.Contains("http:") && !Link.Contains("https:"))
                 {
                 MessageBox.Show("The link does not contain http.", "GeigerGraph", MessageBoxButtons.OK);
                 return;
