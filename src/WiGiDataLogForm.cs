@@ -464,7 +464,9 @@ namespace TelvoTor
             GraphPanel.Invalidate();
             TempStr = SaveFileDialog1.FileName;
 
-            SaveDataFile(TempStr);
+            if (!SaveDataFile(TempStr))
+                MessageBox.Show("Error: Can not save the data file.\r\n" + TempStr,
+                    "GeigerGraph", MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
         private void SaveGraphButton_Click(object sender, EventArgs e)
