@@ -528,6 +528,7 @@ namespace TelvoTor
             {
                 UseBrush        = new SolidBrush(CPMSeries.GetMainColor());
                 UseGraphics.FillRectangle(UseBrush, LineX, LineY, Spacer, Spacer);
+                UseBrush.Dispose();
                 UseGraphics.DrawRectangle(LinePen,  LineX, LineY, Spacer, Spacer);
                 UseGraphics.DrawString(CPMSeries.GetTitle(), MainTextFont, BlackBrush, LineX + 10, LineY - 2);
                 LineY   = LineY + (int)TextSize.Height + 2;
@@ -537,6 +538,7 @@ namespace TelvoTor
             {
                 UseBrush        = new SolidBrush(Avg10Series.GetMainColor());
                 UseGraphics.FillRectangle(UseBrush, LineX, LineY, Spacer, Spacer);
+                UseBrush.Dispose();
                 UseGraphics.DrawRectangle(LinePen,  LineX, LineY, Spacer, Spacer);
                 UseGraphics.DrawString(Avg10Series.GetTitle(), MainTextFont, BlackBrush, LineX + 10, LineY - 2);
                 LineY   = LineY + (int)TextSize.Height + 2;
@@ -546,6 +548,7 @@ namespace TelvoTor
             {
                 UseBrush        = new SolidBrush(Avg1HrSeries.GetMainColor());
                 UseGraphics.FillRectangle(UseBrush, LineX, LineY, Spacer, Spacer);
+                UseBrush.Dispose();
                 UseGraphics.DrawRectangle(LinePen,  LineX, LineY, Spacer, Spacer);
                 UseGraphics.DrawString(Avg1HrSeries.GetTitle(), MainTextFont, BlackBrush, LineX + 10, LineY - 2);
                 LineY   = LineY + (int)TextSize.Height + 2;
