@@ -906,6 +906,7 @@ namespace TelvoTor
                 {
                     if (!ChatMessage.Connect())
                     {
+                        this.ChatList = null;
                         return;
                     }
 
@@ -1529,6 +1530,7 @@ namespace TelvoTor
                 {
                     if (!CPMHistoryMessage.Connect())
                     {
+                        this.CurrentHistoryLine = "";
                         return;
                     }
 
@@ -1730,6 +1732,7 @@ namespace TelvoTor
                 {
                     if (!CPMHistoryMessage.Connect())
                     {
+                        this.HourlyHistoryLine = "";
                         return;
                     }
 
@@ -1939,6 +1942,7 @@ namespace TelvoTor
                 {
                     if (!DailyFileMessage.Connect())
                     {
+                        this.DailyFileLine = "";
                         return;
                     }
 
@@ -2459,6 +2463,7 @@ namespace TelvoTor
                 {
                     if (!CPM3Message.Connect())
                     {
+                        this.CPMList = null;
                         return;
                     }
 
@@ -2722,6 +2727,7 @@ namespace TelvoTor
                 {
                     if (!AverageGraphMessage.Connect())
                     {
+                        this.AvgGraphLine = "";
                         return;
                     }
 
