@@ -439,6 +439,7 @@ namespace TelvoTor
                 SmallRectBrush = new SolidBrush(MaxSeries.GetMainColor());
 
                 UseGraphics.FillRectangle(SmallRectBrush, RectX, RectY, Delta, Delta);
+                SmallRectBrush.Dispose();
                 UseGraphics.DrawRectangle(LinePen, RectX, RectY, Delta, Delta);
                 UseGraphics.DrawString(MaxSeries.GetTitle(), MainTextFont, BlackBrush,
                     RectX + Delta + 2, RectY - 2);
@@ -451,6 +452,7 @@ namespace TelvoTor
                 SmallRectBrush = new SolidBrush(AvgSeries.GetMainColor());
 
                 UseGraphics.FillRectangle(SmallRectBrush, RectX, RectY, Delta, Delta);
+                SmallRectBrush.Dispose();
                 UseGraphics.DrawRectangle(LinePen, RectX, RectY, Delta, Delta);
                 UseGraphics.DrawString(AvgSeries.GetTitle(), MainTextFont, BlackBrush,
                     RectX + Delta + 2, RectY - 2);
@@ -463,6 +465,7 @@ namespace TelvoTor
                 SmallRectBrush = new SolidBrush(MinSeries.GetMainColor());
 
                 UseGraphics.FillRectangle(SmallRectBrush, RectX, RectY, Delta, Delta);
+                SmallRectBrush.Dispose();
                 UseGraphics.DrawRectangle(LinePen, RectX, RectY, Delta, Delta);
                 UseGraphics.DrawString(MinSeries.GetTitle(), MainTextFont, BlackBrush,
                     RectX + Delta + 2, RectY - 2);
