@@ -472,6 +472,7 @@ namespace TelvoTor
 				{
 				ColorBrush = new System.Drawing.SolidBrush( AverageSeries.GetMainColor() );
 				UseGraphics.FillRectangle( ColorBrush, X, Y, Size, Size );
+				ColorBrush.Dispose();
 				UseGraphics.DrawRectangle( LinePen, X, Y, Size, Size );
 				UseGraphics.DrawString( AverageSeries.GetTitle(), MainTextFont, BlackBrush, X + 10, Y - 2 );
 				Y += (int)( Measured.Height + 2 );
@@ -480,6 +481,7 @@ namespace TelvoTor
 				{
 				ColorBrush = new System.Drawing.SolidBrush( AverageEQSeries.GetMainColor() );
 				UseGraphics.FillRectangle( ColorBrush, X, Y, Size, Size );
+				ColorBrush.Dispose();
 				UseGraphics.DrawRectangle( LinePen, X, Y, Size, Size );
 				UseGraphics.DrawString( AverageEQSeries.GetTitle(), MainTextFont, BlackBrush, X + 10, Y - 2 );
 				Y += (int)( Measured.Height + 2 );
