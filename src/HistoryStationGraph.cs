@@ -456,6 +456,7 @@ namespace TelvoTor
             {
                 UseBrush = new SolidBrush(MaxSeries.GetMainColor());
                 UseGraphics.FillRectangle(UseBrush, PosX, PosY, Size, Size);
+                UseBrush.Dispose();
                 UseGraphics.DrawRectangle(LinePen, PosX, PosY, Size, Size);
                 UseGraphics.DrawString(MaxSeries.GetTitle(), MainTextFont, BlackBrush, PosX + 10, PosY - 2);
                 PosY += (int)StringSize.Height + 2;
@@ -464,6 +465,7 @@ namespace TelvoTor
             {
                 UseBrush = new SolidBrush(AverageSeries.GetMainColor());
                 UseGraphics.FillRectangle(UseBrush, PosX, PosY, Size, Size);
+                UseBrush.Dispose();
                 UseGraphics.DrawRectangle(LinePen, PosX, PosY, Size, Size);
                 UseGraphics.DrawString(AverageSeries.GetTitle(), MainTextFont, BlackBrush, PosX + 10, PosY - 2);
                 PosY += (int)StringSize.Height + 2;
@@ -472,6 +474,7 @@ namespace TelvoTor
             {
                 UseBrush = new SolidBrush(MinSeries.GetMainColor());
                 UseGraphics.FillRectangle(UseBrush, PosX, PosY, Size, Size);
+                UseBrush.Dispose();
                 UseGraphics.DrawRectangle(LinePen, PosX, PosY, Size, Size);
                 UseGraphics.DrawString(MinSeries.GetTitle(), MainTextFont, BlackBrush, PosX + 10, PosY - 2);
                 PosY += (int)StringSize.Height + 2;
