@@ -363,6 +363,7 @@ namespace TelvoTor
             {
                 UseBrush = new SolidBrush(CPMSeries.GetMainColor());
                 UseGraphics.FillRectangle(UseBrush, X1, Y1, SquareSize, SquareSize);
+                UseBrush.Dispose();
                 UseGraphics.DrawRectangle(LinePen, X1, Y1, SquareSize, SquareSize);
                 UseGraphics.DrawString(CPMSeries.GetTitle(), MainTextFont, BlackBrush, X1 + 10, Y1 - 2);
                 Y1 = Y1 + (int)UseTextSize.Height + 2;
@@ -371,6 +372,7 @@ namespace TelvoTor
             {
                 UseBrush = new SolidBrush(Avg10Series.GetMainColor());
                 UseGraphics.FillRectangle(UseBrush, X1, Y1, SquareSize, SquareSize);
+                UseBrush.Dispose();
                 UseGraphics.DrawRectangle(LinePen, X1, Y1, SquareSize, SquareSize);
                 UseGraphics.DrawString(Avg10Series.GetTitle(), MainTextFont, BlackBrush, X1 + 10, Y1 - 2);
                 Y1 = Y1 + (int)UseTextSize.Height + 2;
@@ -379,6 +381,7 @@ namespace TelvoTor
             {
                 UseBrush = new SolidBrush(Avg1HrSeries.GetMainColor());
                 UseGraphics.FillRectangle(UseBrush, X1, Y1, SquareSize, SquareSize);
+                UseBrush.Dispose();
                 UseGraphics.DrawRectangle(LinePen, X1, Y1, SquareSize, SquareSize);
                 UseGraphics.DrawString(Avg1HrSeries.GetTitle(), MainTextFont, BlackBrush, X1 + 10, Y1 - 2);
                 Y1 = Y1 + (int)UseTextSize.Height + 2;
