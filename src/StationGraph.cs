@@ -413,6 +413,7 @@ namespace TelvoTor
 				// A new brush is made per swatch from the series colour.
 				SolidBrush UseBrush = new SolidBrush(CPMSeries.GetMainColor());
 				UseGraphics.FillRectangle(UseBrush, TextX, TextY, BrushSize, BrushSize);
+				UseBrush.Dispose();
 				UseGraphics.DrawRectangle(LinePen, TextX, TextY, BrushSize, BrushSize);
 				UseGraphics.DrawString(CPMSeries.GetTitle(), MainTextFont, BlackBrush, TextX + (BrushSize + Padding), TextY - Padding);
 				TextY += ((int)WidthHeight.Height + Padding);
@@ -422,6 +423,7 @@ namespace TelvoTor
 			{
 				SolidBrush UseBrush = new SolidBrush(Avg10Series.GetMainColor());
 				UseGraphics.FillRectangle(UseBrush, TextX, TextY, BrushSize, BrushSize);
+				UseBrush.Dispose();
 				UseGraphics.DrawRectangle(LinePen, TextX, TextY, BrushSize, BrushSize);
 				UseGraphics.DrawString(Avg10Series.GetTitle(), MainTextFont, BlackBrush, TextX + (BrushSize + Padding), TextY - Padding);
 				TextY += ((int)WidthHeight.Height + Padding);
@@ -431,6 +433,7 @@ namespace TelvoTor
 			{
 				SolidBrush UseBrush = new SolidBrush(Avg1HrSeries.GetMainColor());
 				UseGraphics.FillRectangle(UseBrush, TextX, TextY, BrushSize, BrushSize);
+				UseBrush.Dispose();
 				UseGraphics.DrawRectangle(LinePen, TextX, TextY, BrushSize, BrushSize);
 				UseGraphics.DrawString(Avg1HrSeries.GetTitle(), MainTextFont, BlackBrush, TextX + (BrushSize + Padding), TextY - Padding);
 				TextY += ((int)WidthHeight.Height + Padding);
