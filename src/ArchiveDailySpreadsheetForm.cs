@@ -349,9 +349,9 @@ namespace TelvoTor
                 LonStr = "n/a";
             }
 
-            // When decimal display is off, the Utility degree-minute-second helpers format both
-            // cells.
-            if (!MForm.GlobalProps.GetLatLongIsDecimal())
+            // Otherwise, when decimal display is off, the Utility degree-minute-second helpers
+            // format both cells.
+            else if (!MForm.GlobalProps.GetLatLongIsDecimal())
             {
                 Str = Utility.ShowLatitudeInDegreeMinSec(lat);
                 LonStr = Utility.ShowLongitudeInDegreeMinSec(lon);
