@@ -84,9 +84,9 @@ namespace TelvoTor {
                     OutFile.WriteLine( "<html><head>\r\n" );
                     // Helps search engines figure out what to display under the entry.
                     OutFile.WriteLine( "<meta http-equiv=\"Content-Language\" content=\"en-us\">" );
-                    // The page declares a windows-1252 charset. Any change to how the writer
-                    // encodes text should be kept consistent with this declaration.
-                    OutFile.WriteLine( "<meta http-equiv=\"Content-Type\" content=\"text/html; charset=windows-1252\">" );
+                    // The page declares the utf-8 charset that the StreamWriter writes. Any change to
+                    // how the writer encodes text should be kept consistent with this declaration.
+                    OutFile.WriteLine( "<meta http-equiv=\"Content-Type\" content=\"text/html; charset=utf-8\">" );
                     OutFile.WriteLine( "<title>Radiation Network Report</title>" );
                     OutFile.WriteLine( "</head><body>" );
                     OutFile.WriteLine( "<p align=\"center\"><b><font size=\"5\">Radiation Network Report</font></b></p>" );
