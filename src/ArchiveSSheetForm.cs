@@ -642,7 +642,7 @@ namespace TelvoTor
             PrintListLine = 0;
             // PrintListLine must be 0 before printing starts, because PrintPage prints the details
             // block only while it is 0.
-            PrintDocument1.DefaultPageSettings.Landscape = false;
+            PrintDocument1.DefaultPageSettings.Landscape = true;
 
             // Print to the Printer:
             PrintDocument1.Print();
