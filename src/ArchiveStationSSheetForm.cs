@@ -550,7 +550,7 @@ namespace TelvoTor
             Refresh();
             // PrintListLine persists across PrintPage calls and tells each page where to resume.
             PrintListLine = 0;
-            PrintDocument1.DefaultPageSettings.Landscape = false;
+            PrintDocument1.DefaultPageSettings.Landscape = true;
             PrintDocument1.Print();
         }
 
