@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Globalization;
 using System.Drawing;
 using System.Linq;
 using System.Text;
@@ -417,6 +418,10 @@ namespace TelvoTor
             GeigerCPMRec Rec;
             string[] ColList;
             string Temp;
+            // A culture whose decimal mark is a dot reads its own N formats, such as 1'234.500;
+            // under any other culture the fields are read as dot decimals.
+            CultureInfo FileCulture = (CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator == ".")
+                ? CultureInfo.CurrentCulture : CultureInfo.InvariantCulture;
 
             if (!File.Exists(FileName))
             {
@@ -478,7 +483,7 @@ namespace TelvoTor
                                             Temp = ColList[4]; Temp = Temp.Replace(",", "");
                                             try
                                             {
-                                                Rec.Latitude = (float)double.Parse(Temp);
+                                                Rec.Latitude = (float)double.Parse(Temp, FileCulture);
                                             }
                                             catch
                                             {
@@ -488,7 +493,7 @@ namespace TelvoTor
                                             Temp = ColList[5]; Temp = Temp.Replace(",", "");
                                             try
                                             {
-                                                Rec.Longitude = (float)double.Parse(Temp);
+                                                Rec.Longitude = (float)double.Parse(Temp, FileCulture);
                                             }
                                             catch
                                             {
@@ -497,7 +502,7 @@ namespace TelvoTor
                                             Temp = ColList[6]; Temp = Temp.Replace(",", "");
                                             try
                                             {
-                                                Rec.Altitude = (float)double.Parse(Temp);
+                                                Rec.Altitude = (float)double.Parse(Temp, FileCulture);
                                             }
                                             catch
                                             {
@@ -506,7 +511,7 @@ namespace TelvoTor
                                             Temp = ColList[10]; Temp = Temp.Replace(",", "");
                                             try
                                             {
-                                                Rec.Equalization = (float)double.Parse(Temp);
+                                                Rec.Equalization = (float)double.Parse(Temp, FileCulture);
                                             }
                                             catch
                                             {
