@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Windows.Forms;
 using System.IO;
 using System.IO.Compression;
@@ -366,6 +367,10 @@ namespace TelvoTor
                 }
 
                 Int32 UseColumns = 8;
+                // A culture whose decimal mark is a dot reads its own N formats, such as 1'234.500;
+                // under any other culture the fields are read as dot decimals.
+                CultureInfo FileCulture = ( CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator == "." )
+                    ? CultureInfo.CurrentCulture : CultureInfo.InvariantCulture;
 
                 String[] Values = new String[UseColumns];
                 String[] PreviousValues = new String[UseColumns];
@@ -435,7 +440,7 @@ namespace TelvoTor
 
                     try
                     {
-                        OneRec.Latitude = (float)(Double.Parse( Temp ));
+                        OneRec.Latitude = (float)(Double.Parse( Temp, FileCulture ));
                     }
                     catch
                     {
@@ -446,7 +451,7 @@ namespace TelvoTor
 
                     try
                     {
-                        OneRec.Longitude = (float)(Double.Parse( Temp ));
+                        OneRec.Longitude = (float)(Double.Parse( Temp, FileCulture ));
                     }
                     catch
                     {
@@ -457,7 +462,7 @@ namespace TelvoTor
 
                     try
                     {
-                        OneRec.Altitude = (float)(Double.Parse( Temp ));
+                        OneRec.Altitude = (float)(Double.Parse( Temp, FileCulture ));
                     }
                     catch
                     {
@@ -468,7 +473,7 @@ namespace TelvoTor
 
                     try
                     {
-                        OneRec.Equalization = (float)(Double.Parse( Temp ));
+                        OneRec.Equalization = (float)(Double.Parse( Temp, FileCulture ));
                     }
                     catch
                     {
