@@ -473,8 +473,7 @@ namespace TelvoTor
             for (int Row = 0; Row < DailyArrayLast; Row++)
             {
                 Value = (DailyArray[SortIndex[Row]]).CPM;
-                // The count of rows passed here includes records with a CPM of zero.
-                if (Value >= 0)
+                if (Value > 0)
                 {
                     if (Value > Max)
                     {
@@ -511,7 +510,7 @@ namespace TelvoTor
             for (int Row = 0; Row < DailyArrayLast; Row++)
             {
                 Value = (DailyArray[SortIndex[Row]]).CPM;
-                if (Value >= 0)
+                if (Value > 0)
                 {
                     if (Value < Min)
                     {
