@@ -197,6 +197,27 @@ namespace TelvoTor.Tests
         }
 
         [Fact]
+        public void Job03_ActiveGraphRatesPulsesSpreadOverMoreThanAMinute()
+        {
+            // Job 3: one pulse every 18 s is a rate of 3.33 per minute, whatever span the five summed pulses cover.
+            using (TestProgram P = new TestProgram())
+            {
+                GraphPoint[] Pulses = new GraphPoint[20];
+                for (int i = 0; i < 6; i++)
+                {
+                    Pulses[i].TimeIndex = 1;
+                    Pulses[i].TimeMillisec = (ulong)(100000 + i * 18000);
+                    Pulses[i].CPM = 1;
+                }
+                ActiveGraph Active = Field<ActiveGraph>(P.Form, "ActvGraph");
+                Active.UpdateGraph(Pulses, 6, 3);
+
+                Assert.Equal(5, Active.ActiveSeries.GetGPointArrayLast());
+                Assert.Equal(new[] { 3, 3 }, new[] { Active.ActiveSeries.GetMinimumCPM(), Active.ActiveSeries.GetMaximumCPM() });
+            }
+        }
+
+        [Fact]
         public void Job04_SoundSwitchSavesItselfAndEnablesTheClickAndBeepChoices()
         {
             // Job 4: "Play Sound w/each count" toggles PlayBeepSounds and the radios; Click/Beep
