@@ -345,6 +345,31 @@ namespace TelvoTor.Tests
         }
 
         [Fact]
+        public void Job34_DailySpreadsheet_PrintDrawsFortyOneRowsOnAPage()
+        {
+            // Job 34: printing the daily spreadsheet draws its rows, 41 on a page, and asks for another page for the rest.
+            using (TestProgram P = new TestProgram())
+            {
+                string Day = HistDir + "GGData_2020_6_15.txt";
+                File.WriteAllLines(Day, Enumerable.Range(0, 45).Select(m => DataLine(10, Index(2020, 6, 15, 10, m))));
+                P.Form.ShowArchiveDailySpreadSheetForm(Day);
+                Form Sheet = (Form)Priv.Get(P.Form, "ArchiveDailySSForm");
+                Priv.Call(Sheet, "MakeWrapArrayList");
+                PageSettings Settings = ((PrintDocument)Priv.Get(Sheet, "PrintDocument1")).DefaultPageSettings;
+                Rectangle Bounds = Settings.Bounds;
+
+                using (Bitmap Page = new Bitmap(Bounds.Right, Bounds.Bottom))
+                using (Graphics g = Graphics.FromImage(Page))
+                {
+                    PrintPageEventArgs E = new PrintPageEventArgs(g, Bounds, Bounds, Settings);
+                    Priv.Call(Sheet, "PrintDocument1_PrintPage", null, E);
+                    Assert.Equal(41, (int)Priv.Get(Sheet, "PrintListLine"));
+                    Assert.True(E.HasMorePages);
+                }
+            }
+        }
+
+        [Fact]
         public void Job35_HistoricalGraph_SeriesGetOnePointPerHour()
         {
             // Job 35: the historical graph reads the daily files and fills its min/max/avg series, one point per hour.
