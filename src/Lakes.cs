@@ -667,6 +667,7 @@ namespace TelvoTor
                                 // The new record has a null State until a STATE= line sets it.
                                 // AddLakeRec turns a null State into "".
                                 Rec = new LakeRec();
+                                Rec.Name = "";
                                 // Indexes for this lake will start at the current end of
                                 // VertexIndexArray.
                                 Rec.BeginVertex = VertexIndexArrayLast;
