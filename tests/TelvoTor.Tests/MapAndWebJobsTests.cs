@@ -53,6 +53,22 @@ namespace TelvoTor.Tests
             }
         }
 
+        // Job 62: a MapConfig.txt holding fewer than 12 maps is replaced by the 12 default maps,
+        // and each key is saved once.
+        [Fact]
+        public void Job62_MapRecordsReplaceAShortMapConfigByTheDefaultMaps()
+        {
+            using (TestProgram P = new TestProgram())
+            {
+                string[] Lines = { "Map3\tReactor Area\t40.15\t-76.72\t20" + string.Concat(Enumerable.Repeat("\tNo", 13)) };
+                File.WriteAllLines(TestProgram.DataDir + "ProgramDataOnly/MapConfig.txt", Lines);
+                Assert.True(new MapRecords(P.Form, MapConfigFile, P.Form.MapData).SaveToFile());
+                Lines = File.ReadAllLines(TestProgram.DataDir + "ProgramDataOnly/MapConfig.txt");
+                Assert.Equal(Enumerable.Range(1, 10).Select(i => "Map" + i).Concat(new[] { "MainMap", "SecondMap" }),
+                    Lines.Where(l => l.Split('\t').Length == 18).Select(l => l.Split('\t')[0]));
+            }
+        }
+
         // Job 62: centred on 38 N 97 W at scale 100, the map draws a place at 39 N 96 W 14 pixels
         // right of and 18 pixels above the centre of a 400 x 300 picture, as the globe's
         // perspective gives; a click on that pixel is found back at the same place.
