@@ -102,6 +102,30 @@ namespace TelvoTor.Tests
             }
         }
 
+        // Job 62: centred on 17 S 179 E at scale 100, the globe draws a nuclear site at 179 W,
+        // just across the date line, with its icon 33 pixels right of the centre.
+        [Fact]
+        public void Job62_GlobeDrawsANuclearSiteJustAcrossTheDateLine()
+        {
+            using (TestProgram P = new TestProgram())
+            {
+                string Data = WriteLines("Nuclear.txt", P.Form.LicenseEncrypt.EncryptString(
+                    "Dateline\tPower Plant\tSuva\tRewa\t\tFiji\t-17.0\t-179.0\tOperating"));
+                Assert.True(P.Form.MapData.AllNuclear.ReadFromTextFile(Data));
+                WorldMap Map = new WorldMap(P.Form, P.Form.MapData);
+                Map.SetToLatLong(-17.0, 179.0, 100.0);
+                using (System.Drawing.Bitmap Icon = new System.Drawing.Bitmap(10, 10))
+                using (System.Drawing.Bitmap Pic = new System.Drawing.Bitmap(400, 300))
+                {
+                    using (System.Drawing.Graphics G = System.Drawing.Graphics.FromImage(Icon))
+                        G.Clear(System.Drawing.Color.Red);
+                    using (System.Drawing.Graphics G = System.Drawing.Graphics.FromImage(Pic))
+                        P.Form.MapData.AllNuclear.Draw(Map.View, G, 300, 400, Icon, false);
+                    Assert.Equal(System.Drawing.Color.Red.ToArgb(), Pic.GetPixel(232, 150).ToArgb());
+                }
+            }
+        }
+
         // Job 63 (map Search › Cities): Cities.txt is read, the name typed lists the matching
         // cities and the one clicked is the record the map centres on.
         [Fact]
