@@ -700,6 +700,9 @@ namespace TelvoTor
         private void MainDataGridView_CellDoubleClick(object sender,
             DataGridViewCellEventArgs e)
         {
+            if (e.RowIndex < 0 || e.RowIndex >= CityArrayLast)
+                return;
+
             ClosedWithValidSearch = true;
             Close();
         }
