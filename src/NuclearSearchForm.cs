@@ -736,6 +736,11 @@ namespace TelvoTor
         /// </summary>
         private void MainDataGridView_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
+            if (e.RowIndex < 0 || e.RowIndex >= NuclearList.Count)
+            {
+                return;
+            }
+
             ClosedWithValidSearch = true;
             Close();
         }
