@@ -418,8 +418,9 @@ namespace TelvoTor
 
         private void MainDataGridView_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
-            // This closes on a double-click anywhere, including a header. It returns ShowLakeRec
-            // as last set by a click, a selection change or FillRows.
+            // A double-click on a header or a padding row is ignored. Otherwise it returns
+            // ShowLakeRec as last set by a click, a selection change or FillRows.
+            if (e.RowIndex < 0 || e.RowIndex >= LakeArrayLast) { return; }
             ClosedWithValidSearch = true;
             Close();
         }
