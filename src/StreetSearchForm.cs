@@ -589,7 +589,8 @@ namespace TelvoTor
         private void MainDataGridView_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
             // The CellClick that precedes a double-click has already set ShowStreet. A
-            // double-click on the header or a padding row keeps the previous pick.
+            // double-click on the header or a padding row is ignored.
+            if (e.RowIndex < 0 || e.RowIndex >= StreetsArrayLast) return;
             ClosedWithValidSearch = true;
             Close();
         }
