@@ -344,6 +344,9 @@ namespace TelvoTor
         Copy += Temp + "\r\n";
         }
 
+      if ( Copy.Length == 0 )
+        return;
+
       Clipboard.SetText( Copy, TextDataFormat.UnicodeText );
       }
 
