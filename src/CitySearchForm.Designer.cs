@@ -727,6 +727,9 @@ namespace TelvoTor
                 s += svalue + "\r\n";
             }
 
+            if (s.Length == 0)
+                return;
+
             Clipboard.SetText(s, TextDataFormat.UnicodeText);
         }
         ///===============================================================
