@@ -394,6 +394,7 @@ namespace TelvoTor
                 }
                 AllLines += Value + "\r\n";
             }
+            if (AllLines.Length == 0) { return; }
             Clipboard.SetText(AllLines, TextDataFormat.UnicodeText);
         }
 
