@@ -351,7 +351,7 @@ namespace TelvoTor
             {
                 // N0 display inserts group separators, so they are removed before parsing. Without
                 // this, "1,300" would fail.
-                TextValue = TextValue.Replace(",", "");
+                TextValue = TextValue.Replace(System.Globalization.NumberFormatInfo.CurrentInfo.NumberGroupSeparator, "");
                 try { DoubleValue = double.Parse(TextValue); }
                 catch (Exception)
                 {
@@ -876,7 +876,7 @@ namespace TelvoTor
             TextValue = TextValue.Trim();
             if (TextValue.Length > 0)
             {
-                TextValue = TextValue.Replace(",", "");
+                TextValue = TextValue.Replace(System.Globalization.NumberFormatInfo.CurrentInfo.NumberGroupSeparator, "");
                 try { DoubleValue = double.Parse(TextValue); }
                 catch (Exception) { return; }
             }
@@ -972,7 +972,7 @@ namespace TelvoTor
             TextValue = TextValue.Trim();
             if (TextValue.Length > 0)
             {
-                TextValue = TextValue.Replace(",", "");
+                TextValue = TextValue.Replace(System.Globalization.NumberFormatInfo.CurrentInfo.NumberGroupSeparator, "");
                 try { AltitudeValue = double.Parse(TextValue); }
                 catch (Exception) { return (0); }
             }
