@@ -348,7 +348,7 @@ namespace TelvoTor
          StrAlt = StrAlt.Trim();
          if (StrAlt.Length > 0)
             {
-            StrAlt = StrAlt.Replace(",", "");
+            StrAlt = StrAlt.Replace(System.Globalization.NumberFormatInfo.CurrentInfo.NumberGroupSeparator, "");
             try
                {
                UAltitude = double.Parse(StrAlt);
@@ -957,7 +957,7 @@ namespace TelvoTor
          StrAlt = StrAlt.Trim();
          if (StrAlt.Length < 1) return;
 
-         StrAlt = StrAlt.Replace(",", "");
+         StrAlt = StrAlt.Replace(System.Globalization.NumberFormatInfo.CurrentInfo.NumberGroupSeparator, "");
          try
             {
             UAltitude = double.Parse(StrAlt);
@@ -1149,7 +1149,7 @@ namespace TelvoTor
          StrAlt = StrAlt.Trim();
          if (StrAlt.Length > 0)
             {
-            StrAlt = StrAlt.Replace(",", "");
+            StrAlt = StrAlt.Replace(System.Globalization.NumberFormatInfo.CurrentInfo.NumberGroupSeparator, "");
             try
                {
                UAltitude = double.Parse(StrAlt);
@@ -1219,7 +1219,7 @@ namespace TelvoTor
          // "1,300", parses back.
          if (StrAlt.Length > 0)
             {
-            StrAlt = StrAlt.Replace(",", "");
+            StrAlt = StrAlt.Replace(System.Globalization.NumberFormatInfo.CurrentInfo.NumberGroupSeparator, "");
             try
                {
                UAltitude = double.Parse(StrAlt);
