@@ -152,6 +152,28 @@ namespace TelvoTor.Tests
             }
         }
 
+        // Job 63 (map Search › Cities): a search narrowed from one match to none leaves no city
+        // for Enter in the name box to pick.
+        [Fact]
+        public void Job63_CitySearchNarrowedToNoMatchPicksNothingOnEnter()
+        {
+            using (TestProgram P = new TestProgram())
+            {
+                Assert.True(P.Form.MapData.AllCities.ReadFromTextFile(WriteLines("Cities.txt",
+                    "Springfield\t116000\tIL\t-89.65\t39.80\tT\tT\tSangamon\t")));
+
+                using (CitySearchForm Frm = new CitySearchForm(P.Form, "", ""))
+                {
+                    Priv.Click(Frm, "CitySearchForm_Shown");
+                    TextBox Name = (TextBox)Priv.Get(Frm, "CityNameTextBox");
+                    Name.Text = "springf";
+                    Name.Text = "springx";
+                    Priv.Call(Frm, "CityNameTextBox_KeyDown", Name, new KeyEventArgs(Keys.Return));
+                    Assert.False(Frm.GetClosedWithValidSearch());
+                }
+            }
+        }
+
         // Job 63 (map Search › US Airports): Airports.txt is read, sorted by name, and the airport
         // clicked is returned with its location ID and coordinates.
         [Fact]
