@@ -198,6 +198,25 @@ namespace TelvoTor.Tests
             }
         }
 
+        // Job 63 (map Search › US Airports): a double-click on a column header picks no airport.
+        [Fact]
+        public void Job63_AirportSearchHeaderDoubleClickPicksNothing()
+        {
+            using (TestProgram P = new TestProgram())
+            {
+                Assert.True(P.Form.MapData.AllAirports.ReadFromTextFile(WriteLines("Airports.txt",
+                    "Springfield Capital\tSPI\tSangamon\tIL\t-89.68\t39.84")));
+
+                using (AirportSearchForm Frm = new AirportSearchForm(P.Form))
+                {
+                    Priv.Click(Frm, "AirportSearchForm_Shown");
+                    ((TextBox)Priv.Get(Frm, "AirportNameTextBox")).Text = "spring";
+                    Priv.Call(Frm, "MainDataGridView_CellDoubleClick", null, new DataGridViewCellEventArgs(0, -1));
+                    Assert.False(Frm.GetClosedWithValidSearch());
+                }
+            }
+        }
+
         // Job 63 (map Search › Nuclear Sites): the lines of Nuclear.txt (kept encrypted with the
         // program's licence cipher) are read, the search keeps to the United States at first,
         // and the site clicked is returned.
