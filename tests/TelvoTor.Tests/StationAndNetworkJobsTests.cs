@@ -47,6 +47,19 @@ namespace TelvoTor.Tests
             }
         }
 
+        // Job 40: OK in the reopened Identify dialog keeps a stored baseline of 1,000 or more.
+        [Fact]
+        public void IdentifyStationOkKeepsAStoredBaselineOfAThousandOrMore()
+        {
+            using (TestProgram P = new TestProgram("StationName: Test Station", "UserBaseline: 1500"))
+            {
+                Dialogs.AnswerWith<IdentifyStationStandardForm>(() => Priv.Click(P.Form, "identifyMonitoringStationToolStripMenuItem_Click"),
+                    F => Priv.Click(F, "OKButton_Click"));
+
+                Assert.Equal(1500, P.Props.GetFixedUserBaseline());
+            }
+        }
+
         // Job 41: an added model is written to GeigerModels.txt, read back as a serial model and
         // listed by the browser; in demo the browser's OK saves no other choice.
         [Fact]
