@@ -300,7 +300,7 @@ namespace TelvoTor
    if("K"!=Array[8].Trim()) {GroundSpeed=-1; return;}
    double NewGroundSpeed=-1;
    try {
-    NewGroundSpeed=double.Parse(Array[7].Trim());
+    NewGroundSpeed=double.Parse(Array[7].Trim(),CultureInfo.InvariantCulture);
    }
    catch {NewGroundSpeed=-1;}
    // Set on any well-formed VTG line with unit K, even if its number fails to parse. From then on
@@ -401,7 +401,7 @@ namespace TelvoTor
    string BottomStr=TextArray[9].Trim();
    double AltitudeValue=-100000;
    try {
-    AltitudeValue=double.Parse(BottomStr);
+    AltitudeValue=double.Parse(BottomStr,CultureInfo.InvariantCulture);
    }
    catch {AltitudeValue=-100000;}
    // A parse failure keeps the previous altitude.
