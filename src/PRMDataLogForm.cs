@@ -573,7 +573,9 @@ namespace TelvoTor
             GraphPanel.Invalidate();
 
             FileName = SaveFileDialog1.FileName;
-            SaveDataFile(FileName);
+            if (!SaveDataFile(FileName))
+                MessageBox.Show("Error: Can not save the data file.\r\n" + FileName,
+                    "GeigerGraph", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
         private void SaveGraphButton_Click(object sender, EventArgs e)
