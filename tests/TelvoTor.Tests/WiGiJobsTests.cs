@@ -172,6 +172,26 @@ namespace TelvoTor.Tests
         }
 
         [Fact]
+        public void Job45_WiGiFirmware_TwoWordLineAtARowsLastWordGoesOnInTheNextRow()
+        {
+            string Hex =
+                ":020000041D00DD\r\n" +
+                ":0881FC00010203040506070857\r\n" +  // 0x9D0081FC: words 127 and 128
+                ":00000001FF\r\n";
+            using (TestProgram P = new TestProgram())
+            using (WiGiBootLoaderForm Boot = new WiGiBootLoaderForm(P.Form))
+            {
+                HexFileReader Reader = new HexFileReader(Boot);
+                Assert.True(Reader.ReadMemStreamForHexLines(new MemoryStream(Encoding.ASCII.GetBytes(Hex))));
+                SortedDictionary<uint, FlashRow> Rows = (SortedDictionary<uint, FlashRow>)Priv.Get(Reader, "RowDictionary");
+
+                Assert.Equal(new uint[] { 0x9D008000, 0x9D008200 }, Rows.Keys.ToArray());
+                Assert.Equal(0x04030201u, Rows[0x9D008000].Words[127]);
+                Assert.Equal(0x08070605u, Rows[0x9D008200].Words[0]);
+            }
+        }
+
+        [Fact]
         public void Job46_SmartBasicRelay_LairdStringReachesTheTerminalAsItsText()
         {
             // Job 46: the payload of a Laird-string frame goes to the SmartBasic terminal port once,
