@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -30,8 +31,37 @@ namespace TelvoTor.Tests
                 P.Form.GPSReadForm.StopSimulation(); // demo mode starts the reader simulating
 
                 P.Form.ForwardStringToGPSReader("$GPRMC,123519,A,4807.038,N,01131.000,W,022.4,084.4,230394,003.1,W,A*6A");
+                Assert.Equal(-1, P.Form.GetGroundSpeed()); // a first fix has no earlier one to give a speed
                 P.Form.ForwardStringToGPSReader("$GPGGA,123519,4807.038,N,01131.000,W,1,08,0.9,545.4,M,46.9,M,,*47");
                 P.Form.ForwardStringToGPSReader("$GPVTG,084.4,T,081.3,M,022.4,N,041.5,K,A*2C");
+
+                Assert.Equal(48.1173, P.Form.GetLatitude(), 4);
+                Assert.Equal(-11.516667, P.Form.GetLongitude(), 4);
+                Assert.Equal(545.4, P.Form.GetAltitude(), 4);
+                Assert.Equal(41.5, P.Form.GetGroundSpeed(), 4);
+            }
+        }
+
+        // Job 49 under a locale whose decimal separator is a comma: NMEA numbers still use a dot.
+        [Fact]
+        public void Job49_NmeaSentencesAreReadAlikeUnderACommaDecimalLocale()
+        {
+            CultureInfo Before = System.Threading.Thread.CurrentThread.CurrentCulture;
+            using (TestProgram P = new TestProgram())
+            {
+                P.Form.StartGPS(false);
+                P.Form.GPSReadForm.StopSimulation();
+                try
+                {
+                    System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                    P.Form.ForwardStringToGPSReader("$GPRMC,123519,A,4807.038,N,01131.000,W,022.4,084.4,230394,003.1,W,A*6A");
+                    P.Form.ForwardStringToGPSReader("$GPGGA,123519,4807.038,N,01131.000,W,1,08,0.9,545.4,M,46.9,M,,*47");
+                    P.Form.ForwardStringToGPSReader("$GPVTG,084.4,T,081.3,M,022.4,N,041.5,K,A*2C");
+                }
+                finally
+                {
+                    System.Threading.Thread.CurrentThread.CurrentCulture = Before;
+                }
 
                 Assert.Equal(48.1173, P.Form.GetLatitude(), 4);
                 Assert.Equal(-11.516667, P.Form.GetLongitude(), 4);
