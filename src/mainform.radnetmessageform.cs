@@ -512,6 +512,7 @@ namespace TelvoTor
                     {
                         // A failed connect returns without setting Cancel. The finally below still
                         // frees the message object and logs the closing line.
+                        this.DescriptList = null;
                         return;
                     }
 
