@@ -348,7 +348,7 @@ namespace TelvoTor
          StrAlt = StrAlt.Trim();
          if (StrAlt.Length > 0)
             {
-            StrAlt = StrAlt.Replace(System.Globalization.NumberFormatInfo.CurrentInfo.NumberGroupSeparator, "");
+            StrAlt = StrAlt.Replace(System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberGroupSeparator, "");
             try
                {
                UAltitude = double.Parse(StrAlt);
@@ -957,7 +957,7 @@ namespace TelvoTor
          StrAlt = StrAlt.Trim();
          if (StrAlt.Length < 1) return;
 
-         StrAlt = StrAlt.Replace(System.Globalization.NumberFormatInfo.CurrentInfo.NumberGroupSeparator, "");
+         StrAlt = StrAlt.Replace(System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberGroupSeparator, "");
          try
             {
             UAltitude = double.Parse(StrAlt);
@@ -1149,7 +1149,7 @@ namespace TelvoTor
          StrAlt = StrAlt.Trim();
          if (StrAlt.Length > 0)
             {
-            StrAlt = StrAlt.Replace(System.Globalization.NumberFormatInfo.CurrentInfo.NumberGroupSeparator, "");
+            StrAlt = StrAlt.Replace(System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberGroupSeparator, "");
             try
                {
                UAltitude = double.Parse(StrAlt);
@@ -1161,8 +1161,9 @@ namespace TelvoTor
                } // End Try
             } // End If
 
-         // The formula works in feet. The unit comes from the Distance box's current text.
-         if (DistanceComboBox.Text.Trim() == "Metric")
+         // The formula works in feet. The unit comes from the stored flag, which OKButton_Click
+         // has already updated from the combo box before it calls here.
+         if (MForm.GlobalProps.GetDistanceIsMetric())
             {
             // Convert Meters to Feet
             UAltitude = UAltitude*3.280839895013123;
@@ -1215,11 +1216,11 @@ namespace TelvoTor
          double UAltitude = 0;
          string StrAlt = Utility.GetCleanUnicodeString(AltitudeTextBox.Text, 100);
          StrAlt = StrAlt.Trim();
-         // Commas are stripped so that text written by earlier "N0" formatting, for example
-         // "1,300", parses back.
+         // Group separators are stripped so that text written by earlier "N0" formatting, for
+         // example "1,300" under en-US, parses back.
          if (StrAlt.Length > 0)
             {
-            StrAlt = StrAlt.Replace(System.Globalization.NumberFormatInfo.CurrentInfo.NumberGroupSeparator, "");
+            StrAlt = StrAlt.Replace(System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberGroupSeparator, "");
             try
                {
                UAltitude = double.Parse(StrAlt);
