@@ -264,6 +264,28 @@ namespace TelvoTor.Tests
         }
 
         [Fact]
+        public void Job24_ImportOldGG4Data_KeepsTheRecordsOf2004()
+        {
+            // The import takes readings from 2004 on, so a log of 2004 gets its daily file too.
+            using (TestProgram P = new TestProgram())
+            {
+                string OldDir = TestProgram.DataDir + "OldGG4";
+                Directory.CreateDirectory(OldDir);
+                File.WriteAllLines(Path.Combine(OldDir, "old.txt"), new[]
+                {
+                    "1\t10:05:00 AM\t6/15/2004\t\t\t\t\t21\t\t\t45.5\t-75.25\t1,234.5",
+                });
+
+                ConvertGGArchiveForm Conv = new ConvertGGArchiveForm(P.Form, OldDir);
+                Priv.Set(P.Form, "ConvertGGArcForm", Conv);
+                using (FakeOpener Opener = new FakeOpener())
+                    Opener.Launched(() => Priv.Call(Conv, "StartConversion"));
+
+                Assert.Equal("21", File.ReadAllLines(HistDir + "GGData_2004_6_15.txt").Single().Split('\t')[1]);
+            }
+        }
+
+        [Fact]
         public void Job32_CurrentSpreadsheet_OneRowPerMinuteAndAutoSaveWritesThem()
         {
             // Job 32: the current spreadsheet has one row per recorded minute; each minute close then saves SpreadSheet.txt.
