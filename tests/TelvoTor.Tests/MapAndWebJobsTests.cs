@@ -503,6 +503,10 @@ namespace TelvoTor.Tests
                 using (EPACysaNiaGetDataForm Get = new EPACysaNiaGetDataForm(P.Form))
                 {
                     Dialogs.Answer(() => Priv.Click(Get, "doERMResultConversionToolStripMenuItem_Click"));
+                    // A second run on the same window writes the same file again.
+                    string[] Once = File.ReadAllLines(Dir + "EPACysaNiaData.txt");
+                    Dialogs.Answer(() => Priv.Click(Get, "doERMResultConversionToolStripMenuItem_Click"));
+                    Assert.Equal(Once, File.ReadAllLines(Dir + "EPACysaNiaData.txt"));
                     Get.FreeEverything();
                 }
 
