@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
 
@@ -1140,6 +1141,10 @@ namespace TelvoTor
             }
 
             ECTime tempTime = new ECTime();
+            // A culture whose decimal mark is a dot reads its own N formats, such as 1'234.500;
+            // under any other culture the fields are read as dot decimals.
+            CultureInfo FileCulture = (CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator == ".")
+                ? CultureInfo.CurrentCulture : CultureInfo.InvariantCulture;
 
             try
             {
@@ -1184,7 +1189,7 @@ namespace TelvoTor
                                 LatitudeString = LatitudeString.Replace(",", "");
                                 try
                                 {
-                                    ArchiveRec.Latitude = (float)Double.Parse(LatitudeString);
+                                    ArchiveRec.Latitude = (float)Double.Parse(LatitudeString, FileCulture);
                                 }
                                 catch
                                 {
@@ -1195,7 +1200,7 @@ namespace TelvoTor
                                 LongitudeString = LongitudeString.Replace(",", "");
                                 try
                                 {
-                                    ArchiveRec.Longitude = (float)Double.Parse(LongitudeString);
+                                    ArchiveRec.Longitude = (float)Double.Parse(LongitudeString, FileCulture);
                                 }
                                 catch
                                 {
@@ -1206,7 +1211,7 @@ namespace TelvoTor
                                 AltitudeString = AltitudeString.Replace(",", "");
                                 try
                                 {
-                                    ArchiveRec.Altitude = (float)Double.Parse(AltitudeString);
+                                    ArchiveRec.Altitude = (float)Double.Parse(AltitudeString, FileCulture);
                                 }
                                 catch
                                 {
@@ -1230,7 +1235,7 @@ namespace TelvoTor
                                 EqualizationString = EqualizationString.Replace(",", "");
                                 try
                                 {
-                                    ArchiveRec.Equalization = (float)Double.Parse(EqualizationString);
+                                    ArchiveRec.Equalization = (float)Double.Parse(EqualizationString, FileCulture);
                                 }
                                 catch
                                 {
