@@ -959,7 +959,7 @@ namespace TelvoTor
             LatD = 100.0;
             try
             {
-                LatD = Double.Parse(LatS);
+                LatD = Double.Parse(LatS, CultureInfo.InvariantCulture);
             }
             catch
             {
@@ -980,7 +980,7 @@ namespace TelvoTor
             LongD = 1000.0;
             try
             {
-                LongD = Double.Parse(Longs);
+                LongD = Double.Parse(Longs, CultureInfo.InvariantCulture);
             }
             catch
             {
@@ -1004,7 +1004,7 @@ namespace TelvoTor
             AltD = -100000.0;
             try
             {
-                AltD = Double.Parse(Alts);
+                AltD = Double.Parse(Alts, CultureInfo.InvariantCulture);
             }
             catch
             {
@@ -1060,7 +1060,7 @@ namespace TelvoTor
             EquaS = EquaS.Replace(",", "");
             try
             {
-                Rec.Equalization = (float)Double.Parse(EquaS);
+                Rec.Equalization = (float)Double.Parse(EquaS, CultureInfo.InvariantCulture);
             }
             catch
             {
@@ -1112,7 +1112,7 @@ namespace TelvoTor
             {
                 GroundSp = Vals[9];
                 GroundSp = GroundSp.Replace(",", "");
-                GroundSpeed = Double.Parse(GroundSp);
+                GroundSpeed = Double.Parse(GroundSp, CultureInfo.InvariantCulture);
             }
             catch (Exception)
             {
@@ -2826,7 +2826,7 @@ namespace TelvoTor
                                             LatestHourOffset = Rec.HourOffset;
 
                                             UseStr = Toks[7];
-                                            UseStr = UseStr.Replace(",", "");
+                                            UseStr = UseStr.Replace(CultureInfo.CurrentCulture.NumberFormat.NumberGroupSeparator, "");
                                             try
                                             {
                                                 Rec.Latitude = (float)Double.Parse(UseStr);
@@ -2836,7 +2836,7 @@ namespace TelvoTor
                                                 continue;
                                             }
                                             UseStr = Toks[8];
-                                            UseStr = UseStr.Replace(",", "");
+                                            UseStr = UseStr.Replace(CultureInfo.CurrentCulture.NumberFormat.NumberGroupSeparator, "");
                                             try
                                             {
                                                 Rec.Longitude = (float)Double.Parse(UseStr);
@@ -2846,7 +2846,7 @@ namespace TelvoTor
                                                 continue;
                                             }
                                             UseStr = Toks[9];
-                                            UseStr = UseStr.Replace(",", "");
+                                            UseStr = UseStr.Replace(CultureInfo.CurrentCulture.NumberFormat.NumberGroupSeparator, "");
                                             try
                                             {
                                                 Rec.Altitude = (float)Double.Parse(UseStr);
@@ -2856,7 +2856,7 @@ namespace TelvoTor
                                                 continue;
                                             }
                                             UseStr = Toks[13];
-                                            UseStr = UseStr.Replace(",", "");
+                                            UseStr = UseStr.Replace(CultureInfo.CurrentCulture.NumberFormat.NumberGroupSeparator, "");
                                             try
                                             {
                                                 Rec.Equalization = (float)Double.Parse(UseStr);
@@ -2998,7 +2998,7 @@ namespace TelvoTor
                         Stmp = Stmp.Replace(",", "");
                         try
                         {
-                            Rec.Latitude = (float)Double.Parse(Stmp);
+                            Rec.Latitude = (float)Double.Parse(Stmp, CultureInfo.InvariantCulture);
                         }
                         catch
                         {
@@ -3009,7 +3009,7 @@ namespace TelvoTor
                         Stmp = Stmp.Replace(",", "");
                         try
                         {
-                            Rec.Longitude = (float)Double.Parse(Stmp);
+                            Rec.Longitude = (float)Double.Parse(Stmp, CultureInfo.InvariantCulture);
                         }
                         catch
                         {
@@ -3020,7 +3020,7 @@ namespace TelvoTor
                         Stmp = Stmp.Replace(",", "");
                         try
                         {
-                            Rec.Altitude = (float)Double.Parse(Stmp);
+                            Rec.Altitude = (float)Double.Parse(Stmp, CultureInfo.InvariantCulture);
                         }
                         catch
                         {
@@ -3031,7 +3031,7 @@ namespace TelvoTor
                         Stmp = Stmp.Replace(",", "");
                         try
                         {
-                            Rec.Equalization = (float)Double.Parse(Stmp);
+                            Rec.Equalization = (float)Double.Parse(Stmp, CultureInfo.InvariantCulture);
                         }
                         catch
                         {
