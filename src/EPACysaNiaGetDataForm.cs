@@ -374,7 +374,7 @@ namespace TelvoTor
                                         {
                                             // An amount that does not parse as a double skips the
                                             // result without a message.
-                                            NewRecord.ResultAmountInSI = double.Parse(SampleAmount);
+                                            NewRecord.ResultAmountInSI = double.Parse(SampleAmount, System.Globalization.CultureInfo.InvariantCulture);
                                         }
                                         catch (Exception)
                                         {
