@@ -171,7 +171,7 @@ namespace TelvoTor
 
                                 try
                                 {
-                                    A.Lon = (float)double.Parse(Items[4]);
+                                    A.Lon = (float)double.Parse(Items[4], System.Globalization.CultureInfo.InvariantCulture);
                                 }
                                 catch
                                 {
@@ -182,7 +182,7 @@ namespace TelvoTor
 
                                 try
                                 {
-                                    A.Lat = (float)double.Parse(Items[5]);
+                                    A.Lat = (float)double.Parse(Items[5], System.Globalization.CultureInfo.InvariantCulture);
                                 }
                                 catch
                                 {
