@@ -244,7 +244,7 @@ namespace TelvoTor
                                 {
                                     // An unreadable longitude or latitude drops only this row. The
                                     // continue moves on to the next line.
-                                    Rec.Longitude = (float)double.Parse(Words[3]);
+                                    Rec.Longitude = (float)double.Parse(Words[3], System.Globalization.CultureInfo.InvariantCulture);
                                 }
                                 catch
                                 {
@@ -253,7 +253,7 @@ namespace TelvoTor
 
                                 try
                                 {
-                                    Rec.Latitude = (float)double.Parse(Words[4]);
+                                    Rec.Latitude = (float)double.Parse(Words[4], System.Globalization.CultureInfo.InvariantCulture);
                                 }
                                 catch
                                 {
