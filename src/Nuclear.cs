@@ -208,10 +208,8 @@ namespace TelvoTor
                                 try
                                 {
                                     // A latitude or longitude that will not parse skips only this
-                                    // line, and reading carries on with the next one. double.Parse
-                                    // uses the current culture, so the decimal separator depends
-                                    // on the machine.
-                                    Rec.Latitude = (float)(double.Parse(items[6]));
+                                    // line, and reading carries on with the next one.
+                                    Rec.Latitude = (float)(double.Parse(items[6], System.Globalization.CultureInfo.InvariantCulture));
                                 }
                                 catch
                                 {
@@ -219,7 +217,7 @@ namespace TelvoTor
                                 }
                                 try
                                 {
-                                    Rec.Longitude = (float)(double.Parse(items[7]));
+                                    Rec.Longitude = (float)(double.Parse(items[7], System.Globalization.CultureInfo.InvariantCulture));
                                 }
                                 catch
                                 {
