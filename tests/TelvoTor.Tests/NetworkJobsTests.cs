@@ -97,6 +97,29 @@ namespace TelvoTor.Tests
             }
         }
 
+        // Job 56 under a locale whose decimal separator is a comma: the server's CPM line still
+        // uses a dot.
+        [Fact]
+        public void Job56_ServerCpmLineIsReadAlikeUnderACommaDecimalLocale()
+        {
+            CultureInfo Before = System.Threading.Thread.CurrentThread.CurrentCulture;
+            using (TestProgram P = new TestProgram())
+            {
+                try
+                {
+                    System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                    P.Form.Stations.UpdateFromCPM2Messages(new List<string> { CpmLine("Far Station", 42, 0) });
+                }
+                finally
+                {
+                    System.Threading.Thread.CurrentThread.CurrentCulture = Before;
+                }
+
+                CysaNiaStation Far = P.Form.Stations.FindMaximumCPM();
+                Assert.Equal(new[] { 45.5, -122.6, 50.0 }, new[] { Far.GetLatitude(), Far.GetLongitude(), Far.GetAltitude() });
+            }
+        }
+
         // Job 57: Network > Pause Send CPM Data turns sending off and on and names the next action.
         [Fact]
         public void Job57_PauseSendCpmDataTogglesSendingAndItsLabel()
