@@ -637,8 +637,8 @@ namespace TelvoTor
      if(TrackArray[C].UseIt) {
       GPSTrackRecord TrackRecord=TrackArray[C];
       double Val1=Math.Abs(-(View.SpinLong)-TrackRecord.Longitude);
-      double Val2=Math.Abs(-(View.SpinLong)-TrackRecord.Latitude);
-      // Points more than 70 degrees from the view centre are skipped.
+      double Val2=360-Val1;
+      // Points more than 70 degrees from the view centre, either way round the globe, are skipped.
       if(Val1>70 && Val2>70) continue;
       Val1=Math.Abs((View.SpinLat)-TrackRecord.Latitude);
       if(Val1>70) continue;
@@ -660,7 +660,7 @@ namespace TelvoTor
      if(TrackArray[C].UseIt) {
       GPSTrackRecord TrackRecord=TrackArray[C];
       double Val1=Math.Abs(-(View.SpinLong)-TrackRecord.Longitude);
-      double Val2=Math.Abs(-(View.SpinLong)-TrackRecord.Latitude);
+      double Val2=360-Val1;
       if(Val1>70 && Val2>70) continue;
       Val1=Math.Abs((View.SpinLat)-TrackRecord.Latitude);
       if(Val1>70) continue;
