@@ -609,8 +609,8 @@ namespace TelvoTor
             if (LastFTPSendTime.GetMinutesToNow() > ((double)(TheRec.Frequency) - 0.4))
                 {
                 // ShowError is false so a scheduled upload never waits on a message box.
-                SaveMapToFile(TheRec.SourceFullPath, false);
-                MForm.FTPMgrForm.SendFTPByName(TheRec.KeyName);
+                if (SaveMapToFile(TheRec.SourceFullPath, false))
+                    MForm.FTPMgrForm.SendFTPByName(TheRec.KeyName);
 
                 // The timer restarts whatever the save or send outcome, so the next attempt waits
                 // a full period.
