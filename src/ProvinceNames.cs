@@ -688,9 +688,8 @@ namespace TelvoTor
                     ProvinceRec Rec = ProvinceArray[i];
                     // A label is dropped when its longitude is more than 70 degrees from the view
                     // centre (-SpinLong), which keeps labels on the far side of the globe from
-                    // being drawn through it. The test does not wrap at the 180 meridian, so a
-                    // label at 170 with the centre at -170 is 340 apart and skipped.
-                    if ((Math.Abs(-View.SpinLong - Rec.Longitude) > 70)
+                    // being drawn through it.
+                    if ((Math.Abs(Math.IEEERemainder(-View.SpinLong - Rec.Longitude, 360.0)) > 70)
                        |(RelativeScale < Rec.MinScale)
                        | (RelativeScale > Rec.MaxScale))
                         continue;
