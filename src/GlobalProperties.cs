@@ -251,7 +251,7 @@ namespace TelvoTor
 
         /// <summary>
         /// On by default: the network edition opens the main map by itself after registering
-        /// (MainForm.6.cs), and this only matters at that level.
+        /// (StartRegistered), and this only matters at that level.
         /// </summary>
         internal bool GetShowMainMapAutomatically() { return GetBool("ShowMainMapAutomatically", true); }
         internal void SetShowMainMapAutomatically(bool Value) { SetBool("ShowMainMapAutomatically", Value); }
