@@ -48,15 +48,15 @@ namespace TelvoTor
             SetupToolTips();
         }
 
-        // case (8628): added "Close" item to File menu
+        // "Close" item of the File menu
         private void closeToolStripMenuItem_Click(object sender, EventArgs e)
         {
             Close();
         }
 
-        // issue (5628): Freeing the grid here might help reduce memory consumption
+        // Freeing the grid here might help reduce memory consumption
         // when this form is hidden, especially for people with a lot of hourly data
-        // issue (6328): Now I do this before closing application, but don't do it
+        // Now I do this before closing application, but don't do it
         // While the form is open, that plays hell with a user trying to do things.
         internal void FreeEverything()
         {
@@ -554,7 +554,7 @@ namespace TelvoTor
             PrintDocument1.Print();
         }
 
-        // issue (7428): rewrote print logic to handle long files
+        // print logic that handles long files
         private void PrintDocument1_PrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
         {
             if (WrapArray == null)
@@ -702,7 +702,7 @@ namespace TelvoTor
 
                             RowCount++;
 
-                            // issue (7628): limit number of lines printed on a page
+                            // limit number of lines printed on a page
                             if ((RowCount > 40) || (PrintListLine == 25)) { break; }
                         }
                     }
@@ -873,7 +873,7 @@ namespace TelvoTor
             // A two-digit year gets "20" in front, so "15" becomes "2015".
             if (year.Length < 4)
             { year = "20" + year; }
-            // (6128) we want 5/1 and not 5/01, issue (6528) we want 05/13/2016 not 13/05/2016
+            // we want 5/1 and not 5/01, and 05/13/2016 not 13/05/2016
             if ((day.Length > 1) && day.StartsWith("0"))
             { day = day.Substring(1, 1); }
             if ((month.Length > 1) && month.StartsWith("0"))
