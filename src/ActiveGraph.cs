@@ -239,16 +239,16 @@ namespace TelvoTor
                     double ScreenRight = Width - 10;
                     double ScreenBottom = Height - 18;
 
-                    this.TopLeft.X = (double)ScreenLeft;
-                    this.TopLeft.Y = (double)ScreenTop;
+                    this.TopLeft.X = ScreenLeft;
+                    this.TopLeft.Y = ScreenTop;
                     this.TopLeft.Z = 0.0;
                     this.TopRight.X = ScreenRight;
-                    this.TopRight.Y = (double)ScreenTop;
+                    this.TopRight.Y = ScreenTop;
                     this.TopRight.Z = 0.0;
-                    this.BottomLeft.X = (double)ScreenLeft;
+                    this.BottomLeft.X = ScreenLeft;
                     this.BottomLeft.Y = ScreenBottom;
                     this.BottomLeft.Z = 0.0;
-                    this.BottomRight.X = (double)ScreenRight;
+                    this.BottomRight.X = ScreenRight;
                     this.BottomRight.Y = ScreenBottom;
                     this.BottomRight.Z = 0.0;
 

@@ -342,7 +342,7 @@ namespace TelvoTor
 					MeasuredSize = UseGraphics.MeasureString( Footer, MainTextFont );
 					// The footer row sits 25 px above the bottom and is 19 px tall. The badge at
 					// 360 uses the same row.
-					int LegendTop = (int)Height - 25;
+					int LegendTop = Height - 25;
 
 					UseGraphics.DrawRectangle( GridPen, 18, LegendTop, MeasuredSize.Width, 19 );
 					UseGraphics.DrawString( Footer, MainTextFont, BlackBrush, 22, LegendTop + 1 );

@@ -1190,7 +1190,7 @@ namespace TelvoTor
 
 			Pen WPen = new Pen(Brushes.Black);
 
-			Color MyColor = Color.FromArgb((int)(0), (int)(166), (int)(166));
+			Color MyColor = Color.FromArgb(0, 166, 166);
 			WPen.Width = 1.0F;
 			WPen.LineJoin = LineJoin.Bevel;
 			WPen.DashStyle = DashStyle.Solid;
@@ -1327,7 +1327,7 @@ namespace TelvoTor
 
 			Pen WPen = new Pen(Brushes.Black);
 
-			Color MyColor = Color.FromArgb((int)(0), (int)(166), (int)(166));
+			Color MyColor = Color.FromArgb(0, 166, 166);
 			WPen.Width = 1.0F;
 			WPen.LineJoin = LineJoin.Bevel;
 			WPen.DashStyle = DashStyle.Solid;

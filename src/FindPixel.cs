@@ -39,7 +39,7 @@ namespace TelvoTor
         double FindMinMaxLatitude(Boolean IsMin, int Height, int Width, int FindX, int FindY,
                            double Longitude, double Latitude)
         {
-            var YMid = (int)(Height / 2);
+            var YMid = Height / 2;
             var LongDeg = Longitude;
             var LatDeg = Latitude;
             var LongRad = LongDeg * Math.PI / 180;
@@ -75,7 +75,7 @@ namespace TelvoTor
         double FindMinMaxLongitude(Boolean IsMin, int Height, int Width, int FindX, int FindY,
                            double Longitude, double Latitude)
         {
-            var XMid = (int)(Width / 2);
+            var XMid = Width / 2;
             var LongDeg = -View.SpinLong;
             var LatDeg = View.SpinLat;
             var LatRad = LatDeg * Math.PI / 180;
@@ -107,7 +107,7 @@ namespace TelvoTor
         internal double FindLongitude(int Height, int Width, int FindX, int FindY,
                            double Longitude, double Latitude)
         {
-            var XMid = (int)(Width / 2);
+            var XMid = Width / 2;
             var MinLongDeg = FindMinMaxLongitude(true, Height, Width, FindX, FindY, Longitude, Latitude);
             var MaxLongDeg = FindMinMaxLongitude(false, Height, Width, FindX, FindY, Longitude, Latitude);
             if (MinLongDeg > 900) return 1000;
@@ -144,7 +144,7 @@ namespace TelvoTor
         internal double FindLatitude(int Height, int Width, int FindX, int FindY,
                            double Longitude, double Latitude)
         {
-            var YMid = (int)(Height / 2);
+            var YMid = Height / 2;
             var MinLatDeg = FindMinMaxLatitude(true, Height, Width, FindX, FindY, Longitude, Latitude);
             var MaxLatDeg = FindMinMaxLatitude(false, Height, Width, FindX, FindY, Longitude, Latitude);
             if (MinLatDeg > 900) return 1000;

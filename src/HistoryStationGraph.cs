@@ -179,16 +179,16 @@ namespace TelvoTor
                 {
                     //create the eight 3D points that represent the 3D graph, we will then convert this to 2D for simplicity.
                     int DepthX = 50;
-                    this.TopLeft.X = (int)DepthX;
+                    this.TopLeft.X = DepthX;
                     this.TopLeft.Y = 30;
                     this.TopLeft.Z = 0;
-                    this.TopRight.X = (int)(Width - 64);
+                    this.TopRight.X = Width - 64;
                     this.TopRight.Y = 30;
                     this.TopRight.Z = 0;
-                    this.BottomLeft.X = (int)DepthX;
+                    this.BottomLeft.X = DepthX;
                     this.BottomLeft.Y = Height - 70;
                     this.BottomLeft.Z = 0;
-                    this.BottomRight.X = (int)(Width - 64);
+                    this.BottomRight.X = Width - 64;
                     this.BottomRight.Y = Height - 70;
                     this.BottomRight.Z = 0;
 

@@ -113,7 +113,7 @@ namespace TelvoTor
                                     }//Bad time index
 
                                     //De-dupe the rec using the date, not including the seconds
-                                    TI = (ulong)(R1.TimeIndex >> 16);
+                                    TI = R1.TimeIndex >> 16;
                                     // The key is TimeIndex shifted right 16 bits, so any two
                                     // records that differ only in their low 16 bits count as one
                                     // and only the first one read is kept. The key is stored

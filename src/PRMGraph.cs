@@ -233,7 +233,7 @@ namespace TelvoTor
                 //             Draw Text on top
                 String TitleString = MForm.GlobalProps.GetGeigerModel() + " Graph";
                 SizeF UseSize = UseGraphics.MeasureString(TitleString, TitleFont);
-                UseGraphics.DrawString(TitleString, TitleFont, BlackBrush, (int)TopCenterX- (int)(UseSize.Width/2),20);
+                UseGraphics.DrawString(TitleString, TitleFont, BlackBrush, TopCenterX- (int)(UseSize.Width/2),20);
                 //----------------------------------------------------------------/
                 //                   Draw legend
                 DrawLegend((int)TopRight2D.X + 10, (int)TopRight2D.Y + 10, UseGraphics,
@@ -242,7 +242,7 @@ namespace TelvoTor
                 //----------------------------------------------------------------/
                 //               Draw Labels
                 int HorizontalTextPos = (int)(BottomLeft.X + ((BottomRight.X - BottomLeft.X)/2));
-                UseGraphics.DrawString("Time", AxisTextFont, BlackBrush, (int)(HorizontalTextPos), (int)(FrontBottomLeft2D.Y + 10));
+                UseGraphics.DrawString("Time", AxisTextFont, BlackBrush, HorizontalTextPos, (int)(FrontBottomLeft2D.Y + 10));
                 int VerticalTextPos = (int)(TopLeft.Y + ((BottomLeft.Y - TopLeft.Y) / 2));
                 // An angle of 270 turns the label to read bottom to top beside the value axis.
                 DrawStringAtAngle("CPM", 20, VerticalTextPos, AxisTextFont, 270, BlackBrush, UseGraphics);

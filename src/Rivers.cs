@@ -1135,7 +1135,7 @@ namespace TelvoTor
                     BWriter.Write(RiverArray[i].BeginVertex);
                     BWriter.Write(RiverArray[i].EndVertex);
                 }
-                BWriter.Write((string)"End of Data");
+                BWriter.Write("End of Data");
                 BWriter.Write((int)(-1));
                 BWriter.Write((int)(-1));
             }
@@ -1605,11 +1605,11 @@ namespace TelvoTor
         {
             for (int i = 0; i < RiverArrayLast; i++)
             {
-                RiverArray[i].MinLong = (float)GetMinLongitude(RiverArray[i]);
-                RiverArray[i].MaxLong = (float)GetMaxLongitude(RiverArray[i]);
+                RiverArray[i].MinLong = GetMinLongitude(RiverArray[i]);
+                RiverArray[i].MaxLong = GetMaxLongitude(RiverArray[i]);
 
-                RiverArray[i].MinLat = (float)GetMinLatitude(RiverArray[i]);
-                RiverArray[i].MaxLat = (float)GetMaxLatitude(RiverArray[i]);
+                RiverArray[i].MinLat = GetMinLatitude(RiverArray[i]);
+                RiverArray[i].MaxLat = GetMaxLatitude(RiverArray[i]);
             }
         }
 

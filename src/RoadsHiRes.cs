@@ -922,8 +922,8 @@ namespace TelvoTor
 					Point[] Points = new Point[ PSize ];
 					for( Int32 p = 0; p < PSize; p ++ )
 					{
-						Points[ p ].X = (Int32)Pixels.GetXPixel( p );
-						Points[ p ].Y = (Int32)Pixels.GetYPixel( p );
+						Points[ p ].X = Pixels.GetXPixel( p );
+						Points[ p ].Y = Pixels.GetYPixel( p );
 					}
 
 					// A single point is drawn as a zero-length line because DrawLines needs at
@@ -1007,8 +1007,8 @@ namespace TelvoTor
 					Point[] Points = new Point[ PSize ];
 					for( Int32 p = 0; p < PSize; p ++ )
 					{
-						Points[ p ].X = (Int32)Pixels.GetXPixel( p );
-						Points[ p ].Y = (Int32)Pixels.GetYPixel( p );
+						Points[ p ].X = Pixels.GetXPixel( p );
+						Points[ p ].Y = Pixels.GetYPixel( p );
 					}
 
 					if( PSize == 1 )

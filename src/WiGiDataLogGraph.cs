@@ -816,7 +816,7 @@ namespace TelvoTor
             // ends.
             if(GPointLast > 3)
             {
-                GPointLast              = (int)(GPointLast / 3);
+                GPointLast              = GPointLast / 3;
 
                 UseTime                 = new ECTime(CPMSeries.GetTimeIndexAt(GPointLast));
                 HCaption                = UseTime.ToLocalTimeString();
