@@ -646,8 +646,7 @@ namespace TelvoTor
         /// </summary>
         internal ulong GetMaxTimeMillisec()
         {
-            GraphSeries TimeSeries = GetTimeSeries();
-            return TimeSeries.GetMaxTimeMillisec();
+            return GetTimeSeries().GetMaxTimeMillisec();
         }
 
         //--------------------------------------------------------
