@@ -610,7 +610,7 @@ namespace TelvoTor
                 return;
             }
 
-            WorkerInfo.VersionNumber = 520;
+            WorkerInfo.VersionNumber = MainForm.VersionNumber;
             WorkerInfo.UseHTTPPost = this.MForm.GlobalProps.GetUseHTTPPost();
 
             // Thirteen tab-separated fields in the order the server reads them, starting with how
@@ -843,7 +843,7 @@ namespace TelvoTor
                 return;
             }
 
-            WorkerInfo.VersionNumber = 520;
+            WorkerInfo.VersionNumber = MainForm.VersionNumber;
             WorkerInfo.UseHTTPPost = this.MForm.GlobalProps.GetUseHTTPPost();
 
             string Line2 = HighestSequence.ToString() + "\t" + 
@@ -1135,7 +1135,7 @@ namespace TelvoTor
                 return;
             }
 
-            WorkerInfo.VersionNumber = 520;
+            WorkerInfo.VersionNumber = MainForm.VersionNumber;
 
             WorkerInfo.UseHTTPPost = this.MForm.GlobalProps.GetUseHTTPPost();
             WorkerInfo.SubscriptionLevel = this.MForm.GetSubscriptionLevel();
@@ -1479,7 +1479,7 @@ namespace TelvoTor
                 return;
             }
 
-            WorkerInfo.VersionNumber = 520;
+            WorkerInfo.VersionNumber = MainForm.VersionNumber;
 
             WorkerInfo.UseHTTPPost = this.MForm.GlobalProps.GetUseHTTPPost();
 
@@ -1682,7 +1682,7 @@ namespace TelvoTor
                 return;
             }
 
-            WorkerInfo.VersionNumber = 520;
+            WorkerInfo.VersionNumber = MainForm.VersionNumber;
 
             WorkerInfo.UseHTTPPost = this.MForm.GlobalProps.GetUseHTTPPost();
 
@@ -1886,7 +1886,7 @@ namespace TelvoTor
                 return;
             }
 
-            WorkerInfo.VersionNumber = 520;
+            WorkerInfo.VersionNumber = MainForm.VersionNumber;
 
             WorkerInfo.UseHTTPPost = this.MForm.GlobalProps.GetUseHTTPPost();
 
@@ -2124,7 +2124,7 @@ namespace TelvoTor
             }
             WorkerInfo.RegistrationForEncryption = WorkerInfo.Password;
 
-            WorkerInfo.VersionNumber = 520;
+            WorkerInfo.VersionNumber = MainForm.VersionNumber;
             WorkerInfo.UseHTTPPost = this.MForm.GlobalProps.GetUseHTTPPost();
             WorkerInfo.CysaNia1 = CysaNia1;
             WorkerInfo.CysaNia2 = CysaNia2;
@@ -2325,7 +2325,7 @@ namespace TelvoTor
                 return;
             }
 
-            WorkerInfo.VersionNumber = 520;
+            WorkerInfo.VersionNumber = MainForm.VersionNumber;
 
             WorkerInfo.UseHTTPPost = this.MForm.GlobalProps.GetUseHTTPPost();
 
@@ -2677,7 +2677,7 @@ namespace TelvoTor
                 return;
             }
 
-            WorkerInfo.VersionNumber = 520;
+            WorkerInfo.VersionNumber = MainForm.VersionNumber;
 
             WorkerInfo.UseHTTPPost = this.MForm.GlobalProps.GetUseHTTPPost();
 

@@ -475,7 +475,7 @@ namespace TelvoTor
             using (var fm = new AboutCysaNiaForm(this))
             {
                 // 520 / 100 gives 5.2, which "N1" shows as "5.2".
-                var version = 520.0;
+                double version = VersionNumber;
                 version /= 100.0;
 
                 fm.ShowWithVersion(version.ToString("N1"), VersionDate);

@@ -389,7 +389,7 @@ namespace TelvoTor.Tests
             {
                 ServerIP = "127.0.0.1", ServerPort = Server.Port,
                 StationName = "Test Station", Password = Key20, MachineName = "Test Machine",
-                VersionNumber = 520, CysaNia1 = Data
+                VersionNumber = MainForm.VersionNumber, CysaNia1 = Data
             };
         }
 

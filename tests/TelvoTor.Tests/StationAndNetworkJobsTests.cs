@@ -276,7 +276,7 @@ namespace TelvoTor.Tests
                     RNWorkerInfo Info = new RNWorkerInfo
                     {
                         ServerIP = "127.0.0.1", ServerPort = Server.Port, StationName = "Test Station",
-                        Password = NetworkServer.Key20, CysaNia1 = "Page.htm", CysaNia2 = Upload, VersionNumber = 520
+                        Password = NetworkServer.Key20, CysaNia1 = "Page.htm", CysaNia2 = Upload, VersionNumber = MainForm.VersionNumber
                     };
 
                     NetworkServer.Exchange(W => new SendWebFile(W, Info), M => M); // asserts it was sent
