@@ -587,7 +587,7 @@ namespace TelvoTor
             }
             else
             {
-                WorkerInfo.ServerPort = 2014;
+                WorkerInfo.ServerPort = BinaryTcpClient.DefaultServerPort;
             }
 
             WorkerInfo.StationName = this.MForm.GlobalProps.GetStationName();
@@ -822,7 +822,7 @@ namespace TelvoTor
             }
             else
             {
-                WorkerInfo.ServerPort = 2014;
+                WorkerInfo.ServerPort = BinaryTcpClient.DefaultServerPort;
             }
 
             WorkerInfo.StationName = this.MForm.GlobalProps.GetStationName();
@@ -1118,7 +1118,7 @@ namespace TelvoTor
             }
             else
             {
-                WorkerInfo.ServerPort = 2014;
+                WorkerInfo.ServerPort = BinaryTcpClient.DefaultServerPort;
             }
 
             WorkerInfo.StationName = this.MForm.GlobalProps.GetStationName();
@@ -1458,7 +1458,7 @@ namespace TelvoTor
             }
             else
             {
-                WorkerInfo.ServerPort = 2014;
+                WorkerInfo.ServerPort = BinaryTcpClient.DefaultServerPort;
             }
 
             WorkerInfo.StationName = this.MForm.GlobalProps.GetStationName();
@@ -1661,7 +1661,7 @@ namespace TelvoTor
             }
             else
             {
-                WorkerInfo.ServerPort = 2014;
+                WorkerInfo.ServerPort = BinaryTcpClient.DefaultServerPort;
             }
 
             WorkerInfo.StationName = this.MForm.GlobalProps.GetStationName();
@@ -1865,7 +1865,7 @@ namespace TelvoTor
             }
             else
             {
-                WorkerInfo.ServerPort = 2014;
+                WorkerInfo.ServerPort = BinaryTcpClient.DefaultServerPort;
             }
 
             WorkerInfo.StationName = this.MForm.GlobalProps.GetStationName();
@@ -2102,7 +2102,7 @@ namespace TelvoTor
             }
             else
             {
-                WorkerInfo.ServerPort = 2014;
+                WorkerInfo.ServerPort = BinaryTcpClient.DefaultServerPort;
             }
 
             WorkerInfo.StationName = this.MForm.GlobalProps.GetStationName();
@@ -2290,7 +2290,7 @@ namespace TelvoTor
             }
             else
             {
-                WorkerInfo.ServerPort = 2014;
+                WorkerInfo.ServerPort = BinaryTcpClient.DefaultServerPort;
             }
 
             WorkerInfo.StationName = this.MForm.GlobalProps.GetStationName();
@@ -2655,7 +2655,7 @@ namespace TelvoTor
             }
             else
             {
-                WorkerInfo.ServerPort = 2014;
+                WorkerInfo.ServerPort = BinaryTcpClient.DefaultServerPort;
             }
 
 
