@@ -832,7 +832,7 @@ public class WiGiMessageForm : System.Windows.Forms.Form
   internal void SendVersionAndDateTimeMessage()
   {
     OutBuffer[0] = 0x55;
-    OutBuffer[1] = 11; // MessageNumberVersionRequest.
+    OutBuffer[1] = Convert.ToByte(MessageNumberVersionRequest);
     UInt32 CheckSum = MessageNumberVersionRequest;
     byte b = (byte)(OutSequence >> 8);
     OutBuffer[2] = b;
