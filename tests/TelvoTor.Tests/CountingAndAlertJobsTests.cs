@@ -10,7 +10,7 @@ using Xunit;
 namespace TelvoTor.Tests
 {
     /// <summary>
-    /// Jobs 1-17: counting, the live and starter graphs, the active graph, pulse sounds, the alert
+    /// Counting, the live and starter graphs, the active graph, pulse sounds, the alert
     /// level controls, User Setup > Configure Alerts, the alerts, Clear Data, Graph Options,
     /// Troubleshoot Geiger Counter, the tray, Other Options and Exit.
     /// </summary>
@@ -58,7 +58,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void Job01_PulsesAndAClosedMinuteUpdateTheCpmLabelsAndTheGraph()
         {
-            // Job 1: simulated pulses count up; the minute close moves them to Last/Max/Min and
+            // Simulated pulses count up; the minute close moves them to Last/Max/Min and
             // rebuilds the 1-minute series once two minutes have elapsed.
             using (TestProgram P = new TestProgram())
             {
@@ -91,7 +91,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void Job01_LiveGraphDrawShowsTheOneMinuteCpmPointsItIsGiven()
         {
-            // Job 1's live graph: CysaNiaGraph.Draw paints the 1-minute series, and a higher peak
+            // The live graph: CysaNiaGraph.Draw paints the 1-minute series, and a higher peak
             // among the same few points covers more of the bitmap.
             using (TestProgram P = new TestProgram("GraphUseWhiteBackground: Yes"))
             {
@@ -132,7 +132,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void Job02_StarterGraphTakesEachCountForTwoMinutesThenTheMinuteSeriesTakeOver()
         {
-            // Job 2: during the first two minutes each count adds a point (counts so far per
+            // During the first two minutes each count adds a point (counts so far per
             // minute since the start) to the starter series; at the two-minute switch the minute
             // series take over, "Show On Graph" is enabled and later counts add no starter point.
             // In demo mode the two-minute guide's timer is not started.
@@ -169,7 +169,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void Job03_PulsesFeedTheActiveGraphAndClosingItTurnsTheOptionOff()
         {
-            // Job 3: after the start-up minutes the inset appears and each pulse updates it; its
+            // After the start-up minutes the inset appears and each pulse updates it; its
             // close button hides it and saves ShowActiveGraph = false.
             using (TestProgram P = new TestProgram("ShowActiveGraph: Yes"))
             {
@@ -199,7 +199,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void Job03_ActiveGraphRatesPulsesSpreadOverMoreThanAMinute()
         {
-            // Job 3: one pulse every 18 s is a rate of 3.33 per minute, whatever span the five summed pulses cover.
+            // The active graph: one pulse every 18 s is a rate of 3.33 per minute, whatever span the five summed pulses cover.
             using (TestProgram P = new TestProgram())
             {
                 GraphPoint[] Pulses = new GraphPoint[20];
@@ -220,7 +220,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void Job04_SoundSwitchSavesItselfAndEnablesTheClickAndBeepChoices()
         {
-            // Job 4: "Play Sound w/each count" toggles PlayBeepSounds and the radios; Click/Beep
+            // "Play Sound w/each count" toggles PlayBeepSounds and the radios; Click/Beep
             // save UseClickNotBeep.
             using (TestProgram P = new TestProgram("PlayBeepSounds: Yes", "UseClickNotBeep: No"))
             {
@@ -253,7 +253,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void Job05_QuickAlertLevelIsTheLesserOfTheLevelAndBaselineTimesMultiple()
         {
-            // Job 5: the spinners save AlertLevel/AlertMultipleLevel; each minute close counts a
+            // The spinners save AlertLevel/AlertMultipleLevel; each minute close counts a
             // minute as over the alert when it is above min(level, baseline x multiple).
             using (TestProgram P = new TestProgram("UserBaseline: 20", "AlertMultipleLevel: 3", "AlertLevel: 100",
                 "GraphShowAlertLevel: Yes"))
@@ -284,7 +284,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void Job06_ConfigureAlertsOkStoresItsSettingsAndTheMainWindowShowsThem()
         {
-            // Job 6: User Setup > Configure Alerts (and the "Advanced" button) on the shown main
+            // User Setup > Configure Alerts (and the "Advanced" button) on the shown main
             // window: OK stores consecutive minutes, level, multiple and pop-up switch, and the
             // main window's spinners and "Enable Pop-Up" box show them; Restore Defaults + OK
             // stores 3 / 100 / 2.5.
@@ -326,7 +326,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void Job07_LocalAlertShowsThePopupLogsItAndTheSnoozeHoldsTheNextPopup()
         {
-            // Job 7 (behind the licence check: a licensed "Simulation (with Alert)" counter):
+            // Behind the licence check, with a licensed "Simulation (with Alert)" counter:
             // two minutes at or above the level raise the pop-up and a log entry; the pop-up's
             // snooze stops the next pop-up, the log still records the minute.
             using (TestProgram P = new TestProgram("ConsecutiveAlertHowMany: 1", "AlertLevel: 100", "EnableAlertPopup: Yes"))
@@ -369,7 +369,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void Job07_AlertNeedsConsecutiveMinutesAtTheLesserOfLevelAndBaselineTimesMultiple()
         {
-            // Job 7 rule (behind the licence check): with 2 consecutive minutes set, the newest 3
+            // The alert rule (behind the licence check): with 2 consecutive minutes set, the newest 3
             // closed minutes must all be >= min(100, 20 x 3 = 60); a minute at 59 breaks the run.
             using (TestProgram P = new TestProgram("ConsecutiveAlertHowMany: 2", "AlertLevel: 100", "UserBaseline: 20",
                 "AlertMultipleLevel: 3", "EnableAlertPopup: No"))
@@ -397,7 +397,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void Job08_ExecuteOnAlertRunsTheProgramAtTheLevelAndNotBelowIt()
         {
-            // Job 8: ProgramExecuteConfigForm OK stores the three settings; a minute close at or
+            // ProgramExecuteConfigForm OK stores the three settings; a minute close at or
             // above the level starts the program, a minute below it does not.
             using (TestProgram P = new TestProgram())
             {
@@ -427,7 +427,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void Job08_ExecuteOnAlertFetchesAnHttpAddressIntoExecutedUrlTxt()
         {
-            // Job 8, the "http:" branch: the address is fetched and saved to MyData\ExecutedURL.txt.
+            // The "http:" branch of Execute on Alert: the address is fetched and saved to MyData\ExecutedURL.txt.
             using (FakeWeb Web = new FakeWeb())
             using (TestProgram P = new TestProgram("ExecuteAlertIsEnabled: Yes", "ExecuteAlertCPM: 20",
                 "ExecuteAlertFile: http://www.alert-page.example/alert"))
@@ -449,7 +449,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void Job09_DetectorFailureWindowSnoozesAndClosesOnTheNextPulse()
         {
-            // Job 9 (behind the licence check: a licensed serial counter that sends nothing): a
+            // Behind the licence check, with a licensed serial counter that sends nothing: a
             // minute close after DetectFailMinutes without pulses opens the window; its snooze
             // holds the next one; a pulse closes an open one.
             using (TestProgram P = new TestProgram("DetectFailMinutes: 5"))
@@ -489,7 +489,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void Job12_ClearDataAsksFirstAndThenResetsCountsAndGraph()
         {
-            // Job 12: File > Clear Data asks Yes/No; No keeps everything, Yes resets the counts,
+            // File > Clear Data asks Yes/No; No keeps everything, Yes resets the counts,
             // labels and graph to the start-up state.
             using (TestProgram P = new TestProgram())
             {
@@ -521,7 +521,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void Job13_GraphOptionsOkSavesTheSwitchesAndTheGraphFollowsThem()
         {
-            // Job 13: GraphOptionsForm OK stores series switches, background, depth and active
+            // GraphOptionsForm OK stores series switches, background, depth and active
             // graph; after the dialog the graph series follow them, and with all three series off
             // the 1-minute series comes back on.
             using (TestProgram P = new TestProgram())
@@ -569,7 +569,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void Job14_TroubleshootGeigerCounterShowsTheStatusWindowWithItsLog()
         {
-            // Job 14: Help > Troubleshoot Geiger Counter shows the counter's status window, whose
+            // Help > Troubleshoot Geiger Counter shows the counter's status window, whose
             // log names the model in use.
             using (TestProgram P = new TestProgram())
             {
@@ -588,7 +588,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void Job15_MinimisedWindowGoesToTheTrayAndTheIconBringsItBack()
         {
-            // Job 15: with ShowNotifyIcon on, a resize to minimised starts the 100 ms tray timer,
+            // With ShowNotifyIcon on, a resize to minimised starts the 100 ms tray timer,
             // whose tick hides the window behind the tray icon, which has an image (a tray icon
             // without one is not shown); the icon click shows the window again.
             // With the option off no timer starts. (Xvfb has no window manager, so the window is
@@ -623,7 +623,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void Job16_OtherOptionsOkSavesItsSwitchesAndTheMainWindowRereadsClickOrBeep()
         {
-            // Job 16: OtherOptionsForm OK stores its switches; after the dialog the Click/Beep
+            // OtherOptionsForm OK stores its switches; after the dialog the Click/Beep
             // radios follow UseClickNotBeep.
             using (TestProgram P = new TestProgram("UseClickNotBeep: No"))
             {
@@ -654,7 +654,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void Job17_ClosingAsksWhenSetAndThenSavesScreenGraphAndReport()
         {
-            // Job 17: with the close warning on, "No" keeps the program open and saves nothing;
+            // With the close warning on, "No" keeps the program open and saves nothing;
             // "Yes" saves MyData\Graphs\GGScreen.jpg, GGGraph.jpg and MyData\Report.htm.
             using (TestProgram P = new TestProgram())
             {

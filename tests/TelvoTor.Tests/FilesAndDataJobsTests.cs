@@ -15,8 +15,7 @@ namespace TelvoTor.Tests
     /// <summary>
     /// Files, images, prints, spreadsheets and data logs: File › Save Graph, Save Screen, Print Graph
     /// and Print Screen, View › Report, opening MyData files, File › Import Old GG4 Data, the
-    /// current, historical and daily spreadsheets, the historical graph and the PRM data log
-    /// (jobs 18-24 and 32-37).
+    /// current, historical and daily spreadsheets, the historical graph and the PRM data log.
     /// </summary>
     public class FilesAndDataJobsTests
     {
@@ -104,7 +103,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void Job18_SaveGraph_WritesJpegOfGraphOnceTheBitmapExists()
         {
-            // Job 18: SaveGraphToFile needs the graph bitmap from MainForm_Shown, then writes a JPEG of the graph box.
+            // SaveGraphToFile needs the graph bitmap from MainForm_Shown, then writes a JPEG of the graph box.
             using (TestProgram P = new TestProgram())
             {
                 string File1 = TestProgram.DataDir + "MyData/Graphs/GGGraph_test.jpg";
@@ -125,7 +124,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void Job19_SaveScreen_WritesJpegOfWindowAndReportsABadPath()
         {
-            // Job 19: SaveScreenToFile writes a JPEG the size of the window; an unwritable path returns false with a message.
+            // SaveScreenToFile writes a JPEG the size of the window; an unwritable path returns false with a message.
             using (TestProgram P = new TestProgram())
             {
                 string Good = TestProgram.DataDir + "MyData/Graphs/GGScrn_test.jpg";
@@ -147,7 +146,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void Job20_21_PrintPage_DrawsTheImageInsideInchMarginsOnOnePage()
         {
-            // Jobs 20/21: ScreenPrintDocument_PrintPage stretches the captured image into the page less 1-inch margins, once.
+            // ScreenPrintDocument_PrintPage stretches the captured image into the page less 1-inch margins, once.
             using (TestProgram P = new TestProgram())
             {
                 Bitmap Captured = new Bitmap(200, 100);
@@ -183,7 +182,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void Job22_Report_WritesReportHtmAndShowsItInTheViewer()
         {
-            // Job 22: View > Report writes MyData/Report.htm with the station data and hands its file:/// URL to the viewer's WebBrowser.
+            // View > Report writes MyData/Report.htm with the station data and hands its file:/// URL to the viewer's WebBrowser.
             using (TestProgram P = new TestProgram("PersonMonitoring: Jane Tester", "City: Springfield"))
             {
                 // The viewer is made first, as an earlier View > Report leaves it, so its browser can be watched.
@@ -206,7 +205,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void Job23_OpenMyDataFile_HandsAnExistingFileToTheDesktopOpener()
         {
-            // Job 23: StartProgramOrFile hands an existing MyData file to the system opener; a missing file is refused quietly.
+            // StartProgramOrFile hands an existing MyData file to the system opener; a missing file is refused quietly.
             using (TestProgram P = new TestProgram())
             {
                 string Existing = TestProgram.DataDir + "MyData/Notes.txt";
@@ -232,7 +231,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void Job24_ImportOldGG4Data_WritesOneDailyFilePerDay()
         {
-            // Job 24: ConvertGGArchiveForm reads old GG4 .txt logs and writes RawData/HistoricalData/GGData_Y_M_D.txt per local day.
+            // ConvertGGArchiveForm reads old GG4 .txt logs and writes RawData/HistoricalData/GGData_Y_M_D.txt per local day.
             using (TestProgram P = new TestProgram())
             {
                 string OldDir = TestProgram.DataDir + "OldGG4";
@@ -288,7 +287,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void Job32_CurrentSpreadsheet_OneRowPerMinuteAndAutoSaveWritesThem()
         {
-            // Job 32: the current spreadsheet has one row per recorded minute; each minute close then saves SpreadSheet.txt.
+            // The current spreadsheet has one row per recorded minute; each minute close then saves SpreadSheet.txt.
             using (TestProgram P = new TestProgram("PersonMonitoring: Jane Tester"))
             {
                 P.CloseMinute(11);
@@ -315,7 +314,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void Job33_HistoricalSpreadsheet_HourlyMaxAvgMinRows()
         {
-            // Job 33: the historical spreadsheet reads every GGData file and shows one min/max/avg row per hour.
+            // The historical spreadsheet reads every GGData file and shows one min/max/avg row per hour.
             using (TestProgram P = new TestProgram())
             {
                 File.WriteAllLines(HistDir + "GGData_2020_6_15.txt", new[]
@@ -344,7 +343,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void Job34_DailySpreadsheet_PerMinuteRowsInTimeOrder()
         {
-            // Job 34: the daily spreadsheet shows one row per minute of one GGData file, sorted by time, skipping zero counts.
+            // The daily spreadsheet shows one row per minute of one GGData file, sorted by time, skipping zero counts.
             using (TestProgram P = new TestProgram())
             {
                 string Day = HistDir + "GGData_2020_6_15.txt";
@@ -369,7 +368,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void Job34_DailySpreadsheet_PrintDrawsFortyOneRowsOnAPage()
         {
-            // Job 34: printing the daily spreadsheet draws its rows, 41 on a page, and asks for another page for the rest.
+            // Printing the daily spreadsheet draws its rows, 41 on a page, and asks for another page for the rest.
             using (TestProgram P = new TestProgram())
             {
                 string Day = HistDir + "GGData_2020_6_15.txt";
@@ -394,7 +393,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void Job35_HistoricalGraph_SeriesGetOnePointPerHour()
         {
-            // Job 35: the historical graph reads the daily files and fills its min/max/avg series, one point per hour.
+            // The historical graph reads the daily files and fills its min/max/avg series, one point per hour.
             using (TestProgram P = new TestProgram())
             {
                 File.WriteAllLines(HistDir + "GGData_2020_6_15.txt", new[]
@@ -418,7 +417,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void Job36_PRMDataLog_LoadsLogIntoSpreadsheetAndItsFile()
         {
-            // Job 36: the PRM log form reads a data log (the call ShowDemoData makes); its spreadsheet shows and saves one row per record.
+            // The PRM log form reads a data log (the call ShowDemoData makes); its spreadsheet shows and saves one row per record.
             using (TestProgram P = new TestProgram("PRMPersonLogging: Jane Tester"))
             {
                 string Log = TestProgram.DataDir + "MyData/GraphPRMData/PRMLog.txt";
@@ -459,7 +458,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void Job36_PRMDemo_ReportsWhereItLooksForTheExampleFile()
         {
-            // Job 36 (demo path): OpenPRMForDemo reads <app>\PRMLogDataExample.txt; when it is absent the user is told where it was looked for.
+            // Demo path: OpenPRMForDemo reads <app>\PRMLogDataExample.txt; when it is absent the user is told where it was looked for.
             using (TestProgram P = new TestProgram())
             {
                 string Expected = Application.StartupPath + "\\PRMLogDataExample.txt";
@@ -478,7 +477,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void Job37_PRMCapture_ParsesCpmLinesAfterTheQuietPeriod()
         {
-            // Job 37: serial text with ",CPM" lines is collected by AddPRMCPMData and parsed into records once 3 s pass without data.
+            // Serial text with ",CPM" lines is collected by AddPRMCPMData and parsed into records once 3 s pass without data.
             using (TestProgram P = new TestProgram())
             {
                 // Behind the licence check: the form SerialPortPulse.OpenPRMLogForm makes once out of demo mode.
@@ -514,7 +513,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void Job33_35_HistoricalDataOfSpreadsheetAndGraph_ReadsEncryptedAndPlainLinesOfADailyFile()
         {
-            // Jobs 33/35: LocalHistoryData, which the historical spreadsheet and graph read, takes a GGData file
+            // LocalHistoryData, which the historical spreadsheet and graph read, takes a GGData file
             // holding lines encrypted with LicenseEncrypt next to plain tab lines; both are read.
             using (TestProgram P = new TestProgram())
             {

@@ -16,12 +16,11 @@ namespace TelvoTor.Tests
 {
     /// <summary>
     /// E-mail alerts, graph upload, help pages, tips, update check, about and the alert log:
-    /// Send Alerts by E-mail/Text, Upload Graph, the Help menu and View › Alert Log (jobs 11 and
-    /// 78-94).
+    /// Send Alerts by E-mail/Text, Upload Graph, the Help menu and View › Alert Log.
     /// </summary>
     public class MailUploadAndHelpJobsTests
     {
-        // Job 78: the e-mail dialog's OK stores the SMTP settings (port 587 by default) and the
+        // The e-mail dialog's OK stores the SMTP settings (port 587 by default) and the
         // recipient rows in ProgramDataOnly/EMailRecords.txt.
         [Fact]
         public void EMailConfigOK_StoresSettingsAndRecipients()
@@ -52,7 +51,7 @@ namespace TelvoTor.Tests
             }
         }
 
-        // Job 78 rules: an out-of-range port falls back to 587; with no enabled recipient, OK
+        // E-mail dialog rules: an out-of-range port falls back to 587; with no enabled recipient, OK
         // turns sending off and says so, but still writes the recipient file.
         [Fact]
         public void EMailConfigOK_NoEnabledRecipient_DisablesSendingAndFixesPort()
@@ -75,7 +74,7 @@ namespace TelvoTor.Tests
             }
         }
 
-        // Job 79 (behind the licence check): the alert e-mail worker talks SMTP to the server
+        // Behind the licence check: the alert e-mail worker talks SMTP to the server
         // (EHLO, AUTH LOGIN, MAIL, RCPT for the first enabled address and the enabled CC,
         // DATA with the CPM) and logs success.
         [Fact]
@@ -110,7 +109,7 @@ namespace TelvoTor.Tests
             }
         }
 
-        // Job 80: a failed send brings up the "E-mail Status" log by itself, and Help ›
+        // A failed send brings up the "E-mail Status" log by itself, and Help ›
         // Troubleshoot E-Mail Alerts shows the same log again after it was closed.
         [Fact]
         public void TroubleshootEMail_ShowsTheSendLog()
@@ -142,7 +141,7 @@ namespace TelvoTor.Tests
             }
         }
 
-        // Job 82: User Setup › Upload Graph's OK stores the FTP settings and the
+        // User Setup › Upload Graph's OK stores the FTP settings and the
         // "Main Graph" record, which a new FTPManagerForm reads back from FTPRecords.txt.
         [Fact]
         public void UploadGraphConfigOK_StoresMainGraphRecordAndFTPSettings()
@@ -178,7 +177,7 @@ namespace TelvoTor.Tests
             }
         }
 
-        // Job 83: once the interval has passed, CheckAndStartFTP saves the main
+        // Once the interval has passed, CheckAndStartFTP saves the main
         // graph and uploads it; the same file arrives at an FTP server on 127.0.0.1.
         [Fact]
         public void AutomaticUpload_SendsMainGraphToFTPServer()
@@ -215,7 +214,7 @@ namespace TelvoTor.Tests
             }
         }
 
-        // Job 83 rules: nothing is saved or sent while FTP sending is off, while the record is
+        // Upload rules: nothing is saved or sent while FTP sending is off, while the record is
         // disabled, or before Frequency minutes have passed since the last upload.
         [Fact]
         public void AutomaticUpload_Gates()
@@ -243,7 +242,7 @@ namespace TelvoTor.Tests
             }
         }
 
-        // Job 84: Help › Troubleshoot FTP Upload shows FTPManagerForm with the upload log,
+        // Help › Troubleshoot FTP Upload shows FTPManagerForm with the upload log,
         // including a failed upload's error.
         [Fact]
         public void TroubleshootFTP_ShowsUploadLog()
@@ -268,7 +267,7 @@ namespace TelvoTor.Tests
             }
         }
 
-        // Jobs 85, 89-93: each help/web menu hands its page's URL on to the browser
+        // Each help/web menu hands its page's URL on to the browser
         // (through GoToWebSite; Mono's failure message also carries the URL).
         [Fact]
         public void WebPageMenus_HandOnTheirURLs()
@@ -290,7 +289,7 @@ namespace TelvoTor.Tests
             }
         }
 
-        // Job 86: Help › Did You Know says the tips are not downloaded yet without the file;
+        // Help › Did You Know says the tips are not downloaded yet without the file;
         // with it, it shows the tips in sequence, closing one advancing to the next.
         [Fact]
         public void DidYouKnow_ShowsTipsFromFile()
@@ -315,7 +314,7 @@ namespace TelvoTor.Tests
             }
         }
 
-        // Job 87: the daily check downloads TorradexOptions.txt and the tips file into
+        // The daily check downloads TorradexOptions.txt and the tips file into
         // ProgramDataOnly, then shows the new-version notice for a later "Version Date Std",
         // whose button opens the download page.
         [Fact]
@@ -346,7 +345,7 @@ namespace TelvoTor.Tests
             }
         }
 
-        // Job 88: Help › Check for Updates says "up to date" when "Version Date Std" is the
+        // Help › Check for Updates says "up to date" when "Version Date Std" is the
         // program's own date (the Net date is for level 10 only and is ignored here).
         [Fact]
         public void CheckForUpdates_SaysUpToDate()
@@ -364,7 +363,7 @@ namespace TelvoTor.Tests
             }
         }
 
-        // Job 94: Help › About shows version 5.2 and its date 8/4/2014.
+        // Help › About shows version 5.2 and its date 8/4/2014.
         [Fact]
         public void About_ShowsVersionAndDate()
         {
@@ -377,7 +376,7 @@ namespace TelvoTor.Tests
             }
         }
 
-        // Job 11: alerts given to AddToAlertLog are kept in MyData/AlertLogs and
+        // Alerts given to AddToAlertLog are kept in MyData/AlertLogs and
         // View › Alert Log on a new AlertLogForm lists the local ones.
         [Fact]
         public void AlertLog_KeepsAlertsAndShowsLocalOnes()

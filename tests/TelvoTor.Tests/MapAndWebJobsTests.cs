@@ -9,7 +9,7 @@ using Xunit;
 namespace TelvoTor.Tests
 {
     /// <summary>
-    /// The radiation map and its web jobs (jobs 62-65 and 71-74). They run at subscription level
+    /// The radiation map and its web jobs. They run at subscription level
     /// 10 only, so each test calls the class that the level-10 menu or timer calls.
     /// </summary>
     public class MapAndWebJobsTests
@@ -19,7 +19,7 @@ namespace TelvoTor.Tests
             get { return TestProgram.DataDir + "ProgramDataOnly\\MapConfig.txt"; }
         }
 
-        // Jobs 62/65: the map records are written to MapConfig.txt (the 12 default maps when
+        // The map records are written to MapConfig.txt (the 12 default maps when
         // there is none) and a changed map is read back from it by a new MapRecords.
         [Fact]
         public void Job62_MapRecordsWriteMapConfigAndReadAChangedMapBack()
@@ -53,7 +53,7 @@ namespace TelvoTor.Tests
             }
         }
 
-        // Job 62: a MapConfig.txt holding fewer than 12 maps is replaced by the 12 default maps,
+        // A MapConfig.txt holding fewer than 12 maps is replaced by the 12 default maps,
         // and each key is saved once.
         [Fact]
         public void Job62_MapRecordsReplaceAShortMapConfigByTheDefaultMaps()
@@ -69,7 +69,7 @@ namespace TelvoTor.Tests
             }
         }
 
-        // Job 62: centred on 38 N 97 W at scale 100, the map draws a place at 39 N 96 W 14 pixels
+        // Centred on 38 N 97 W at scale 100, the map draws a place at 39 N 96 W 14 pixels
         // right of and 18 pixels above the centre of a 400 x 300 picture, as the globe's
         // perspective gives; a click on that pixel is found back at the same place.
         [Fact]
@@ -102,7 +102,7 @@ namespace TelvoTor.Tests
             }
         }
 
-        // Job 62: centred on 17 S 179 E at scale 100, the globe draws a nuclear site at 179 W,
+        // Centred on 17 S 179 E at scale 100, the globe draws a nuclear site at 179 W,
         // just across the date line, with its icon 33 pixels right of the centre.
         [Fact]
         public void Job62_GlobeDrawsANuclearSiteJustAcrossTheDateLine()
@@ -126,7 +126,7 @@ namespace TelvoTor.Tests
             }
         }
 
-        // Job 63 (map Search › Cities): Cities.txt is read, the name typed lists the matching
+        // Map Search › Cities: Cities.txt is read, the name typed lists the matching
         // cities and the one clicked is the record the map centres on.
         [Fact]
         public void Job63_CitySearchReturnsThePickedCityFromCitiesTxt()
@@ -152,7 +152,7 @@ namespace TelvoTor.Tests
             }
         }
 
-        // Job 63 (map Search › Cities): a search narrowed from one match to none leaves no city
+        // Map Search › Cities: a search narrowed from one match to none leaves no city
         // for Enter in the name box to pick.
         [Fact]
         public void Job63_CitySearchNarrowedToNoMatchPicksNothingOnEnter()
@@ -174,7 +174,7 @@ namespace TelvoTor.Tests
             }
         }
 
-        // Job 63 (map Search › US Airports): Airports.txt is read, sorted by name, and the airport
+        // Map Search › US Airports: Airports.txt is read, sorted by name, and the airport
         // clicked is returned with its location ID and coordinates.
         [Fact]
         public void Job63_AirportSearchReturnsThePickedAirportFromAirportsTxt()
@@ -198,7 +198,7 @@ namespace TelvoTor.Tests
             }
         }
 
-        // Job 63 (map Search › US Airports): a double-click on a column header picks no airport.
+        // Map Search › US Airports: a double-click on a column header picks no airport.
         [Fact]
         public void Job63_AirportSearchHeaderDoubleClickPicksNothing()
         {
@@ -217,7 +217,7 @@ namespace TelvoTor.Tests
             }
         }
 
-        // Job 63 (map Search › Nuclear Sites): the lines of Nuclear.txt (kept encrypted with the
+        // Map Search › Nuclear Sites: the lines of Nuclear.txt (kept encrypted with the
         // program's licence cipher) are read, the search keeps to the United States at first,
         // and the site clicked is returned.
         [Fact]
@@ -246,7 +246,7 @@ namespace TelvoTor.Tests
             }
         }
 
-        // Job 63 (map Search › US Lakes): the lakes map data (vertex, index and lake files) is
+        // Map Search › US Lakes: the lakes map data (vertex, index and lake files) is
         // read, and the lake clicked comes back with the bounds of its outline, whose middle the
         // map centres on.
         [Fact]
@@ -287,7 +287,7 @@ namespace TelvoTor.Tests
             }
         }
 
-        // Job 63 (map Search › US Counties): the county seats of the counties whose names match
+        // Map Search › US Counties: the county seats of the counties whose names match
         // are listed, and the one clicked is returned.
         [Fact]
         public void Job63_CountySearchReturnsThePickedCountySeatRecord()
@@ -314,7 +314,7 @@ namespace TelvoTor.Tests
             }
         }
 
-        // Job 64: Configure Map › Configure Uploading Map stores the map's upload record (named
+        // Configure Map › Configure Uploading Map stores the map's upload record (named
         // after the map, with the map's JPEG in MyData), and the map upload of the FTP timer
         // opens that map, saves it to the record's file and starts its upload.
         [Fact]
@@ -352,7 +352,7 @@ namespace TelvoTor.Tests
             }
         }
 
-        // Job 71: the messages page is downloaded to MessageCheck.htm; a page that differs from
+        // The messages page is downloaded to MessageCheck.htm; a page that differs from
         // the one kept is opened in the browser, the same page again is not.
         [Fact]
         public void Job71_MessagesPageThatChangedIsOpenedAndAnUnchangedOneIsNot()
@@ -382,7 +382,7 @@ namespace TelvoTor.Tests
             }
         }
 
-        // Job 72: Web Quick Links › Add New Link stores the link in QuickLinks.txt, the list shows
+        // Web Quick Links › Add New Link stores the link in QuickLinks.txt, the list shows
         // it at once, and the list of a new window still shows it.
         [Fact]
         public void Job72_AddNewLinkStoresTheLinkInQuickLinksTxtAndTheListShowsIt()
@@ -415,7 +415,7 @@ namespace TelvoTor.Tests
             return ((ComboBox)Priv.Get(Links, "URLComboBox")).Items.Cast<string>().ToList();
         }
 
-        // Job 73: Radiation Network Options' OK stores each option, which the settings file
+        // Radiation Network Options' OK stores each option, which the settings file
         // gives back.
         [Fact]
         public void Job73_NetworkOptionsOkStoresTheOptions()
@@ -447,7 +447,7 @@ namespace TelvoTor.Tests
             }
         }
 
-        // Job 73 (map File › Download City Streets): the county picked is looked up in the
+        // Map File › Download City Streets: the county picked is looked up in the
         // streets index and its street file is fetched from the web into
         // ProgramDataOnly\Streets\StreetsDownload.txt, which the map then reads.
         [Fact]
@@ -476,7 +476,7 @@ namespace TelvoTor.Tests
             }
         }
 
-        // Job 74: Do ERM Result Conversion joins a small ERM result page to its analysis and
+        // Do ERM Result Conversion joins a small ERM result page to its analysis and
         // sample pages, keeps the gross alpha and beta results in time order in
         // EPACysaNiaData.txt, and the EPA graph reads that file into its alpha and beta series.
         [Fact]

@@ -20,7 +20,7 @@ namespace TelvoTor.Tests
     /// </summary>
     public class NetworkJobsTests
     {
-        // Job 49: NMEA sentences handed to the GPS reader (as the Wi-Gi forwards them) set the
+        // NMEA sentences handed to the GPS reader (as the Wi-Gi forwards them) set the
         // latitude, longitude, altitude and speed the CPM messages read.
         [Fact]
         public void Job49_NmeaSentencesSetPositionAltitudeAndSpeed()
@@ -42,7 +42,7 @@ namespace TelvoTor.Tests
             }
         }
 
-        // Job 49 under a locale whose decimal separator is a comma: NMEA numbers still use a dot.
+        // NMEA sentences under a locale whose decimal separator is a comma: NMEA numbers still use a dot.
         [Fact]
         public void Job49_NmeaSentencesAreReadAlikeUnderACommaDecimalLocale()
         {
@@ -70,7 +70,7 @@ namespace TelvoTor.Tests
             }
         }
 
-        // Job 56: the CPM3 message carries the station and its CPM line to the server; the
+        // The CPM3 message carries the station and its CPM line to the server; the
         // reply's station list updates the stations and Stations.txt, as UpdateCysaNiaCPM2Messages
         // does with it.
         [Fact]
@@ -97,7 +97,7 @@ namespace TelvoTor.Tests
             }
         }
 
-        // Job 56 under a locale whose decimal separator is a comma: the server's CPM line still
+        // The CPM reply under a locale whose decimal separator is a comma: the server's CPM line still
         // uses a dot.
         [Fact]
         public void Job56_ServerCpmLineIsReadAlikeUnderACommaDecimalLocale()
@@ -120,7 +120,7 @@ namespace TelvoTor.Tests
             }
         }
 
-        // Job 57: Network > Pause Send CPM Data turns sending off and on and names the next action.
+        // Network > Pause Send CPM Data turns sending off and on and names the next action.
         [Fact]
         public void Job57_PauseSendCpmDataTogglesSendingAndItsLabel()
         {
@@ -139,7 +139,7 @@ namespace TelvoTor.Tests
             }
         }
 
-        // Jobs 59-61: the chat check's reply lines are kept, shown in the chat window and saved to
+        // The chat check's reply lines are kept, shown in the chat window and saved to
         // CurrentChat.txt; the private line opens its station's private chat only.
         [Fact]
         public void Job59To61_ChatLinesAreKeptShownSavedAndPrivateLineGoesToItsStation()
@@ -185,7 +185,7 @@ namespace TelvoTor.Tests
             }
         }
 
-        // Job 66: the station list shows the stations it is given and sorts by the clicked column.
+        // The station list shows the stations it is given and sorts by the clicked column.
         [Fact]
         public void Job66_StationListShowsStationsSortedByClickedColumn()
         {
@@ -209,7 +209,7 @@ namespace TelvoTor.Tests
             }
         }
 
-        // Jobs 67 and 68: a station's recent CPM history from the server draws its station graph
+        // A station's recent CPM history from the server draws its station graph
         // and fills its current spreadsheet; its hourly history draws the historical graph and
         // fills the historical spreadsheet.
         [Fact]
@@ -250,7 +250,7 @@ namespace TelvoTor.Tests
             }
         }
 
-        // Job 69: the average-graph reply fills the average graph's data and footer.
+        // The average-graph reply fills the average graph's data and footer.
         [Fact]
         public void Job69_AverageGraphReplyFillsTheAverageGraph()
         {
@@ -270,7 +270,7 @@ namespace TelvoTor.Tests
             }
         }
 
-        // Job 70: a station over its alert level for the consecutive minutes is logged, the remote
+        // A station over its alert level for the consecutive minutes is logged, the remote
         // alert window shows it, and the window's snooze holds the next remote alert.
         [Fact]
         public void Job70_RemoteStationOverItsLevelIsLoggedShownAndSnoozed()

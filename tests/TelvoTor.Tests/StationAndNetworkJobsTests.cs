@@ -10,8 +10,7 @@ using Xunit;
 namespace TelvoTor.Tests
 {
     /// <summary>
-    /// Station identity, Geiger models, registration and the server connection (jobs 40-42, 48,
-    /// 50, 51, 53-55 and 58).
+    /// Station identity, Geiger models, registration and the server connection.
     /// </summary>
     public class StationAndNetworkJobsTests
     {
@@ -19,7 +18,7 @@ namespace TelvoTor.Tests
         const string Refusal = "X-CysaNiaStation: 5265667573656421\r\n" +
             "X-CysaNiaRefused: Registration refused by the test\r\nX-CysaNiaLast: Last\r\n\r\n";
 
-        // Job 40: the Identify dialog's OK stores the station; a changed model opens the Geiger screen.
+        // The Identify dialog's OK stores the station; a changed model opens the Geiger screen.
         [Fact]
         public void IdentifyStationOkStoresStationAndOpensGeigerScreenOnModelChange()
         {
@@ -47,7 +46,7 @@ namespace TelvoTor.Tests
             }
         }
 
-        // Job 40: OK in the reopened Identify dialog keeps a stored baseline of 1,000 or more.
+        // OK in the reopened Identify dialog keeps a stored baseline of 1,000 or more.
         [Fact]
         public void IdentifyStationOkKeepsAStoredBaselineOfAThousandOrMore()
         {
@@ -60,7 +59,7 @@ namespace TelvoTor.Tests
             }
         }
 
-        // Job 41: an added model is written to GeigerModels.txt, read back as a serial model and
+        // An added model is written to GeigerModels.txt, read back as a serial model and
         // listed by the browser; in demo the browser's OK saves no other choice.
         [Fact]
         public void AddedGeigerModelIsSavedAndBrowseOkSavesNothingInDemo()
@@ -97,7 +96,7 @@ namespace TelvoTor.Tests
             }
         }
 
-        // Job 42: Configure COM Port is refused in demo; behind the check, the port screen stores the
+        // Configure COM Port is refused in demo; behind the check, the port screen stores the
         // chosen port and the serial test (GeigerHardware.SerialPulse) tells serial models apart.
         [Fact]
         public void ConfigureComPortRefusedInDemoAndPortScreenStoresPort()
@@ -125,7 +124,7 @@ namespace TelvoTor.Tests
             }
         }
 
-        // Job 48: after Yes, Help > Install FTDI Driver starts <app>\CDM20830_Setup.exe.
+        // After Yes, Help > Install FTDI Driver starts <app>\CDM20830_Setup.exe.
         [Fact]
         public void InstallFtdiDriverStartsTheInstallerNextToTheProgram()
         {
@@ -151,7 +150,7 @@ namespace TelvoTor.Tests
             }
         }
 
-        // Job 50: the unregistered start shows its screens, then runs the demo: label, simulation, timers.
+        // The unregistered start shows its screens, then runs the demo: label, simulation, timers.
         [Fact]
         public void UnregisteredStartRunsDemoSimulationAndStartsTimers()
         {
@@ -171,7 +170,7 @@ namespace TelvoTor.Tests
             }
         }
 
-        // Jobs 51 and 53: Help > Registration sends the key to the server (GetRegistrationStd); the
+        // Help > Registration sends the key to the server (GetRegistrationStd); the
         // server refuses, the key stays stored, the program stays in demo, and Troubleshoot shows the log.
         [Fact]
         public void RefusedRegistrationKeepsKeyButStaysInDemo()
@@ -211,7 +210,7 @@ namespace TelvoTor.Tests
             }
         }
 
-        // Job 54: the server-list check downloads rnservers.txt to RNServers.txt and takes the primary server.
+        // The server-list check downloads rnservers.txt to RNServers.txt and takes the primary server.
         [Fact]
         public void ServerListRefreshStoresFileAndSetsOverride()
         {
@@ -232,7 +231,7 @@ namespace TelvoTor.Tests
             }
         }
 
-        // Job 55: a bad connection moves to the next server and shows the notice; its snooze
+        // A bad connection moves to the next server and shows the notice; its snooze
         // suppresses the notice while the rotation goes on.
         [Fact]
         public void BadConnectionRotatesServerAndSnoozeSuppressesNotice()
@@ -290,7 +289,7 @@ namespace TelvoTor.Tests
             }
         }
 
-        // Job 58: StartSendingDescription stops at the licence check here, so its worker is handed
+        // StartSendingDescription stops at the licence check here, so its worker is handed
         // the station's fields as StartSendingDescription lays them out. The Descript2 message
         // carries them, encrypted with the registration, and the reply's descriptions are read back.
         [Fact]

@@ -22,7 +22,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void ECTime_IndexRoundTripOrderAndMinuteHourKeys()
         {
-            // Jobs 1/33/35 (daily files, hourly spreadsheet, history graph): the time index rules.
+            // Daily files, hourly spreadsheet, history graph: the time index rules.
             ECTime Now = new ECTime();
             Now.SetToNow();
             ECTime Back = new ECTime(Now.GetIndex());
@@ -54,7 +54,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void ECTime_LocalPartsAndDateStringParsing()
         {
-            // Jobs 33/88 (daily drill-down, update check): local calendar values and "M/d/yyyy" parsing.
+            // Daily drill-down, update check: local calendar values and "M/d/yyyy" parsing.
             ECTime T = new ECTime();
             T.SetFromLocalValues(2014, 8, 4, 15, 5, 9);
             Assert.Equal(new[] { 2014, 8, 4, 15, 5 },
@@ -74,7 +74,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void GlobalProperties_SettingSurvivesNewInstanceAndDefaultsApply()
         {
-            // Job 5 (saved alert level) and every setting: the settings file round trip.
+            // The saved alert level and every setting: the settings file round trip.
             using (TestProgram P = new TestProgram())
             {
                 P.Props.SetAlertLevel(250);
@@ -98,7 +98,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void TorradexOptions_ReadsPublishedValuesAbsentAndCut()
         {
-            // Job 88 (check for updates): "Version Date Std" read from ProgramDataOnly/TorradexOptions.txt.
+            // Check for updates: "Version Date Std" read from ProgramDataOnly/TorradexOptions.txt.
             using (TestProgram P = new TestProgram())
             {
                 File.WriteAllLines(TestProgram.DataDir + "ProgramDataOnly/TorradexOptions.txt", new[]
@@ -121,7 +121,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void Ciphers_RoundTripWrongKeyAndNoLineBreaks()
         {
-            // Jobs 51/56 (licence token, server messages): both string ciphers.
+            // Licence token, server messages: both string ciphers.
             string Text = "12345\tPC14\r\nsecond;line:@";
             CFBEncrypt Cfb = new CFBEncrypt();
             Cfb.SetKey("registration-key-0001");
@@ -153,7 +153,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void AESEncryption_ByteFormFillsIVPlusLength()
         {
-            // Jobs 56/68 (binary server messages): CFBEncrypt(in, out, len) writes IV + len cipher bytes.
+            // Binary server messages: CFBEncrypt(in, out, len) writes IV + len cipher bytes.
             AESEncryption Aes = new AESEncryption();
             Aes.SetKey("registration-key-0001");
             byte[] In = new byte[20];
@@ -178,7 +178,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void Licence_CopyProtectKeyFailsWithoutAValidKey()
         {
-            // Job 51 (licence): a fresh program and a 20-character registration without a key stay in demo.
+            // Licence: a fresh program and a 20-character registration without a key stay in demo.
             using (TestProgram P = new TestProgram())
             {
                 Assert.False(P.Form.RegRN.CopyProtectKeyIsGood());
@@ -196,7 +196,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void Utility_TextCleanersKeepOnlyAllowedCharacters()
         {
-            // Jobs 56/81/64 (message fields, text code, uploaded file names): the cleaning rules.
+            // Message fields, text code, uploaded file names: the cleaning rules.
             string Raw = "ab\tc\r\nd\u00e9e\u0001f";
             Assert.Equal("abcdef", Utility.CleanAsciiTextField(Raw, false, 100));
             Assert.Equal("ab\tcdef", Utility.CleanAsciiTextField(Raw, true, 100));
@@ -214,7 +214,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void StreetsIndex_ReadsIndexFileForCountiesAndFileNames()
         {
-            // Job 73 (download city streets): counties of a state and the street file of a county.
+            // Download city streets: counties of a state and the street file of a county.
             using (TestProgram P = new TestProgram())
             {
                 Assert.Empty(new StreetsIndex(P.Form).GetMatchingCounties("AZ"));
@@ -240,7 +240,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void TextValidCode_NotSentInDemoMode()
         {
-            // Job 81 (text-message validation): both senders return at the demo check.
+            // Text-message validation: both senders return at the demo check.
             using (TestProgram P = new TestProgram("StationName: Test Station",
                 "Registration: ABCDEFGHIJ0123456789", "TextPhonePr: 5551234567"))
             {
@@ -263,7 +263,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void FindCoordinates_ParsesGoodEntriesAndFallsBackOnBadOnes()
         {
-            // Job 63 (map search › Find Coordinates): the OK handler's parse that centres the map.
+            // Map search › Find Coordinates: the OK handler's parse that centres the map.
             // The parse follows the user's culture; the entries below are written with a '.'.
             System.Globalization.CultureInfo Old = System.Threading.Thread.CurrentThread.CurrentCulture;
             System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
@@ -305,7 +305,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void GoToAContinent_ReturnsPickedNameOrEmpty()
         {
-            // Job 62 (map Go To › Continent): the name the map centres on.
+            // Map Go To › Continent: the name the map centres on.
             using (TestProgram P = new TestProgram())
             {
                 using (GoToAContinentForm Frm = new GoToAContinentForm(P.Form))

@@ -12,8 +12,8 @@ using Xunit;
 namespace TelvoTor.Tests
 {
     /// <summary>
-    /// The Wi-Gi jobs: Graph Wi-Gi (38), Wi-Gi settings and status (44), the firmware update's hex
-    /// reader (45) and the SmartBasic relay (46). No Wi-Gi is plugged in here, and User Setup ›
+    /// The Wi-Gi jobs: Graph Wi-Gi, Wi-Gi settings and status, the firmware update's hex
+    /// reader and the SmartBasic relay. No Wi-Gi is plugged in here, and User Setup ›
     /// Wi-Gi Settings stops at the licence check, so the tests start at the settings / status
     /// screen and hand it the 64-byte frames the Wi-Gi sends, where its USB read would put them.
     /// </summary>
@@ -82,7 +82,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void Job38_GraphWiGi_LoggedRecordsAreGraphedListedAndSavedBySaveData()
         {
-            // Job 38: log-data frames reach WiGiDataLogForm through WiGiMessageForm; the log-finished
+            // Log-data frames reach WiGiDataLogForm through WiGiMessageForm; the log-finished
             // frame graphs them, the spreadsheet lists them and Save Data writes them.
             using (TestProgram P = new TestProgram())
             {
@@ -119,7 +119,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void Job44_WiGiSettings_FirmwareVersionIsShownAndSaveToFileWritesTheStatus()
         {
-            // Job 44: a string message naming the firmware version date sets the version shown;
+            // A string message naming the firmware version date sets the version shown;
             // File › Save To File writes the status log to ProgramDataOnly\WiGiStatus.txt.
             using (TestProgram P = new TestProgram())
             {
@@ -137,7 +137,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void Job45_WiGiFirmware_HexFileBecomesTheFlashRowsSent()
         {
-            // Job 45: HexFileReader keeps the data lines of the flash range in 512-byte rows (the
+            // HexFileReader keeps the data lines of the flash range in 512-byte rows (the
             // type-4 line gives the upper address, read as 0x9D..), a line past a row's end goes on
             // in the next row, and each row goes out in frames of address, words and sum.
             string Hex =
@@ -194,7 +194,7 @@ namespace TelvoTor.Tests
         [Fact]
         public void Job46_SmartBasicRelay_LairdStringReachesTheTerminalAsItsText()
         {
-            // Job 46: the payload of a Laird-string frame goes to the SmartBasic terminal port once,
+            // The payload of a Laird-string frame goes to the SmartBasic terminal port once,
             // as the text before its first zero byte.
             string Terminal = Path.GetTempFileName();
             try
