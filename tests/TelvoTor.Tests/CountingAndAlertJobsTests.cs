@@ -56,7 +56,7 @@ namespace TelvoTor.Tests
         // ---------------------------------------------------------------- jobs
 
         [Fact]
-        public void Job01_PulsesAndAClosedMinuteUpdateTheCpmLabelsAndTheGraph()
+        public void PulsesAndAClosedMinuteUpdateTheCpmLabelsAndTheGraph()
         {
             // Simulated pulses count up; the minute close moves them to Last/Max/Min and
             // rebuilds the 1-minute series once two minutes have elapsed.
@@ -89,7 +89,7 @@ namespace TelvoTor.Tests
         }
 
         [Fact]
-        public void Job01_LiveGraphDrawShowsTheOneMinuteCpmPointsItIsGiven()
+        public void LiveGraphDrawShowsTheOneMinuteCpmPointsItIsGiven()
         {
             // The live graph: CysaNiaGraph.Draw paints the 1-minute series, and a higher peak
             // among the same few points covers more of the bitmap.
@@ -130,7 +130,7 @@ namespace TelvoTor.Tests
         }
 
         [Fact]
-        public void Job02_StarterGraphTakesEachCountForTwoMinutesThenTheMinuteSeriesTakeOver()
+        public void StarterGraphTakesEachCountForTwoMinutesThenTheMinuteSeriesTakeOver()
         {
             // During the first two minutes each count adds a point (counts so far per
             // minute since the start) to the starter series; at the two-minute switch the minute
@@ -167,7 +167,7 @@ namespace TelvoTor.Tests
         }
 
         [Fact]
-        public void Job03_PulsesFeedTheActiveGraphAndClosingItTurnsTheOptionOff()
+        public void PulsesFeedTheActiveGraphAndClosingItTurnsTheOptionOff()
         {
             // After the start-up minutes the inset appears and each pulse updates it; its
             // close button hides it and saves ShowActiveGraph = false.
@@ -197,7 +197,7 @@ namespace TelvoTor.Tests
         }
 
         [Fact]
-        public void Job03_ActiveGraphRatesPulsesSpreadOverMoreThanAMinute()
+        public void ActiveGraphRatesPulsesSpreadOverMoreThanAMinute()
         {
             // The active graph: one pulse every 18 s is a rate of 3.33 per minute, whatever span the five summed pulses cover.
             using (TestProgram P = new TestProgram())
@@ -218,7 +218,7 @@ namespace TelvoTor.Tests
         }
 
         [Fact]
-        public void Job04_SoundSwitchSavesItselfAndEnablesTheClickAndBeepChoices()
+        public void SoundSwitchSavesItselfAndEnablesTheClickAndBeepChoices()
         {
             // "Play Sound w/each count" toggles PlayBeepSounds and the radios; Click/Beep
             // save UseClickNotBeep.
@@ -251,7 +251,7 @@ namespace TelvoTor.Tests
         }
 
         [Fact]
-        public void Job05_QuickAlertLevelIsTheLesserOfTheLevelAndBaselineTimesMultiple()
+        public void QuickAlertLevelIsTheLesserOfTheLevelAndBaselineTimesMultiple()
         {
             // The spinners save AlertLevel/AlertMultipleLevel; each minute close counts a
             // minute as over the alert when it is above min(level, baseline x multiple).
@@ -282,7 +282,7 @@ namespace TelvoTor.Tests
         }
 
         [Fact]
-        public void Job06_ConfigureAlertsOkStoresItsSettingsAndTheMainWindowShowsThem()
+        public void ConfigureAlertsOkStoresItsSettingsAndTheMainWindowShowsThem()
         {
             // User Setup > Configure Alerts (and the "Advanced" button) on the shown main
             // window: OK stores consecutive minutes, level, multiple and pop-up switch, and the
@@ -324,7 +324,7 @@ namespace TelvoTor.Tests
         }
 
         [Fact]
-        public void Job07_LocalAlertShowsThePopupLogsItAndTheSnoozeHoldsTheNextPopup()
+        public void LocalAlertShowsThePopupLogsItAndTheSnoozeHoldsTheNextPopup()
         {
             // Behind the licence check, with a licensed "Simulation (with Alert)" counter:
             // two minutes at or above the level raise the pop-up and a log entry; the pop-up's
@@ -367,7 +367,7 @@ namespace TelvoTor.Tests
         }
 
         [Fact]
-        public void Job07_AlertNeedsConsecutiveMinutesAtTheLesserOfLevelAndBaselineTimesMultiple()
+        public void AlertNeedsConsecutiveMinutesAtTheLesserOfLevelAndBaselineTimesMultiple()
         {
             // The alert rule (behind the licence check): with 2 consecutive minutes set, the newest 3
             // closed minutes must all be >= min(100, 20 x 3 = 60); a minute at 59 breaks the run.
@@ -395,7 +395,7 @@ namespace TelvoTor.Tests
         }
 
         [Fact]
-        public void Job08_ExecuteOnAlertRunsTheProgramAtTheLevelAndNotBelowIt()
+        public void ExecuteOnAlertRunsTheProgramAtTheLevelAndNotBelowIt()
         {
             // ProgramExecuteConfigForm OK stores the three settings; a minute close at or
             // above the level starts the program, a minute below it does not.
@@ -425,7 +425,7 @@ namespace TelvoTor.Tests
         }
 
         [Fact]
-        public void Job08_ExecuteOnAlertFetchesAnHttpAddressIntoExecutedUrlTxt()
+        public void ExecuteOnAlertFetchesAnHttpAddressIntoExecutedUrlTxt()
         {
             // The "http:" branch of Execute on Alert: the address is fetched and saved to MyData\ExecutedURL.txt.
             using (FakeWeb Web = new FakeWeb())
@@ -447,7 +447,7 @@ namespace TelvoTor.Tests
         }
 
         [Fact]
-        public void Job09_DetectorFailureWindowSnoozesAndClosesOnTheNextPulse()
+        public void DetectorFailureWindowSnoozesAndClosesOnTheNextPulse()
         {
             // Behind the licence check, with a licensed serial counter that sends nothing: a
             // minute close after DetectFailMinutes without pulses opens the window; its snooze
@@ -487,7 +487,7 @@ namespace TelvoTor.Tests
         }
 
         [Fact]
-        public void Job12_ClearDataAsksFirstAndThenResetsCountsAndGraph()
+        public void ClearDataAsksFirstAndThenResetsCountsAndGraph()
         {
             // File > Clear Data asks Yes/No; No keeps everything, Yes resets the counts,
             // labels and graph to the start-up state.
@@ -519,7 +519,7 @@ namespace TelvoTor.Tests
         }
 
         [Fact]
-        public void Job13_GraphOptionsOkSavesTheSwitchesAndTheGraphFollowsThem()
+        public void GraphOptionsOkSavesTheSwitchesAndTheGraphFollowsThem()
         {
             // GraphOptionsForm OK stores series switches, background, depth and active
             // graph; after the dialog the graph series follow them, and with all three series off
@@ -567,7 +567,7 @@ namespace TelvoTor.Tests
         }
 
         [Fact]
-        public void Job14_TroubleshootGeigerCounterShowsTheStatusWindowWithItsLog()
+        public void TroubleshootGeigerCounterShowsTheStatusWindowWithItsLog()
         {
             // Help > Troubleshoot Geiger Counter shows the counter's status window, whose
             // log names the model in use.
@@ -586,7 +586,7 @@ namespace TelvoTor.Tests
         }
 
         [Fact]
-        public void Job15_MinimisedWindowGoesToTheTrayAndTheIconBringsItBack()
+        public void MinimisedWindowGoesToTheTrayAndTheIconBringsItBack()
         {
             // With ShowNotifyIcon on, a resize to minimised starts the 100 ms tray timer,
             // whose tick hides the window behind the tray icon, which has an image (a tray icon
@@ -621,7 +621,7 @@ namespace TelvoTor.Tests
         }
 
         [Fact]
-        public void Job16_OtherOptionsOkSavesItsSwitchesAndTheMainWindowRereadsClickOrBeep()
+        public void OtherOptionsOkSavesItsSwitchesAndTheMainWindowRereadsClickOrBeep()
         {
             // OtherOptionsForm OK stores its switches; after the dialog the Click/Beep
             // radios follow UseClickNotBeep.
@@ -652,7 +652,7 @@ namespace TelvoTor.Tests
         }
 
         [Fact]
-        public void Job17_ClosingAsksWhenSetAndThenSavesScreenGraphAndReport()
+        public void ClosingAsksWhenSetAndThenSavesScreenGraphAndReport()
         {
             // With the close warning on, "No" keeps the program open and saves nothing;
             // "Yes" saves MyData\Graphs\GGScreen.jpg, GGGraph.jpg and MyData\Report.htm.

@@ -101,7 +101,7 @@ namespace TelvoTor.Tests
         // ---------------------------------------------------------------- jobs
 
         [Fact]
-        public void Job18_SaveGraph_WritesJpegOfGraphOnceTheBitmapExists()
+        public void SaveGraph_WritesJpegOfGraphOnceTheBitmapExists()
         {
             // SaveGraphToFile needs the graph bitmap from MainForm_Shown, then writes a JPEG of the graph box.
             using (TestProgram P = new TestProgram())
@@ -122,7 +122,7 @@ namespace TelvoTor.Tests
         }
 
         [Fact]
-        public void Job19_SaveScreen_WritesJpegOfWindowAndReportsABadPath()
+        public void SaveScreen_WritesJpegOfWindowAndReportsABadPath()
         {
             // SaveScreenToFile writes a JPEG the size of the window; an unwritable path returns false with a message.
             using (TestProgram P = new TestProgram())
@@ -144,7 +144,7 @@ namespace TelvoTor.Tests
         }
 
         [Fact]
-        public void Job20_21_PrintPage_DrawsTheImageInsideInchMarginsOnOnePage()
+        public void PrintPage_DrawsTheImageInsideInchMarginsOnOnePage()
         {
             // ScreenPrintDocument_PrintPage stretches the captured image into the page less 1-inch margins, once.
             using (TestProgram P = new TestProgram())
@@ -180,7 +180,7 @@ namespace TelvoTor.Tests
         }
 
         [Fact]
-        public void Job22_Report_WritesReportHtmAndShowsItInTheViewer()
+        public void Report_WritesReportHtmAndShowsItInTheViewer()
         {
             // View > Report writes MyData/Report.htm with the station data and hands its file:/// URL to the viewer's WebBrowser.
             using (TestProgram P = new TestProgram("PersonMonitoring: Jane Tester", "City: Springfield"))
@@ -203,7 +203,7 @@ namespace TelvoTor.Tests
         }
 
         [Fact]
-        public void Job23_OpenMyDataFile_HandsAnExistingFileToTheDesktopOpener()
+        public void OpenMyDataFile_HandsAnExistingFileToTheDesktopOpener()
         {
             // StartProgramOrFile hands an existing MyData file to the system opener; a missing file is refused quietly.
             using (TestProgram P = new TestProgram())
@@ -229,7 +229,7 @@ namespace TelvoTor.Tests
         }
 
         [Fact]
-        public void Job24_ImportOldGG4Data_WritesOneDailyFilePerDay()
+        public void ImportOldGG4Data_WritesOneDailyFilePerDay()
         {
             // ConvertGGArchiveForm reads old GG4 .txt logs and writes RawData/HistoricalData/GGData_Y_M_D.txt per local day.
             using (TestProgram P = new TestProgram())
@@ -263,7 +263,7 @@ namespace TelvoTor.Tests
         }
 
         [Fact]
-        public void Job24_ImportOldGG4Data_KeepsTheRecordsOf2004()
+        public void ImportOldGG4Data_KeepsTheRecordsOf2004()
         {
             // The import takes readings from 2004 on, so a log of 2004 gets its daily file too.
             using (TestProgram P = new TestProgram())
@@ -285,7 +285,7 @@ namespace TelvoTor.Tests
         }
 
         [Fact]
-        public void Job32_CurrentSpreadsheet_OneRowPerMinuteAndAutoSaveWritesThem()
+        public void CurrentSpreadsheet_OneRowPerMinuteAndAutoSaveWritesThem()
         {
             // The current spreadsheet has one row per recorded minute; each minute close then saves SpreadSheet.txt.
             using (TestProgram P = new TestProgram("PersonMonitoring: Jane Tester"))
@@ -312,7 +312,7 @@ namespace TelvoTor.Tests
         }
 
         [Fact]
-        public void Job33_HistoricalSpreadsheet_HourlyMaxAvgMinRows()
+        public void HistoricalSpreadsheet_HourlyMaxAvgMinRows()
         {
             // The historical spreadsheet reads every GGData file and shows one min/max/avg row per hour.
             using (TestProgram P = new TestProgram())
@@ -341,7 +341,7 @@ namespace TelvoTor.Tests
         }
 
         [Fact]
-        public void Job34_DailySpreadsheet_PerMinuteRowsInTimeOrder()
+        public void DailySpreadsheet_PerMinuteRowsInTimeOrder()
         {
             // The daily spreadsheet shows one row per minute of one GGData file, sorted by time, skipping zero counts.
             using (TestProgram P = new TestProgram())
@@ -366,7 +366,7 @@ namespace TelvoTor.Tests
         }
 
         [Fact]
-        public void Job34_DailySpreadsheet_PrintDrawsFortyOneRowsOnAPage()
+        public void DailySpreadsheet_PrintDrawsFortyOneRowsOnAPage()
         {
             // Printing the daily spreadsheet draws its rows, 41 on a page, and asks for another page for the rest.
             using (TestProgram P = new TestProgram())
@@ -391,7 +391,7 @@ namespace TelvoTor.Tests
         }
 
         [Fact]
-        public void Job35_HistoricalGraph_SeriesGetOnePointPerHour()
+        public void HistoricalGraph_SeriesGetOnePointPerHour()
         {
             // The historical graph reads the daily files and fills its min/max/avg series, one point per hour.
             using (TestProgram P = new TestProgram())
@@ -415,7 +415,7 @@ namespace TelvoTor.Tests
         }
 
         [Fact]
-        public void Job36_PRMDataLog_LoadsLogIntoSpreadsheetAndItsFile()
+        public void PRMDataLog_LoadsLogIntoSpreadsheetAndItsFile()
         {
             // The PRM log form reads a data log (the call ShowDemoData makes); its spreadsheet shows and saves one row per record.
             using (TestProgram P = new TestProgram("PRMPersonLogging: Jane Tester"))
@@ -456,7 +456,7 @@ namespace TelvoTor.Tests
         }
 
         [Fact]
-        public void Job36_PRMDemo_ReportsWhereItLooksForTheExampleFile()
+        public void PRMDemo_ReportsWhereItLooksForTheExampleFile()
         {
             // Demo path: OpenPRMForDemo reads <app>\PRMLogDataExample.txt; when it is absent the user is told where it was looked for.
             using (TestProgram P = new TestProgram())
@@ -475,7 +475,7 @@ namespace TelvoTor.Tests
         }
 
         [Fact]
-        public void Job37_PRMCapture_ParsesCpmLinesAfterTheQuietPeriod()
+        public void PRMCapture_ParsesCpmLinesAfterTheQuietPeriod()
         {
             // Serial text with ",CPM" lines is collected by AddPRMCPMData and parsed into records once 3 s pass without data.
             using (TestProgram P = new TestProgram())
@@ -511,7 +511,7 @@ namespace TelvoTor.Tests
         }
 
         [Fact]
-        public void Job33_35_HistoricalDataOfSpreadsheetAndGraph_ReadsEncryptedAndPlainLinesOfADailyFile()
+        public void HistoricalDataOfSpreadsheetAndGraph_ReadsEncryptedAndPlainLinesOfADailyFile()
         {
             // LocalHistoryData, which the historical spreadsheet and graph read, takes a GGData file
             // holding lines encrypted with LicenseEncrypt next to plain tab lines; both are read.

@@ -22,7 +22,7 @@ namespace TelvoTor.Tests
         // The map records are written to MapConfig.txt (the 12 default maps when
         // there is none) and a changed map is read back from it by a new MapRecords.
         [Fact]
-        public void Job62_MapRecordsWriteMapConfigAndReadAChangedMapBack()
+        public void MapRecordsWriteMapConfigAndReadAChangedMapBack()
         {
             using (TestProgram P = new TestProgram())
             {
@@ -56,7 +56,7 @@ namespace TelvoTor.Tests
         // A MapConfig.txt holding fewer than 12 maps is replaced by the 12 default maps,
         // and each key is saved once.
         [Fact]
-        public void Job62_MapRecordsReplaceAShortMapConfigByTheDefaultMaps()
+        public void MapRecordsReplaceAShortMapConfigByTheDefaultMaps()
         {
             using (TestProgram P = new TestProgram())
             {
@@ -73,7 +73,7 @@ namespace TelvoTor.Tests
         // right of and 18 pixels above the centre of a 400 x 300 picture, as the globe's
         // perspective gives; a click on that pixel is found back at the same place.
         [Fact]
-        public void Job62_MapProjectionPutsALatLongAtItsPixelAndAClickThereFindsItBack()
+        public void MapProjectionPutsALatLongAtItsPixelAndAClickThereFindsItBack()
         {
             using (TestProgram P = new TestProgram())
             {
@@ -105,7 +105,7 @@ namespace TelvoTor.Tests
         // Centred on 17 S 179 E at scale 100, the globe draws a nuclear site at 179 W,
         // just across the date line, with its icon 33 pixels right of the centre.
         [Fact]
-        public void Job62_GlobeDrawsANuclearSiteJustAcrossTheDateLine()
+        public void GlobeDrawsANuclearSiteJustAcrossTheDateLine()
         {
             using (TestProgram P = new TestProgram())
             {
@@ -129,7 +129,7 @@ namespace TelvoTor.Tests
         // Map Search › Cities: Cities.txt is read, the name typed lists the matching
         // cities and the one clicked is the record the map centres on.
         [Fact]
-        public void Job63_CitySearchReturnsThePickedCityFromCitiesTxt()
+        public void CitySearchReturnsThePickedCityFromCitiesTxt()
         {
             using (TestProgram P = new TestProgram())
             {
@@ -155,7 +155,7 @@ namespace TelvoTor.Tests
         // Map Search › Cities: a search narrowed from one match to none leaves no city
         // for Enter in the name box to pick.
         [Fact]
-        public void Job63_CitySearchNarrowedToNoMatchPicksNothingOnEnter()
+        public void CitySearchNarrowedToNoMatchPicksNothingOnEnter()
         {
             using (TestProgram P = new TestProgram())
             {
@@ -177,7 +177,7 @@ namespace TelvoTor.Tests
         // Map Search › US Airports: Airports.txt is read, sorted by name, and the airport
         // clicked is returned with its location ID and coordinates.
         [Fact]
-        public void Job63_AirportSearchReturnsThePickedAirportFromAirportsTxt()
+        public void AirportSearchReturnsThePickedAirportFromAirportsTxt()
         {
             using (TestProgram P = new TestProgram())
             {
@@ -200,7 +200,7 @@ namespace TelvoTor.Tests
 
         // Map Search › US Airports: a double-click on a column header picks no airport.
         [Fact]
-        public void Job63_AirportSearchHeaderDoubleClickPicksNothing()
+        public void AirportSearchHeaderDoubleClickPicksNothing()
         {
             using (TestProgram P = new TestProgram())
             {
@@ -221,7 +221,7 @@ namespace TelvoTor.Tests
         // program's licence cipher) are read, the search keeps to the United States at first,
         // and the site clicked is returned.
         [Fact]
-        public void Job63_NuclearSearchReturnsThePickedSiteFromNuclearTxt()
+        public void NuclearSearchReturnsThePickedSiteFromNuclearTxt()
         {
             using (TestProgram P = new TestProgram())
             {
@@ -250,7 +250,7 @@ namespace TelvoTor.Tests
         // read, and the lake clicked comes back with the bounds of its outline, whose middle the
         // map centres on.
         [Fact]
-        public void Job63_LakesSearchReturnsThePickedLakeWithItsBoundsFromTheLakesData()
+        public void LakesSearchReturnsThePickedLakeWithItsBoundsFromTheLakesData()
         {
             using (TestProgram P = new TestProgram())
             {
@@ -290,7 +290,7 @@ namespace TelvoTor.Tests
         // Map Search › US Counties: the county seats of the counties whose names match
         // are listed, and the one clicked is returned.
         [Fact]
-        public void Job63_CountySearchReturnsThePickedCountySeatRecord()
+        public void CountySearchReturnsThePickedCountySeatRecord()
         {
             using (TestProgram P = new TestProgram())
             {
@@ -318,7 +318,7 @@ namespace TelvoTor.Tests
         // after the map, with the map's JPEG in MyData), and the map upload of the FTP timer
         // opens that map, saves it to the record's file and starts its upload.
         [Fact]
-        public void Job64_ConfigureUploadingMapStoresTheRecordTheMapUploadUses()
+        public void ConfigureUploadingMapStoresTheRecordTheMapUploadUses()
         {
             using (TestProgram P = new TestProgram("FTPServer: 127.0.0.1:" + LocalServer.FreePort(), "FTPEnableSending: Yes"))
             {
@@ -355,7 +355,7 @@ namespace TelvoTor.Tests
         // The messages page is downloaded to MessageCheck.htm; a page that differs from
         // the one kept is opened in the browser, the same page again is not.
         [Fact]
-        public void Job71_MessagesPageThatChangedIsOpenedAndAnUnchangedOneIsNot()
+        public void MessagesPageThatChangedIsOpenedAndAnUnchangedOneIsNot()
         {
             const string Url = "http://www.geiger-news.example/Message.htm";
             using (FakeOpener Browser = new FakeOpener())
@@ -385,7 +385,7 @@ namespace TelvoTor.Tests
         // Web Quick Links › Add New Link stores the link in QuickLinks.txt, the list shows
         // it at once, and the list of a new window still shows it.
         [Fact]
-        public void Job72_AddNewLinkStoresTheLinkInQuickLinksTxtAndTheListShowsIt()
+        public void AddNewLinkStoresTheLinkInQuickLinksTxtAndTheListShowsIt()
         {
             using (TestProgram P = new TestProgram())
             {
@@ -418,7 +418,7 @@ namespace TelvoTor.Tests
         // Radiation Network Options' OK stores each option, which the settings file
         // gives back.
         [Fact]
-        public void Job73_NetworkOptionsOkStoresTheOptions()
+        public void NetworkOptionsOkStoresTheOptions()
         {
             using (TestProgram P = new TestProgram())
             {
@@ -451,7 +451,7 @@ namespace TelvoTor.Tests
         // streets index and its street file is fetched from the web into
         // ProgramDataOnly\Streets\StreetsDownload.txt, which the map then reads.
         [Fact]
-        public void Job73_DownloadStreetsFetchesTheCountysStreetFile()
+        public void DownloadStreetsFetchesTheCountysStreetFile()
         {
             using (TestProgram P = new TestProgram())
             using (FakeWeb Web = new FakeWeb())
@@ -480,7 +480,7 @@ namespace TelvoTor.Tests
         // sample pages, keeps the gross alpha and beta results in time order in
         // EPACysaNiaData.txt, and the EPA graph reads that file into its alpha and beta series.
         [Fact]
-        public void Job74_ErmResultPageIsConvertedIntoTheDataFileTheEpaGraphReads()
+        public void ErmResultPageIsConvertedIntoTheDataFileTheEpaGraphReads()
         {
             using (TestProgram P = new TestProgram())
             {

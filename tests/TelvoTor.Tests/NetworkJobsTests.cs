@@ -23,7 +23,7 @@ namespace TelvoTor.Tests
         // NMEA sentences handed to the GPS reader (as the Wi-Gi forwards them) set the
         // latitude, longitude, altitude and speed the CPM messages read.
         [Fact]
-        public void Job49_NmeaSentencesSetPositionAltitudeAndSpeed()
+        public void NmeaSentencesSetPositionAltitudeAndSpeed()
         {
             using (TestProgram P = new TestProgram())
             {
@@ -44,7 +44,7 @@ namespace TelvoTor.Tests
 
         // NMEA sentences under a locale whose decimal separator is a comma: NMEA numbers still use a dot.
         [Fact]
-        public void Job49_NmeaSentencesAreReadAlikeUnderACommaDecimalLocale()
+        public void NmeaSentencesAreReadAlikeUnderACommaDecimalLocale()
         {
             CultureInfo Before = System.Threading.Thread.CurrentThread.CurrentCulture;
             using (TestProgram P = new TestProgram())
@@ -74,7 +74,7 @@ namespace TelvoTor.Tests
         // reply's station list updates the stations and Stations.txt, as UpdateCysaNiaCPM2Messages
         // does with it.
         [Fact]
-        public void Job56_SendCpmCarriesTheStationLineAndTheReplyUpdatesStations()
+        public void SendCpmCarriesTheStationLineAndTheReplyUpdatesStations()
         {
             // The line StartSendingCPM3 builds (altitude, latitude, longitude, CPM, equalization,
             // "Plain", format, UTC offset, speed, GPS status, pancake, baseline, network delay);
@@ -100,7 +100,7 @@ namespace TelvoTor.Tests
         // The CPM reply under a locale whose decimal separator is a comma: the server's CPM line still
         // uses a dot.
         [Fact]
-        public void Job56_ServerCpmLineIsReadAlikeUnderACommaDecimalLocale()
+        public void ServerCpmLineIsReadAlikeUnderACommaDecimalLocale()
         {
             CultureInfo Before = System.Threading.Thread.CurrentThread.CurrentCulture;
             using (TestProgram P = new TestProgram())
@@ -122,7 +122,7 @@ namespace TelvoTor.Tests
 
         // Network > Pause Send CPM Data turns sending off and on and names the next action.
         [Fact]
-        public void Job57_PauseSendCpmDataTogglesSendingAndItsLabel()
+        public void PauseSendCpmDataTogglesSendingAndItsLabel()
         {
             using (TestProgram P = new TestProgram())
             {
@@ -142,7 +142,7 @@ namespace TelvoTor.Tests
         // The chat check's reply lines are kept, shown in the chat window and saved to
         // CurrentChat.txt; the private line opens its station's private chat only.
         [Fact]
-        public void Job59To61_ChatLinesAreKeptShownSavedAndPrivateLineGoesToItsStation()
+        public void ChatLinesAreKeptShownSavedAndPrivateLineGoesToItsStation()
         {
             using (TestProgram P = new TestProgram("StationName: Test Station"))
             using (NetworkServer Server = new NetworkServer(new AESEncryption(),
@@ -187,7 +187,7 @@ namespace TelvoTor.Tests
 
         // The station list shows the stations it is given and sorts by the clicked column.
         [Fact]
-        public void Job66_StationListShowsStationsSortedByClickedColumn()
+        public void StationListShowsStationsSortedByClickedColumn()
         {
             using (TestProgram P = new TestProgram())
             {
@@ -213,7 +213,7 @@ namespace TelvoTor.Tests
         // and fills its current spreadsheet; its hourly history draws the historical graph and
         // fills the historical spreadsheet.
         [Fact]
-        public void Job67And68_StationHistoryDrawsGraphsAndFillsSpreadsheets()
+        public void StationHistoryDrawsGraphsAndFillsSpreadsheets()
         {
             using (TestProgram P = new TestProgram())
             {
@@ -252,7 +252,7 @@ namespace TelvoTor.Tests
 
         // The average-graph reply fills the average graph's data and footer.
         [Fact]
-        public void Job69_AverageGraphReplyFillsTheAverageGraph()
+        public void AverageGraphReplyFillsTheAverageGraph()
         {
             using (TestProgram P = new TestProgram())
             using (NetworkServer Server = new NetworkServer(new AESEncryption(), "X-CysaNiaAvgGraph",
@@ -273,7 +273,7 @@ namespace TelvoTor.Tests
         // A station over its alert level for the consecutive minutes is logged, the remote
         // alert window shows it, and the window's snooze holds the next remote alert.
         [Fact]
-        public void Job70_RemoteStationOverItsLevelIsLoggedShownAndSnoozed()
+        public void RemoteStationOverItsLevelIsLoggedShownAndSnoozed()
         {
             using (TestProgram P = new TestProgram())
             {

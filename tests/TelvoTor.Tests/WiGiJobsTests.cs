@@ -80,7 +80,7 @@ namespace TelvoTor.Tests
         // ---------------------------------------------------------------- jobs
 
         [Fact]
-        public void Job38_GraphWiGi_LoggedRecordsAreGraphedListedAndSavedBySaveData()
+        public void GraphWiGi_LoggedRecordsAreGraphedListedAndSavedBySaveData()
         {
             // Log-data frames reach WiGiDataLogForm through WiGiMessageForm; the log-finished
             // frame graphs them, the spreadsheet lists them and Save Data writes them.
@@ -117,7 +117,7 @@ namespace TelvoTor.Tests
         }
 
         [Fact]
-        public void Job44_WiGiSettings_FirmwareVersionIsShownAndSaveToFileWritesTheStatus()
+        public void WiGiSettings_FirmwareVersionIsShownAndSaveToFileWritesTheStatus()
         {
             // A string message naming the firmware version date sets the version shown;
             // File › Save To File writes the status log to ProgramDataOnly\WiGiStatus.txt.
@@ -135,7 +135,7 @@ namespace TelvoTor.Tests
         }
 
         [Fact]
-        public void Job45_WiGiFirmware_HexFileBecomesTheFlashRowsSent()
+        public void WiGiFirmware_HexFileBecomesTheFlashRowsSent()
         {
             // HexFileReader keeps the data lines of the flash range in 512-byte rows (the
             // type-4 line gives the upper address, read as 0x9D..), a line past a row's end goes on
@@ -172,7 +172,7 @@ namespace TelvoTor.Tests
         }
 
         [Fact]
-        public void Job45_WiGiFirmware_TwoWordLineAtARowsLastWordGoesOnInTheNextRow()
+        public void WiGiFirmware_TwoWordLineAtARowsLastWordGoesOnInTheNextRow()
         {
             string Hex =
                 ":020000041D00DD\r\n" +
@@ -192,7 +192,7 @@ namespace TelvoTor.Tests
         }
 
         [Fact]
-        public void Job46_SmartBasicRelay_LairdStringReachesTheTerminalAsItsText()
+        public void SmartBasicRelay_LairdStringReachesTheTerminalAsItsText()
         {
             // The payload of a Laird-string frame goes to the SmartBasic terminal port once,
             // as the text before its first zero byte.
