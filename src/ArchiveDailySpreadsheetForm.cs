@@ -418,10 +418,7 @@ namespace TelvoTor
             GeigerCPMRec Rec;
             string[] ColList;
             string Temp;
-            // A culture whose decimal mark is a dot reads its own N formats, such as 1'234.500;
-            // under any other culture the fields are read as dot decimals.
-            CultureInfo FileCulture = (CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator == ".")
-                ? CultureInfo.CurrentCulture : CultureInfo.InvariantCulture;
+            CultureInfo FileCulture = Utility.DataFileCulture();
 
             if (!File.Exists(FileName))
             {

@@ -367,10 +367,7 @@ namespace TelvoTor
                 }
 
                 Int32 UseColumns = 8;
-                // A culture whose decimal mark is a dot reads its own N formats, such as 1'234.500;
-                // under any other culture the fields are read as dot decimals.
-                CultureInfo FileCulture = ( CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator == "." )
-                    ? CultureInfo.CurrentCulture : CultureInfo.InvariantCulture;
+                CultureInfo FileCulture = Utility.DataFileCulture();
 
                 String[] Values = new String[UseColumns];
                 String[] PreviousValues = new String[UseColumns];

@@ -16,6 +16,17 @@ namespace TelvoTor
         internal const double DegreesToRadians = Math.PI / 180.0;
 
         /// <summary>
+        /// The culture the daily data files are read with. A culture whose decimal mark is a dot
+        /// reads its own N formats, such as 1'234.500; under any other culture the fields are read
+        /// as dot decimals.
+        /// </summary>
+        internal static System.Globalization.CultureInfo DataFileCulture()
+            {
+            return (System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator == ".")
+                ? System.Globalization.CultureInfo.CurrentCulture : System.Globalization.CultureInfo.InvariantCulture;
+            }
+
+        /// <summary>
         /// Splits one line on commas that are outside double quotes. Quote characters are never
         /// copied into a field, so `a,"b,c",d` gives "a", "b,c" and "d". Fields is cleared first,
         /// and two commas in a row give an empty field.
