@@ -259,7 +259,7 @@ namespace TelvoTor
                     // Skips airports more than 70 degrees of longitude or latitude from the view
                     // centre before projecting. SpinLong is negated here, so a view longitude of
                     // 100 centres on airports near longitude -100.
-                    if (Math.Abs(Math.IEEERemainder(-View.SpinLong - Rec.Lon, 360.0)) > 70) continue;
+                    if (Utility.LongitudeApart(-View.SpinLong, Rec.Lon) > 70) continue;
                     if (Math.Abs(View.SpinLat - Rec.Lat) > 70) continue;
 
                     //Assign without allocating memory

@@ -355,7 +355,7 @@ namespace TelvoTor
                     CityRec Rec = CityArray[CityNum];
 
                     //Make sure this city is not on the other side of the Earth
-                    if (Math.Abs(Math.IEEERemainder(-View.SpinLong - Rec.Longitude, 360.0)) > 70.0)
+                    if (Utility.LongitudeApart(-View.SpinLong, Rec.Longitude) > 70.0)
                     {
                         continue;
                     }

@@ -3875,7 +3875,7 @@ namespace TelvoTor
                     // Only labels within 70 degrees of longitude from the view centre (-SpinLong)
                     // are kept. Antarctica is exempt, since near the pole its longitude says
                     // little about visibility.
-                    if ((Math.Abs(Math.IEEERemainder((double)(-View.SpinLong) - (double)Rec.Longitude, 360.0)) > 70.0D) && (Rec.ISOCode3 != "ATA")) { continue; }
+                    if ((Utility.LongitudeApart((double)(-View.SpinLong), (double)Rec.Longitude) > 70.0D) && (Rec.ISOCode3 != "ATA")) { continue; }
 
                     // Only labels within 70 degrees of latitude from the view centre are kept.
                     if (Math.Abs((double)(View.SpinLat) - (double)Rec.Latitude) > 70.0D) { continue; }

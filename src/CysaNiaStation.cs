@@ -1615,7 +1615,7 @@ namespace TelvoTor
 
             // Stations more than 70 degrees from the view centre in latitude or longitude are
             // skipped before projection. The longitude is compared against the negated spin value.
-            if (Math.Abs(Math.IEEERemainder(-View.SpinLong - Longitude, 360.0)) > 70)
+            if (Utility.LongitudeApart(-View.SpinLong, Longitude) > 70)
             {
                 return;
             }

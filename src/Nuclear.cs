@@ -291,11 +291,7 @@ namespace TelvoTor
                     Rec = NuclearArray[i];
 
                     //check the longitude is opposite the spin longitude (within limits)
-                    dl = Math.Abs((-View.SpinLong) - Rec.Longitude) % 360.0;
-                    if (dl > 180)
-                    {
-                        dl = 360.0 - dl;
-                    }
+                    dl = Utility.LongitudeApart(-View.SpinLong, Rec.Longitude);
                     if (dl > 70)
                     {
                         continue;

@@ -689,7 +689,7 @@ namespace TelvoTor
                     // A label is dropped when its longitude is more than 70 degrees from the view
                     // centre (-SpinLong), which keeps labels on the far side of the globe from
                     // being drawn through it.
-                    if ((Math.Abs(Math.IEEERemainder(-View.SpinLong - Rec.Longitude, 360.0)) > 70)
+                    if ((Utility.LongitudeApart(-View.SpinLong, Rec.Longitude) > 70)
                        |(RelativeScale < Rec.MinScale)
                        | (RelativeScale > Rec.MaxScale))
                         continue;

@@ -579,7 +579,7 @@ namespace TelvoTor {
                     // View.SpinLong is negated here, so it holds the view longitude with the
                     // opposite sign to Rec.Longitude. The same negation appears in DrawDetailed.
                     // The 70-degree cut roughly keeps out labels on the far side of the globe.
-                    if (Math.Abs(Math.IEEERemainder(-View.SpinLong - Rec.Longitude, 360.0)) > 70) { continue; }
+                    if (Utility.LongitudeApart(-View.SpinLong, Rec.Longitude) > 70) { continue; }
                     if (Math.Abs((View.SpinLat) - Rec.Latitude) > 70) { continue; }
                     // The lower bound is 1.5 × StartScale, not StartScale itself. For Alabama (50
                     // to 300), the label shows at scales from 75 through 300 inclusive.

@@ -27,6 +27,14 @@ namespace TelvoTor
             }
 
         /// <summary>
+        /// Degrees between two longitudes the short way round the globe, from 0 to 180.
+        /// </summary>
+        internal static double LongitudeApart(double Long1, double Long2)
+            {
+            return Math.Abs(Math.IEEERemainder(Long1 - Long2, 360.0));
+            }
+
+        /// <summary>
         /// Splits one line on commas that are outside double quotes. Quote characters are never
         /// copied into a field, so `a,"b,c",d` gives "a", "b,c" and "d". Fields is cleared first,
         /// and two commas in a row give an empty field.
