@@ -52,6 +52,21 @@ namespace TelvoTor.Tests
             return B.Length > 100 && B[0] == 0xFF && B[1] == 0xD8;
         }
 
+        /// <summary>Runs the call with the thread's culture set to the one given, then puts the old one back.</summary>
+        internal static void InCulture(System.Globalization.CultureInfo Culture, Action Run)
+        {
+            System.Globalization.CultureInfo Before = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = Culture;
+            try
+            {
+                Run();
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = Before;
+            }
+        }
+
         internal GlobalProperties Props
         {
             get { return Form.GlobalProps; }

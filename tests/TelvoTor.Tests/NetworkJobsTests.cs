@@ -46,22 +46,16 @@ namespace TelvoTor.Tests
         [Fact]
         public void NmeaSentencesAreReadAlikeUnderACommaDecimalLocale()
         {
-            CultureInfo Before = System.Threading.Thread.CurrentThread.CurrentCulture;
             using (TestProgram P = new TestProgram())
             {
                 P.Form.StartGPS(false);
                 P.Form.GPSReadForm.StopSimulation();
-                try
+                TestProgram.InCulture(new CultureInfo("de-DE"), () =>
                 {
-                    System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
                     P.Form.ForwardStringToGPSReader("$GPRMC,123519,A,4807.038,N,01131.000,W,022.4,084.4,230394,003.1,W,A*6A");
                     P.Form.ForwardStringToGPSReader("$GPGGA,123519,4807.038,N,01131.000,W,1,08,0.9,545.4,M,46.9,M,,*47");
                     P.Form.ForwardStringToGPSReader("$GPVTG,084.4,T,081.3,M,022.4,N,041.5,K,A*2C");
-                }
-                finally
-                {
-                    System.Threading.Thread.CurrentThread.CurrentCulture = Before;
-                }
+                });
 
                 Assert.Equal(48.1173, P.Form.GetLatitude(), 4);
                 Assert.Equal(-11.516667, P.Form.GetLongitude(), 4);
@@ -102,18 +96,10 @@ namespace TelvoTor.Tests
         [Fact]
         public void ServerCpmLineIsReadAlikeUnderACommaDecimalLocale()
         {
-            CultureInfo Before = System.Threading.Thread.CurrentThread.CurrentCulture;
             using (TestProgram P = new TestProgram())
             {
-                try
-                {
-                    System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
-                    P.Form.Stations.UpdateFromCPM2Messages(new List<string> { CpmLine("Far Station", 42, 0) });
-                }
-                finally
-                {
-                    System.Threading.Thread.CurrentThread.CurrentCulture = Before;
-                }
+                TestProgram.InCulture(new CultureInfo("de-DE"),
+                    () => P.Form.Stations.UpdateFromCPM2Messages(new List<string> { CpmLine("Far Station", 42, 0) }));
 
                 CysaNiaStation Far = P.Form.Stations.FindMaximumCPM();
                 Assert.Equal(new[] { 45.5, -122.6, 50.0 }, new[] { Far.GetLatitude(), Far.GetLongitude(), Far.GetAltitude() });

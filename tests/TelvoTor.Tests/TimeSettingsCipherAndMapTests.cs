@@ -265,16 +265,7 @@ namespace TelvoTor.Tests
         {
             // Map search › Find Coordinates: the OK handler's parse that centres the map.
             // The parse follows the user's culture; the entries below are written with a '.'.
-            System.Globalization.CultureInfo Old = System.Threading.Thread.CurrentThread.CurrentCulture;
-            System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
-            try
-            {
-                ParseCoordinates();
-            }
-            finally
-            {
-                System.Threading.Thread.CurrentThread.CurrentCulture = Old;
-            }
+            TestProgram.InCulture(System.Globalization.CultureInfo.InvariantCulture, ParseCoordinates);
         }
 
         static void ParseCoordinates()
