@@ -1154,8 +1154,14 @@ public class WiGiMessageForm : System.Windows.Forms.Form
     {
         // The timer is held off while the relay port is replaced, so a tick cannot read from it
         // mid-setup. The early return when no ports are found still restarts the timer through
-        // finally.
+        // finally. A relay port opened by an earlier Start is closed first, so the scan finds it
+        // free again.
         CheckTimer.Stop();
+        if (SPortToSmartBTerminal != null)
+        {
+            SPortToSmartBTerminal.CloseAndDispose();
+            SPortToSmartBTerminal = null;
+        }
 
         try
         {
