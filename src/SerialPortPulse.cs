@@ -279,8 +279,8 @@ namespace TelvoTor
 
                 if (SBuilder.Length > 0)
                 {
-                    // Text with no ",CPM" is shown but not kept, because InBufferS is only ever
-                    // reset here. A CPM line split across two reads is therefore never joined.
+                    // Text with no ",CPM" keeps its unfinished last line in InBufferS, so a CPM line
+                    // split across two reads is joined on the next one.
                     string FromPort = InBufferS + SBuilder.ToString();
                     GCounterForm.ShowStatus("Port sent: " + FromPort);
 
@@ -293,6 +293,10 @@ namespace TelvoTor
                         // not also reported as pulses.
                         return 0;
                     }
+                    InBufferS = FromPort.Substring(FromPort.LastIndexOfAny(new char[] { '\r', '\n' }) + 1);
+                    // A counter whose pulse bytes are printable never ends a line, so text far
+                    // longer than any CPM line is not kept.
+                    if (InBufferS.Length > 1024) { InBufferS = ""; }
                 }
                 // Otherwise the number of bytes read is passed on as the pulse count, so each byte
                 // counts as one pulse.
