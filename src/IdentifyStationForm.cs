@@ -1002,7 +1002,7 @@ namespace TelvoTor
 
          // Latitude
          string StrLat = Utility.GetCleanUnicodeString(LatitudeTextBox.Text, 30);
-         // An empty or unparseable entry is shown as 90 after reformatting, with no message.
+         // Empty or bad degree text becomes 90 with no message; bad decimal text is left as typed.
          double ULat = 90;
          StrLat = StrLat.Trim();
          if (StrLat.Length > 0)
@@ -1020,6 +1020,7 @@ namespace TelvoTor
                   }
                catch (Exception)
                   {
+                  return;
                   } // End Try
                } // End If
             } // End If
@@ -1036,7 +1037,7 @@ namespace TelvoTor
          }
 
       /// <summary>
-      /// Same as UpdateLatitudeDisplay for longitude. An empty or unparseable entry becomes -180.
+      /// Same as UpdateLatitudeDisplay for longitude. Empty or bad degree text becomes -180.
       /// </summary>
       private void UpdateLongitudeDisplay()
          {
@@ -1061,6 +1062,7 @@ namespace TelvoTor
                   }
                catch (Exception)
                   {
+                  return;
                   } // End Try
                } // End If
             } // End If

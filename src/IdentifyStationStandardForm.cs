@@ -799,10 +799,9 @@ namespace TelvoTor
                 }
                 else
                 {
-                    // Decimal text that does not parse keeps the default, so the box is rewritten
-                    // as 90 rather than keeping what was typed.
+                    // Decimal text that does not parse is left as typed, so that OK warns about it.
                     try { DoubleValue = double.Parse(TextValue); }
-                    catch (Exception) { }
+                    catch (Exception) { return; }
                 }
             }
 
@@ -833,9 +832,9 @@ namespace TelvoTor
                 }
                 else
                 {
-                    // Unparseable decimal text keeps the default and is rewritten as -180.
+                    // Unparseable decimal text is left as typed, so that OK warns about it.
                     try { DoubleValue = double.Parse(TextValue); }
-                    catch (Exception) { }
+                    catch (Exception) { return; }
                 }
             }
 

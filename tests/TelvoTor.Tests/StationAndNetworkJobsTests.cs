@@ -59,6 +59,35 @@ namespace TelvoTor.Tests
             }
         }
 
+        // A malformed latitude or longitude is left as typed when its box is left, so OK warns
+        // about it and does not store it.
+        [Fact]
+        public void IdentifyStationOkWarnsOfAMalformedLatitudeOrLongitudeLeftAsTyped()
+        {
+            using (TestProgram P = new TestProgram("StationName: Test Station", "Latitude: 40.5"))
+            {
+                List<string> Seen = null;
+                Dialogs.AnswerWith<IdentifyStationStandardForm>(() => Priv.Click(P.Form, "identifyMonitoringStationToolStripMenuItem_Click"),
+                    F =>
+                    {
+                        Text(F, "LatitudeTextBox", "4x.5");
+                        Priv.Click(F, "LatitudeTextBox_Leave"); // what leaving the box does
+                        Text(F, "LongitudeTextBox", "-10x.5");
+                        Priv.Click(F, "LongitudeTextBox_Leave");
+                        Seen = Dialogs.Answer(() =>
+                        {
+                            Priv.Click(F, "OKButton_Click");
+                            Text(F, "LongitudeTextBox", "-105.5");
+                            Priv.Click(F, "OKButton_Click");
+                        });
+                    });
+
+                Assert.Contains(Seen, s => s.EndsWith("The longitude is not a valid number."));
+                Assert.Contains(Seen, s => s.EndsWith("The latitude is not a valid number."));
+                Assert.Equal(40.5, P.Props.GetLatitudeFixed());
+            }
+        }
+
         // An added model is written to GeigerModels.txt, read back as a serial model and
         // listed by the browser; in demo the browser's OK saves no other choice.
         [Fact]
