@@ -1163,9 +1163,8 @@ namespace TelvoTor
                } // End Try
             } // End If
 
-         // The formula works in feet. The unit comes from the stored flag, which OKButton_Click
-         // has already updated from the combo box before it calls here.
-         if (MForm.GlobalProps.GetDistanceIsMetric())
+         // The formula works in feet. The unit comes from the Distance box's current text.
+         if (DistanceComboBox.Text.Trim() == "Metric")
             {
             // Convert Meters to Feet
             UAltitude = UAltitude*3.280839895013123;
